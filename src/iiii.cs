@@ -1,0 +1,699 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Threading;
+using System.Windows.Threading;
+using System.Windows.Interop;
+using System.IO;
+
+namespace RENMETEC
+{
+    internal partial class iiii
+    {
+        private bool iiijjiii(FOCUS_INFO left, FOCUS_INFO right)
+        {
+            return (left.strFocusPartsName == right.strFocusPartsName) && (left.fMousePosX_AtSP == right.fMousePosX_AtSP) && (left.fMousePosY_AtSP == right.fMousePosY_AtSP) && (left.fDragBeginPosX_AtSP == right.fDragBeginPosX_AtSP) && (left.fDragBeginPosY_AtSP == right.fDragBeginPosY_AtSP) && (left.fMousePosX_AtParts == right.fMousePosX_AtParts) && (left.fMousePosY_AtParts == right.fMousePosY_AtParts) && (left.fDragBeginPosX_AtParts == right.fDragBeginPosX_AtParts) && (left.fDragBeginPosY_AtParts == right.fDragBeginPosY_AtParts) && (left.FocusPartsType == right.FocusPartsType) && (left.FocusPartsCollisionIndex == right.FocusPartsCollisionIndex) && (left.bNewSelect == right.bNewSelect);
+        }
+        private void iiijjjji(ref FOCUS_INFO target, ref FOCUS_INFO source)
+        {
+            if (target.strFocusPartsName == null)
+                target.strFocusPartsName = "";
+            if (source.strFocusPartsName != null)
+                target.strFocusPartsName = string.Copy(source.strFocusPartsName);
+            target.fMousePosX_AtSP = source.fMousePosX_AtSP;
+            target.fMousePosY_AtSP = source.fMousePosY_AtSP;
+            target.fDragBeginPosX_AtSP = source.fDragBeginPosX_AtSP;
+            target.fDragBeginPosY_AtSP = source.fDragBeginPosY_AtSP;
+            target.fMousePosX_AtParts = source.fMousePosX_AtParts;
+            target.fMousePosY_AtParts = source.fMousePosY_AtParts;
+            target.fDragBeginPosX_AtParts = source.fDragBeginPosX_AtParts;
+            target.fDragBeginPosY_AtParts = source.fDragBeginPosY_AtParts;
+            target.FocusPartsType = source.FocusPartsType;
+            target.FocusPartsCollisionIndex = source.FocusPartsCollisionIndex;
+            target.bNewSelect = source.bNewSelect;
+        }
+        private bool iiijjjii(SELECT_OBJECT_INFO left, SELECT_OBJECT_INFO right)
+        {
+            return (left.strDefineName == right.strDefineName) && (left.Priority == right.Priority) && (left.bForceSat == right.bForceSat) && (left.bForceAlpha == right.bForceAlpha) && (left.bForceAA == right.bForceAA) && (left.bForceNoAA == right.bForceNoAA) && (left.bReverseH == right.bReverseH) && (left.bReverseV == right.bReverseV) && (left.fScale == right.fScale) && (left.fFps == right.fFps) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams) && (left.MetaData_StringParams == right.MetaData_StringParams);
+        }
+        private void iijiiiji(ref SELECT_OBJECT_INFO target, ref SELECT_OBJECT_INFO source)
+        {
+            if (target.strDefineName == null)
+                target.strDefineName = "";
+            if (source.strDefineName != null)
+                target.strDefineName = string.Copy(source.strDefineName);
+            target.Priority = source.Priority;
+            target.bForceSat = source.bForceSat;
+            target.bForceAlpha = source.bForceAlpha;
+            target.bForceAA = source.bForceAA;
+            target.bForceNoAA = source.bForceNoAA;
+            target.bReverseH = source.bReverseH;
+            target.bReverseV = source.bReverseV;
+            target.fScale = source.fScale;
+            target.fFps = source.fFps;
+            if (target.aMetaData_IntParams == null)
+                target.aMetaData_IntParams = new int[8];
+            if (source.aMetaData_IntParams != null)
+                source.aMetaData_IntParams.CopyTo(target.aMetaData_IntParams, 0);
+            if (target.afMetaData_FloatParams == null)
+                target.afMetaData_FloatParams = new float[8];
+            if (source.afMetaData_FloatParams != null)
+                source.afMetaData_FloatParams.CopyTo(target.afMetaData_FloatParams, 0);
+            if (target.MetaData_StringParams == null)
+                target.MetaData_StringParams = "";
+            if (source.MetaData_StringParams != null)
+                target.MetaData_StringParams = string.Copy(source.MetaData_StringParams);
+        }
+        private bool iiijjiji(SELECT_BONE_INFO left, SELECT_BONE_INFO right)
+        {
+            return (left.strName == right.strName) && (left.strParentName == right.strParentName) && (left.fMoveX == right.fMoveX) && (left.fMoveY == right.fMoveY) && (left.fRotation == right.fRotation) && (left.fBoneLength == right.fBoneLength) && (left.BoneWidth == right.BoneWidth) && (left.bFloatBone == right.bFloatBone) && (left.bCollisionEnable_Parts == right.bCollisionEnable_Parts) && (left.bCollisionEnable_KeyframeParts == right.bCollisionEnable_KeyframeParts) && (left.bDisableKeyFrame == right.bDisableKeyFrame) && (left.bIKEnable == right.bIKEnable) && (left.bIKLimitBoneRotate == right.bIKLimitBoneRotate) && (left.bIKVariableBoneLength == right.bIKVariableBoneLength) && (left.fIKLimitRotateP == right.fIKLimitRotateP) && (left.fIKLimitRotateM == right.fIKLimitRotateM) && (left.fIKLimitBoneLengthMin == right.fIKLimitBoneLengthMin) && (left.fIKLimitBoneLengthMax == right.fIKLimitBoneLengthMax) && (left.fIKWeight == right.fIKWeight) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams) && (left.MetaData_StringParams == right.MetaData_StringParams);
+        }
+        private void iijiiiii(ref SELECT_BONE_INFO target, ref SELECT_BONE_INFO source)
+        {
+            if (target.strName == null)
+                target.strName = "";
+            if (source.strName != null)
+                target.strName = string.Copy(source.strName);
+            if (target.strParentName == null)
+                target.strParentName = "";
+            if (source.strParentName != null)
+                target.strParentName = string.Copy(source.strParentName);
+            target.fMoveX = source.fMoveX;
+            target.fMoveY = source.fMoveY;
+            target.fRotation = source.fRotation;
+            target.fBoneLength = source.fBoneLength;
+            target.BoneWidth = source.BoneWidth;
+            target.bFloatBone = source.bFloatBone;
+            target.bCollisionEnable_Parts = source.bCollisionEnable_Parts;
+            target.bCollisionEnable_KeyframeParts = source.bCollisionEnable_KeyframeParts;
+            target.bDisableKeyFrame = source.bDisableKeyFrame;
+            target.bIKEnable = source.bIKEnable;
+            target.bIKLimitBoneRotate = source.bIKLimitBoneRotate;
+            target.bIKVariableBoneLength = source.bIKVariableBoneLength;
+            target.fIKLimitRotateP = source.fIKLimitRotateP;
+            target.fIKLimitRotateM = source.fIKLimitRotateM;
+            target.fIKLimitBoneLengthMin = source.fIKLimitBoneLengthMin;
+            target.fIKLimitBoneLengthMax = source.fIKLimitBoneLengthMax;
+            target.fIKWeight = source.fIKWeight;
+            if (target.aMetaData_IntParams == null)
+                target.aMetaData_IntParams = new int[8];
+            if (source.aMetaData_IntParams != null)
+                source.aMetaData_IntParams.CopyTo(target.aMetaData_IntParams, 0);
+            if (target.afMetaData_FloatParams == null)
+                target.afMetaData_FloatParams = new float[8];
+            if (source.afMetaData_FloatParams != null)
+                source.afMetaData_FloatParams.CopyTo(target.afMetaData_FloatParams, 0);
+            if (target.MetaData_StringParams == null)
+                target.MetaData_StringParams = "";
+            if (source.MetaData_StringParams != null)
+                target.MetaData_StringParams = string.Copy(source.MetaData_StringParams);
+        }
+        private bool iiijjijj(SELECT_IMAGE_INFO left, SELECT_IMAGE_INFO right)
+        {
+            return (left.strImageName == right.strImageName) && (left.fMoveX == right.fMoveX) && (left.fMoveY == right.fMoveY) && (left.fScaleX == right.fScaleX) && (left.fScaleY == right.fScaleY) && (left.fRotation == right.fRotation) && (left.Priority == right.Priority) && (left.Color == right.Color) && (left.bVisible == right.bVisible) && (left.bAutoAnimation == right.bAutoAnimation) && (left.AnimationFrame == right.AnimationFrame) && (left.AnimationIP == right.AnimationIP) && (left.bSatulation == right.bSatulation) && (left.bAA == right.bAA) && (left.bReverseH == right.bReverseH) && (left.bReverseV == right.bReverseV) && (left.bAnimation == right.bAnimation) && (left.AnimationXStep == right.AnimationXStep) && (left.AnimationYStep == right.AnimationYStep) && (left.AnimationMaxFrame == right.AnimationMaxFrame) && (left.fAnimation_TimePerFrame == right.fAnimation_TimePerFrame);
+        }
+        private void iijiiiij(ref SELECT_IMAGE_INFO target, ref SELECT_IMAGE_INFO source)
+        {
+            if (target.strImageName == null)
+                target.strImageName = "";
+            if (source.strImageName != null)
+                target.strImageName = string.Copy(source.strImageName);
+            target.fMoveX = source.fMoveX;
+            target.fMoveY = source.fMoveY;
+            target.fScaleX = source.fScaleX;
+            target.fScaleY = source.fScaleY;
+            target.fRotation = source.fRotation;
+            target.Priority = source.Priority;
+            target.Color = source.Color;
+            target.bVisible = source.bVisible;
+            target.bAutoAnimation = source.bAutoAnimation;
+            target.AnimationFrame = source.AnimationFrame;
+            target.AnimationIP = source.AnimationIP;
+            target.bSatulation = source.bSatulation;
+            target.bAA = source.bAA;
+            target.bReverseH = source.bReverseH;
+            target.bReverseV = source.bReverseV;
+            target.bAnimation = source.bAnimation;
+            target.AnimationXStep = source.AnimationXStep;
+            target.AnimationYStep = source.AnimationYStep;
+            target.AnimationMaxFrame = source.AnimationMaxFrame;
+            target.fAnimation_TimePerFrame = source.fAnimation_TimePerFrame;
+        }
+        private bool iiijijjj(SELECT_COLLISION_INFO left, SELECT_COLLISION_INFO right)
+        {
+            return (left.bCapsule == right.bCapsule) && (left.fBeginX == right.fBeginX) && (left.fBeginY == right.fBeginY) && (left.fEndX == right.fEndX) && (left.fEndY == right.fEndY) && (left.fRadius == right.fRadius) && (left.bEnable == right.bEnable) && (left.bEnable_Keyframe == right.bEnable_Keyframe) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams);
+        }
+        private void iiijjjij(ref SELECT_COLLISION_INFO target, ref SELECT_COLLISION_INFO source)
+        {
+            target.bCapsule = source.bCapsule;
+            target.fBeginX = source.fBeginX;
+            target.fBeginY = source.fBeginY;
+            target.fEndX = source.fEndX;
+            target.fEndY = source.fEndY;
+            target.fRadius = source.fRadius;
+            target.bEnable = source.bEnable;
+            target.bEnable_Keyframe = source.bEnable_Keyframe;
+            if (target.aMetaData_IntParams == null)
+                target.aMetaData_IntParams = new int[8];
+            if (source.aMetaData_IntParams != null)
+                source.aMetaData_IntParams.CopyTo(target.aMetaData_IntParams, 0);
+            if (target.afMetaData_FloatParams == null)
+                target.afMetaData_FloatParams = new float[8];
+            if (source.afMetaData_FloatParams != null)
+                source.afMetaData_FloatParams.CopyTo(target.afMetaData_FloatParams, 0);
+        }
+        private bool iiijjiij(MOTION_INFO_BRIDGE left, MOTION_INFO_BRIDGE right)
+        {
+            return (left.strMotionName == right.strMotionName) && (left.MaxFrame == right.MaxFrame) && (left.CurrentFrame == right.CurrentFrame) && (left.bSplineMove_Bone == right.bSplineMove_Bone) && (left.bSplineMove_Image == right.bSplineMove_Image) && (left.bLoop == right.bLoop) && (left.fFPSScale == right.fFPSScale) && (left.bCollisionEnable == right.bCollisionEnable) && (left.bDisableLastFrame == right.bDisableLastFrame) && (left.PartsCount == right.PartsCount);
+        }
+        private void iiijjjjj(ref MOTION_INFO_BRIDGE target, ref MOTION_INFO_BRIDGE source)
+        {
+            if (target.strMotionName == null)
+                target.strMotionName = "";
+            if (source.strMotionName != null)
+                target.strMotionName = string.Copy(source.strMotionName);
+            target.MaxFrame = source.MaxFrame;
+            target.CurrentFrame = source.CurrentFrame;
+            target.bSplineMove_Bone = source.bSplineMove_Bone;
+            target.bSplineMove_Image = source.bSplineMove_Image;
+            target.bLoop = source.bLoop;
+            target.fFPSScale = source.fFPSScale;
+            target.bCollisionEnable = source.bCollisionEnable;
+            target.bDisableLastFrame = source.bDisableLastFrame;
+            target.PartsCount = source.PartsCount;
+        }
+        private void jjjiiiij()
+        {
+
+        }
+
+        private GMCMTI.CGMCMT_Interface bi;
+        private Thread bj;
+        private ManualResetEvent bk, bl, bm;
+        private Queue<iijj> bp;
+        private Queue<iijj> bq;
+        private bool br, bs;
+        private string bt;
+        private object bn, bo;
+        private a bu;
+        private iiijjiji bv;
+        private iiijjijj bw;
+        private iiijjjii bz;
+        private int ca;
+        private ijijiijj cb;
+        private ijijjiji cc;
+        private ulong cd, ce, cf;
+        private ijjijiji cg;
+        private BMPExpProgress ch;
+        private ijjijijj ci;
+        private ijjijjii cj;
+        private ijjijjij ck;
+        private ijjijjji cl;
+        private ijjijjjj cm;
+        private ijjjiiii cn;
+        private ijjjiiij co;
+
+        static Comparison<PARTS_TREE_PARAMS_ELEMENT> cp;
+        static Comparison<MOTION_PARTS_TREE_ELEMENT> cq;
+
+        public iiii()
+        {
+            this.bn = new Object();
+            this.bo = new Object();
+            this.cd = 18446744073709551615ul;
+            this.ce = 18446744073709551615ul;
+            this.cf = 18446744073709551615ul;
+
+            this.bp = new Queue<iijj>();
+            this.bp.Clear();
+
+            this.bq = new Queue<iijj>();
+            this.bq.Clear();
+
+            this.br = false;
+            this.bs = false;
+
+            this.bk = new ManualResetEvent(false);
+            this.bk.Reset();
+            this.bl = new ManualResetEvent(false);
+            this.bl.Reset();
+            this.bm = new ManualResetEvent(false);
+            this.bm.Reset();
+            this.bv = null;
+
+            this.bu = new a(jjjiiiij);
+
+            // 実行ファイルパス. 
+            string exeFullName = Environment.GetCommandLineArgs()[0];
+
+            // 実行ファイルの絶対パス. 
+            string exeFullPath = Path.GetFullPath(exeFullName);
+
+            // フォルダ名. 
+            this.bt = Path.GetDirectoryName(exeFullPath);
+        }
+
+        ~iiii()
+        {
+        }
+
+        public void jjij()
+        {
+            this.bj = new Thread(new ThreadStart(this.iijjiiij));
+            this.bj.SetApartmentState(ApartmentState.STA);
+            this.bj.Start();
+        }
+
+        public void iijijiii()
+        {
+            this.bp.Clear();
+            this.bq.Clear();
+        }
+
+        // Initialize
+        public void ijijjjij(
+        IntPtr value1, IntPtr value2, IntPtr value3, IntPtr value4, IntPtr value5, uint value6, uint value7, uint value8, uint value9, uint value10, uint value11, uint value12, uint value13, uint value14, uint value15, uint value16, uint value17, uint value18, uint value19, uint value20, uint value21, uint value22, uint value23, uint value24, uint value25, bool value26, bool value27, uint value28)
+        {
+            ijii request;
+            bool bLockWasTaken = false;
+            try
+            {
+                Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new ijii();
+                request.iijj = value1;
+                request.ijij = value2;
+                request.ijjj = value3;
+                request.ijji = value4;
+                request.jn = value5;
+                request.jiij = value6;
+                request.jiji = value7;
+                request.jijj = value8;
+                request.jiii = value9;
+                request.iiijiiij = value10;
+                request.iiijiiji = value11;
+                request.iiijiijj = value12;
+                request.iiijiiii = value13;
+                request.iiijjiij = value14;
+                request.iiijjiji = value15;
+                request.iiijjijj = value16;
+                request.iiijjiii = value17;
+                request.iiijijjj = value20;
+                request.iiijijii = value21;
+                request.iiijijij = value18;
+                request.iiijijji = value19;
+                request.jjjj = value24;
+                request.jjii = value25;
+                request.jjij = value22;
+                request.jjji = value23;
+                request.iiij = value26;
+                request.iiii = value27;
+                request.iiji = value28;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+
+        private int iijijijj(ijii request)
+        {
+            int result = 0;
+            uint textureMaxSize;
+            bool saveHexFlag;
+            bool verboseLog;
+            float sliderRatio;
+            bool ignoreNumberedPng;
+            uint soundChannelCount;
+            int revisionNumber;
+            bool autoSave;
+            uint autoSaveStep;
+            uint autoSaveKeepCount;
+            uint maxTextureSize;
+            float soundVolume;
+            bool soundOn;
+            bool bLockWasTaken = false;
+            try
+            {
+                Monitor.Enter(this.bo, ref bLockWasTaken);
+                if (this.br)
+                    throw new Exception("Engine is already initialized");
+                bool reverse_y = (bool)(System.Windows.Application.Current.Properties["REVERSE_Y"]);
+                bool reverse_rotation = (bool)(System.Windows.Application.Current.Properties["REVERSE_ROTATION"]);
+                textureMaxSize = (uint)(System.Windows.Application.Current.Properties["TEXTURE_MAX_SIZE"]);
+                saveHexFlag = (bool)(System.Windows.Application.Current.Properties["IMAGE_COLOR_WRITE_HEX"]);
+                verboseLog = (bool)(System.Windows.Application.Current.Properties["VERBOSE_LOG"]);
+                sliderRatio = (float)(System.Windows.Application.Current.Properties["TT_SLIDER_RATIO"]);
+                ignoreNumberedPng = (bool)(System.Windows.Application.Current.Properties["IGNORE_NUMBERED_PNG"]);
+                soundChannelCount = (uint)(System.Windows.Application.Current.Properties["SOUND_CHANNEL_COUNT"]);
+
+                result = this.bi.Initialize(request.iijj, request.ijij, request.ijjj, request.ijji, request.jn, request.jiij, request.jiji, request.jijj, request.jiii, request.iiijiiij, request.iiijiiji, request.iiijiijj, request.iiijiiii, request.iiijjiij, request.iiijjiji, request.iiijjijj, request.iiijjiii, request.iiijijij, request.iiijijji, request.iiijijjj, request.iiijijii, request.jjij, request.jjji, request.jjjj, request.jjii, textureMaxSize, soundChannelCount, request.iiij, request.iiii, request.iiji, verboseLog, sliderRatio, ignoreNumberedPng);
+                if (result == 0)
+                {
+                    this.bi.SetSaveHexFlag(saveHexFlag);
+                    revisionNumber = this.bi.GetRevisionNumber();
+                    System.Windows.Application.Current.Properties["REV_NUM"] = revisionNumber;
+                    autoSave = (bool)(System.Windows.Application.Current.Properties["AUTO_SAVE"]);
+                    autoSaveStep = (uint)(System.Windows.Application.Current.Properties["AUTO_SAVE_STEP"]);
+                    autoSaveKeepCount = (uint)(System.Windows.Application.Current.Properties["AUTO_SAVE_KEEP_COUNT"]);
+                    this.bi.SetAutoSaveState(autoSave, autoSaveStep, autoSaveKeepCount);
+                    maxTextureSize = bi.GetMaxTextureSize();
+                    System.Windows.Application.Current.Properties["TEXTURE_MAX_SIZE_AT_GPU"] = maxTextureSize;
+                    soundVolume = (float)(System.Windows.Application.Current.Properties["SOUND_VOLUME"]);
+                    this.bi.SetMasterVolume(soundVolume);
+                    soundOn = (bool)(System.Windows.Application.Current.Properties["SOUND_ON"]);
+                    this.bi.SetSoundOnOff(soundOn);
+                    this.br = true;
+                }
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bo);
+            }
+            return result;
+        }
+
+        public void ijjijjij()
+        {
+            ijij request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new ijij();
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+            }
+        }
+
+
+        private void jijijjjj()
+        {
+            bool bLockWasTaken = false;
+            try
+            {
+                Monitor.Enter(this.bo, ref bLockWasTaken);
+                if (!this.br)
+                    throw new Exception("Engine is not initialized");
+                this.bi.Release();
+                this.br = false;
+
+                App app;
+                app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
+                app.Send__AllWindowLock(true, true, false, false);
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bo);
+            }
+        }
+
+        public void ijjjijji(uint winX, uint winY, uint winW, uint winH, uint previewX, uint previewY, uint previewW, uint previewH, uint previewXBottom, uint previewYBottom, uint previewWBottom, uint previewHBottom, uint ctrlFontSize, uint partsFontSize, uint keyFontSize, uint paramFontSize, uint ctrlFontStyle, uint partsFontStyle, uint keyFontStyle, uint paramFontStyle)
+        {
+            ijjj request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new ijjj();
+                request.iijj = winX;
+                request.iiii = winY;
+                request.iiij = winW;
+                request.iiji = winH;
+                request.jijj = previewX;
+                request.jiii = previewY;
+                request.jiij = previewW;
+                request.jiji = previewH;
+                request.iiijiijj = previewXBottom;
+                request.iiijiiii = previewYBottom;
+                request.iiijiiij = previewWBottom;
+                request.iiijiiji = previewHBottom;
+                request.jjjj = ctrlFontSize;
+                request.jjii = partsFontSize;
+                request.jjij = keyFontSize;
+                request.jjji = paramFontSize;
+                request.jo = ctrlFontStyle;
+                request.ijii = partsFontStyle;
+                request.ijij = keyFontStyle;
+                request.ijji = paramFontStyle;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+
+
+        private int jijjjiii(ijjj request)
+        {
+            int result = 0;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
+                if (!this.br)
+                    return 0;
+
+                this.bi.ResizeWindows(request.iijj, request.iiii, request.iiij, request.iiji, request.jijj, request.jiii, request.jiij, request.jiji, request.iiijiijj, request.iiijiiii, request.iiijiiij, request.iiijiiji, request.jjjj, request.jjii, request.jjij, request.jjji, request.jo, request.ijii, request.ijij, request.ijji);
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bo);
+            }
+            return result;
+        }
+
+        public void ijijjjii()
+        {
+            jiii request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jiii();
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+            }
+        }
+
+        public int iijijiji(jiii request)
+        {
+            App app;
+            app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
+            app.Send__InitializeLastPhase();
+
+            return 0;
+        }
+
+        public void ijijjiij()
+        {
+        }
+
+        private void iijiijji()
+        {
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
+                if (!this.br)
+                    return;
+
+                this.bi.UpdateScreens();
+
+                if ((int)System.Windows.Application.Current.Properties["AppInitialized"] == 1)
+                {
+                    System.Windows.Application.Current.Properties["AppInitialized"] = 2;
+                }
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bo);
+            }
+        }
+
+        public void ijijiiji(uint bgColor, uint bgColorView, uint bgColorView2, uint chromaColor, uint gridColor, uint frameColor, uint textColor, uint focusColor, uint alertColor, bool bgTexture, bool bggTexture, uint textureMax, uint fontCount)
+        {
+            jiij request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jiij();
+                request.iiji = bgColor;
+                request.ijji = bgColorView;
+                request.ijjj = bgColorView2;
+                request.ijii = gridColor;
+                request.iijj = chromaColor;
+                request.jiji = frameColor;
+                request.jiii = textColor;
+                request.jp = focusColor;
+                request.jjii = alertColor;
+                request.iiii = bgTexture;
+                request.iiij = bggTexture;
+                request.ijij = textureMax;
+                request.jijj = fontCount;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+
+        private int jjji(jiij request)
+        {
+            int result = 0;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
+                if (!this.br)
+                    return 0;
+                this.bi.BGSetting(request.iiji, request.ijji, request.ijjj, request.iijj, request.ijii, request.jiji, request.jiii, request.jp, request.jjii, request.iiii, request.iiij, request.ijij, request.jijj);
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bo);
+            }
+
+            return result;
+        }
+
+        public void ijijijii(String text)
+        {
+            jiji request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jiji();
+                request.iiii = (String)text.Clone();
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+            }
+        }
+
+        private int iiijiiij(jiji request)
+        {
+            if ((this.bu != new a(jjjiiiij)))
+                return 0;
+
+            this.cn = new ijjjiiii();
+            this.cn.com = request;
+            this.bu = new a(this.iiijiiji);
+
+            return 0;
+        }
+
+
+        public void jiijjiji(bool mouseDragging, bool keyFrameLock, bool cursorLock, bool shiftLock, bool textEdit, uint keyCode, bool numLock)
+        {
+            jijj request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jijj();
+                request.iiji = mouseDragging;
+                request.ijii = keyFrameLock;
+                request.iijj = cursorLock;
+                request.iiij = shiftLock;
+                request.ijji = textEdit;
+                request.iiii = keyCode;
+                request.ijij = numLock;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+
+        private int jjjijjij(jijj request)
+        {
+            if ((this.bu != new a(jjjiiiij)))
+                return 0;
+
+            this.bi.UpdateEditLock(request.iiji, request.ijii, request.iijj, request.iiij, request.ijji, request.iiii, request.ijij);
+            return 0;
+        }
+
+
+        public void ijjiijjj(bool value)
+        {
+            jjii request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jjii();
+                request.iiii = value;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+
+        private int iijjijij(jjii request)
+        {
+            if ((this.bu != new a(jjjiiiij)))
+            {
+                return 0;
+            }
+
+            this.bi.PlayMotion(request.iiii);
+
+            App app;
+            app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
+            app.Send__RequestInformAppDAta(false, false);
+
+            return (int)(0);
+        }
+
+
+        public void ijjiijji(bool value)
+        {
+            jjij request;
+            bool bLockWasTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                request = new jjij();
+                request.iiii = value;
+
+                this.bp.Enqueue((iijj)request);
+                this.bk.Set();
+            }
+            finally
+            {
+                if (bLockWasTaken) Monitor.Exit(this.bn);
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+namespace RENMETEC
+{
+	internal class EditCommand102 : EditCommand
+	{
+		public TimeTableWindow.CONTEXT_MENU_COMMAND MenuCommand;
+
+		public string Text;
+
+		public int Number;
+
+		public EditCommand102()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_102;
+		}
+	}
+
+	internal class EditCommand
+	{
+		public COMMAND_TYPE CommandType;
+
+		public enum COMMAND_TYPE
+		{
+			COMMAND_0,
+			COMMAND_1,
+			COMMAND_2,
+			COMMAND_3,
+			COMMAND_4,
+			COMMAND_5,
+			COMMAND_6,
+			COMMAND_7,
+			COMMAND_8,
+			COMMAND_9,
+			COMMAND_10,
+			COMMAND_11,
+			COMMAND_12,
+			COMMAND_13,
+			COMMAND_14,
+			COMMAND_15,
+			COMMAND_16,
+			COMMAND_17,
+			COMMAND_18,
+			COMMAND_19,
+			COMMAND_20,
+			COMMAND_21,
+			COMMAND_22,
+			COMMAND_23,
+			COMMAND_24,
+			COMMAND_25,
+			COMMAND_26,
+			COMMAND_27,
+			COMMAND_28,
+			COMMAND_29,
+			COMMAND_30,
+			COMMAND_31,
+			COMMAND_32,
+			COMMAND_33,
+			COMMAND_34,
+			COMMAND_35,
+			COMMAND_36,
+			COMMAND_37,
+			COMMAND_38,
+			COMMAND_39,
+			COMMAND_40,
+			COMMAND_41,
+			COMMAND_42,
+			COMMAND_43,
+			COMMAND_44,
+			COMMAND_45,
+			COMMAND_46,
+			COMMAND_47,
+			COMMAND_48,
+			COMMAND_49,
+			COMMAND_50,
+			COMMAND_51,
+			COMMAND_52,
+			COMMAND_53,
+			COMMAND_54,
+			COMMAND_55,
+			COMMAND_56,
+			COMMAND_57,
+			COMMAND_58,
+			COMMAND_59,
+			COMMAND_60,
+			COMMAND_61,
+			COMMAND_62,
+			COMMAND_63,
+			COMMAND_64,
+			COMMAND_65,
+			COMMAND_66,
+			COMMAND_67,
+			COMMAND_68,
+			COMMAND_69,
+			COMMAND_70,
+			COMMAND_71,
+			COMMAND_72,
+			COMMAND_73,
+			COMMAND_74,
+			COMMAND_75,
+			COMMAND_76,
+			COMMAND_77,
+			COMMAND_78,
+			COMMAND_79,
+			COMMAND_80,
+			COMMAND_81,
+			COMMAND_82,
+			COMMAND_83,
+			COMMAND_84,
+			COMMAND_85,
+			COMMAND_86,
+			COMMAND_87,
+			COMMAND_88,
+			COMMAND_89,
+			COMMAND_90,
+			COMMAND_91,
+			COMMAND_92,
+			COMMAND_93,
+			COMMAND_94,
+			COMMAND_95,
+			COMMAND_96,
+			COMMAND_97,
+			COMMAND_98,
+			COMMAND_99,
+			COMMAND_100,
+			COMMAND_101,
+			COMMAND_102,
+			COMMAND_103,
+		}
+	}
+}
