@@ -36,7 +36,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__UpdateViewOptionSetting(UI2App_EventArgs _e) {
             UI2App_EventArgs__UpdateViewOptionSetting args = (UI2App_EventArgs__UpdateViewOptionSetting)_e;
-            dd.jiijjiii(args.bBoneView, args.bYReverse, args.ColRectView, args.AllColView, args.BoneForcusColor, args.bRotationReverse);
+            dd.Post_SetBoneView(args.bBoneView, args.bYReverse, args.ColRectView, args.AllColView, args.BoneForcusColor, args.bRotationReverse);
         }
 
         public void Send__UpdateEditLock(bool b_lock_bone, bool b_lock_image, bool b_lock_collision, bool b_h_mirror_on, bool b_v_mirror_on, uint axis_move_mode, bool b_sc_move_mode_is_parent) {
@@ -215,7 +215,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectPartsTreeItem(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectPartsTreeItem args = (UI2App_EventArgs__SelectPartsTreeItem)_e;
-            dd.ijjjjjij(args.PartsName, args.ItemType, args.CollisionIndex);
+            dd.Post_SelectPartsTree(args.PartsName, args.ItemType, args.CollisionIndex);
         }
 
         public void Send__ChangeSSPSpriteSelection(string sprite_name) {
@@ -238,7 +238,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReloadSpriteImage(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReloadSpriteImage args = (UI2App_EventArgs__ReloadSpriteImage)_e;
-            dd.ijjijjji();
+            dd.Post_ReloadAllImages();
         }
 
         public void Send__RequestInformAppDAta(bool b_force_update_pj_info = false, bool b_mouse_move_event = false) {
@@ -301,7 +301,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotionParts(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotionParts args = (UI2App_EventArgs__SelectMotionParts)_e;
-            dd.ijjjjjii(args.PartsName);
+            dd.Post_SelectMotionParts(args.PartsName);
         }
 
         public void Send__SelectMotionFrame(int frame) {
@@ -313,7 +313,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotionFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotionFrame args = (UI2App_EventArgs__SelectMotionFrame)_e;
-            dd.ijjjjijj(args.Frame);
+            dd.Post_SelectMotionFrame(args.Frame);
         }
 
         public void Send__SelectMotion(string name) {
@@ -325,7 +325,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotion args = (UI2App_EventArgs__SelectMotion)_e;
-            dd.ijjjjiji(args.MotionName);
+            dd.Post_SelectMotion(args.MotionName);
         }
 
         public void Send__AddKeyFrame(string motion_name, string parts_name, int frame) {
@@ -339,7 +339,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__AddKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddKeyFrame args = (UI2App_EventArgs__AddKeyFrame)_e;
-            dd.ijiijjii(args.MotionName, args.PartsName, args.Frame);
+            dd.Post_AddKeyFrame(args.MotionName, args.PartsName, args.Frame);
         }
 
         public void Send__DeleteKeyFrame(string motion_name, string parts_name, int frame, bool b_del_bone_key, bool b_del_image_key, bool b_del_col_key, bool b_del_event_key) {
@@ -357,7 +357,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__DeleteKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__DeleteKeyFrame args = (UI2App_EventArgs__DeleteKeyFrame)_e;
-            dd.ijijjiii(args.MotionName, args.PartsName, args.Frame, args.bDelBoneKey, args.bDelImageKey, args.bDelColKey, args.bDelEventKey);
+            dd.Post_DeleteKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bDelBoneKey, args.bDelImageKey, args.bDelColKey, args.bDelEventKey);
         }
 
         public void Send__SlideKeyFrame(string motion_name, string parts_name, int frame, bool b_front) {
@@ -372,7 +372,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SlideKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__SlideKeyFrame args = (UI2App_EventArgs__SlideKeyFrame)_e;
-            dd.ijiiiiij(args.MotionName, args.PartsName, args.Frame, args.bSlideToFront);
+            dd.Post_AddColorKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bSlideToFront);
         }
 
         public void Send__AddMotion() {
@@ -416,7 +416,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__NewProject(UI2App_EventArgs _e) {
             UI2App_EventArgs__NewProject args = (UI2App_EventArgs__NewProject)_e;
-            CreateNewProject();
+            App2App__NewProject();
         }
 
         public void Send__OpenProject(string project_full_path) {
@@ -429,10 +429,10 @@ namespace RENMETEC {
         public void UI2App_EventProc__OpenProject(UI2App_EventArgs _e) {
             UI2App_EventArgs__OpenProject args = (UI2App_EventArgs__OpenProject)_e;
             if (args.ProjectFullPath.Length > 0) {
-                OpenProjectFile(args.ProjectFullPath);
+                App2App__OpenProjectByPath(args.ProjectFullPath);
                 return;
             }
-            OpenProjectWithDialog();
+            App2App__OpenProject();
         }
 
         public void Send__SaveProject() {
@@ -443,7 +443,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SaveProject(UI2App_EventArgs _e) {
             UI2App_EventArgs__SaveProject args = (UI2App_EventArgs__SaveProject)_e;
-            SaveCurrentProject();
+            App2App__SaveProject();
         }
 
         public void Send__SaveProjectAsOtherName() {
@@ -454,7 +454,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SaveProjectAsOtherName(UI2App_EventArgs _e) {
             UI2App_EventArgs__SaveProjectAsOtherName args = (UI2App_EventArgs__SaveProjectAsOtherName)_e;
-            SaveCurrentProjectAs();
+            App2App__SaveProjectAs();
         }
 
         public void Send__CleanupProject() {

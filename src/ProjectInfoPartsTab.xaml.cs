@@ -63,10 +63,10 @@ namespace RENMETEC
 			try { info.fBoneLength = float.Parse( this.TransBoneLength_TextBox.Text ); }catch{ info.fBoneLength = 0; }
 
 			info.BoneWidth = 2;//デフォルト
-			if( this.SetBoneWidth_M_RadioButton.IsChecked == true ){ info.BoneWidth = 0 ; }//M
-			else if( this.SetBoneWidth_S_RadioButton.IsChecked == true ){ info.BoneWidth = 1 ; }//S
-			else if( this.SetBoneWidth_Ex_RadioButton.IsChecked == true ){ info.BoneWidth = 2 ; }//Ex
-			else if( this.SetBoneWidth_XS_RadioButton.IsChecked == true ){ info.BoneWidth = 3 ; }//XS
+			if( this.RadioUnitNone01.IsChecked == true ){ info.BoneWidth = 0 ; }//M
+			else if( this.RadioUnit01.IsChecked == true ){ info.BoneWidth = 1 ; }//S
+			else if( this.RadioUnit02.IsChecked == true ){ info.BoneWidth = 2 ; }//Ex
+			else if( this.RadioUnit03.IsChecked == true ){ info.BoneWidth = 3 ; }//XS
 
 			info.bFloatBone = ( uint ) (( this.SetBoneType_Float_RadioButton.IsChecked == true )?0x00000001:0x00000000);
 
@@ -136,7 +136,7 @@ namespace RENMETEC
 			info.aMetaData_IntParams = new int[8];
 			info.afMetaData_FloatParams = new float[8];
 
-			Boolean isIntParamsHEX = window.DisplayGeneralValueHEX.IsChecked.Value ;
+			Boolean isIntParamsHEX = window.m_Check_HexMode.IsChecked.Value ;
 			NumberStyles aIntParamsNumberStyle = ( isIntParamsHEX )?NumberStyles.HexNumber:NumberStyles.Integer;
 
 			try{ info.aMetaData_IntParams[0] = Int32.Parse( this.MetaData_IntParams0.Text , aIntParamsNumberStyle ) ; }catch{ info.aMetaData_IntParams[0] = 0 ; }

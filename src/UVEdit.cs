@@ -329,8 +329,8 @@ namespace RENMETEC
             int[] aBoneIndices = new int[16];
             for (int i = 0; i < 16; ++i)
             {
-                bool b_enable = (mBoneCells[i].BoneEnableCheckBox.IsChecked == true);
-                string strWeight = mBoneCells[i].BoneWeightTextBox.Text;
+                bool b_enable = (mBoneCells[i].EnableCheckBox.IsChecked == true);
+                string strWeight = mBoneCells[i].WeightTextBox.Text;
                 float fWeight;
                 if (!float.TryParse(strWeight, out fWeight))
                 {

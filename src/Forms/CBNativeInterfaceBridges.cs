@@ -167,4 +167,41 @@ namespace RENMETEC
         public System.UInt32 bMatrixAnimation;// Caribrated Matrix Animation
         public System.UInt32 MatrixAnimationRow;
     };
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct SELECT_INFO
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string strSelectPartsName;              // 選択中のパーツの名前
+    };
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string strPartsName;                    // パーツの名前
+        public System.UInt32 Type;                     // 0:骨 1:イメージ 3:当たり判定 5:メッシュイメージ
+        public System.UInt32 CollisionIndex;           // 当たり判定の番号
+    };
+
+    // コンボモーションのモーション要素
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct iiij
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string iijj;                            // モーション名
+        public System.UInt32 iiii;                     // 有効
+        public int jq;                                 // ループ回数
+        public System.UInt32 iiji;                     // 補間フレーム
+    };
+
+    // コンボモーションのヘッダ
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct iiji
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+        public string jr;                              // コンボモーション名
+        public System.UInt32 iiij;                     // モーション要素数
+        public System.UInt32 iiii;                     // 全体ループ
+    };
 }

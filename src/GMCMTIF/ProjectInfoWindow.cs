@@ -284,12 +284,12 @@ namespace RENMETEC
 							m_MeshedTab.Children.Add(m_PartsTab);
 
 							BONE_TAG_INFO bt = (BONE_TAG_INFO)e.Params;
-							m_PartsTab.tagNameTextBox.Text = bt.Name;
-							m_PartsTab.tagParentNameTextBox.Text = bt.ParentName;
-							m_PartsTab.tagMoveXTextBox.Text = bt.MoveX.ToString("F4");
-							m_PartsTab.tagMoveYTextBox.Text = bt.MoveY.ToString("F4");
-							m_PartsTab.tagRotationTextBox.Text = bt.Rotation.ToString("F4");
-							m_PartsTab.BoneLengthTextBox.Text = bt.BoneLength.ToString("F4");
+							m_PartsTab.SetPartsName_Button_Edit.Text = bt.Name;
+							m_PartsTab.SetPartsParent_Edit.Text = bt.ParentName;
+							m_PartsTab.TransMove_TextBoxX.Text = bt.MoveX.ToString("F4");
+							m_PartsTab.TransMove_TextBoxY.Text = bt.MoveY.ToString("F4");
+							m_PartsTab.TransRotate_TextBox.Text = bt.Rotation.ToString("F4");
+							m_PartsTab.TransBoneLength_TextBox.Text = bt.BoneLength.ToString("F4");
 							m_PartsTab.RadioUnitNone01.IsChecked = false;
 							m_PartsTab.RadioUnit01.IsChecked = false;
 							m_PartsTab.RadioUnit02.IsChecked = false;
@@ -310,40 +310,40 @@ namespace RENMETEC
 								break;
 							}
 							m_PartsTab.RadioBoneTypeArm.IsChecked = !bt.bFloatBone;
-							m_PartsTab.RadioBoneTypeFloat.IsChecked = bt.bFloatBone;
+							m_PartsTab.SetBoneType_Float_RadioButton.IsChecked = bt.bFloatBone;
 
-							m_PartsTab.CheckPartsCollision.IsChecked = bt.bCollisionEnable_Parts;
-							m_PartsTab.CheckPartsCollisionKeyFrame.IsChecked = bt.bCollisionEnable_KeyframeParts;
-							m_PartsTab.CheckDisableKeyframe.IsChecked = bt.bDisableKeyFrame;
-							m_PartsTab.AAManagement.Opacity = (bt.bIKEnable) ? 1.0 : 0.5;
-							m_PartsTab.CheckIKEnable.IsChecked = bt.bIKEnable;
-							m_PartsTab.CheckIKLimitBoneRotate.IsChecked = bt.bIKLimitBoneRotate;
-							m_PartsTab.CheckIKCanChangeBoneLength.IsChecked = bt.bIKVariableBoneLength;
-							m_PartsTab.TextIKBoneRotateP.Text = bt.fIKLimitRotateP.ToString("F8");
-							m_PartsTab.TextIKBoneRotateM.Text = bt.fIKLimitRotateM.ToString("F8");
-							m_PartsTab.TextIKBoneLengthMax.Text = bt.fIKLimitBoneLengthMax.ToString("F8");
-							m_PartsTab.TextIKBoneLengthMin.Text = bt.fIKLimitBoneLengthMin.ToString("F8");
-							m_PartsTab.TextIKWeight.Text = bt.fIKWeight.ToString("F8");
-							m_PartsTab.SliderIKWeight.Value = (Double)bt.fIKWeight;
+							m_PartsTab.CollisionEnable_Parts_CheckBox.IsChecked = bt.bCollisionEnable_Parts;
+							m_PartsTab.CollisionEnable_KeyframeParts_CheckBox.IsChecked = bt.bCollisionEnable_KeyframeParts;
+							m_PartsTab.DisableKeyframe_CheckBox.IsChecked = bt.bDisableKeyFrame;
+							m_PartsTab.IK_TabItem.Opacity = (bt.bIKEnable) ? 1.0 : 0.5;
+							m_PartsTab.UseIK_CheckBox.IsChecked = bt.bIKEnable;
+							m_PartsTab.IKLimitAngle_CheckBox.IsChecked = bt.bIKLimitBoneRotate;
+							m_PartsTab.IKVariableLength_CheckBox.IsChecked = bt.bIKVariableBoneLength;
+							m_PartsTab.IKLimitAngleP_TextBox.Text = bt.fIKLimitRotateP.ToString("F8");
+							m_PartsTab.IKLimitAngleM_TextBox.Text = bt.fIKLimitRotateM.ToString("F8");
+							m_PartsTab.IKVariableLengthMax_TextBox.Text = bt.fIKLimitBoneLengthMax.ToString("F8");
+							m_PartsTab.IKVariableLengthMin_TextBox.Text = bt.fIKLimitBoneLengthMin.ToString("F8");
+							m_PartsTab.IKWeight_TextBox.Text = bt.fIKWeight.ToString("F8");
+							m_PartsTab.IKWeightAdjustSlider.Value = (Double)bt.fIKWeight;
 
 							String sFmt = (bHex) ? "x8" : "d";
-							m_PartsTab.FileMetaInt0TextBox.Text = bt.aMetaData_IntParams[0].ToString(sFmt);
-							m_PartsTab.FileMetaInt1TextBox.Text = bt.aMetaData_IntParams[1].ToString(sFmt);
-							m_PartsTab.FileMetaInt2TextBox.Text = bt.aMetaData_IntParams[2].ToString(sFmt);
-							m_PartsTab.FileMetaInt3TextBox.Text = bt.aMetaData_IntParams[3].ToString(sFmt);
-							m_PartsTab.FileMetaInt4TextBox.Text = bt.aMetaData_IntParams[4].ToString(sFmt);
-							m_PartsTab.FileMetaInt5TextBox.Text = bt.aMetaData_IntParams[5].ToString(sFmt);
-							m_PartsTab.FileMetaInt6TextBox.Text = bt.aMetaData_IntParams[6].ToString(sFmt);
-							m_PartsTab.FileMetaInt7TextBox.Text = bt.aMetaData_IntParams[7].ToString(sFmt);
-							m_PartsTab.FileMetaFloat0TextBox.Text = bt.aMetaData_FloatParams[0].ToString("F4");
-							m_PartsTab.FileMetaFloat1TextBox.Text = bt.aMetaData_FloatParams[1].ToString("F4");
-							m_PartsTab.FileMetaFloat2TextBox.Text = bt.aMetaData_FloatParams[2].ToString("F4");
-							m_PartsTab.FileMetaFloat3TextBox.Text = bt.aMetaData_FloatParams[3].ToString("F4");
-							m_PartsTab.FileMetaFloat4TextBox.Text = bt.aMetaData_FloatParams[4].ToString("F4");
-							m_PartsTab.FileMetaFloat5TextBox.Text = bt.aMetaData_FloatParams[5].ToString("F4");
-							m_PartsTab.FileMetaFloat6TextBox.Text = bt.aMetaData_FloatParams[6].ToString("F4");
-							m_PartsTab.FileMetaFloat7TextBox.Text = bt.aMetaData_FloatParams[7].ToString("F4");
-							m_PartsTab.FileMetaStringTextBox.Text = bt.MetaData_StringParams;
+							m_PartsTab.MetaData_IntParams0.Text = bt.aMetaData_IntParams[0].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams1.Text = bt.aMetaData_IntParams[1].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams2.Text = bt.aMetaData_IntParams[2].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams3.Text = bt.aMetaData_IntParams[3].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams4.Text = bt.aMetaData_IntParams[4].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams5.Text = bt.aMetaData_IntParams[5].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams6.Text = bt.aMetaData_IntParams[6].ToString(sFmt);
+							m_PartsTab.MetaData_IntParams7.Text = bt.aMetaData_IntParams[7].ToString(sFmt);
+							m_PartsTab.MetaData_FloatParams0.Text = bt.aMetaData_FloatParams[0].ToString("F4");
+							m_PartsTab.MetaData_FloatParams1.Text = bt.aMetaData_FloatParams[1].ToString("F4");
+							m_PartsTab.MetaData_FloatParams2.Text = bt.aMetaData_FloatParams[2].ToString("F4");
+							m_PartsTab.MetaData_FloatParams3.Text = bt.aMetaData_FloatParams[3].ToString("F4");
+							m_PartsTab.MetaData_FloatParams4.Text = bt.aMetaData_FloatParams[4].ToString("F4");
+							m_PartsTab.MetaData_FloatParams5.Text = bt.aMetaData_FloatParams[5].ToString("F4");
+							m_PartsTab.MetaData_FloatParams6.Text = bt.aMetaData_FloatParams[6].ToString("F4");
+							m_PartsTab.MetaData_FloatParams7.Text = bt.aMetaData_FloatParams[7].ToString("F4");
+							m_PartsTab.MetaData_StringParams.Text = bt.MetaData_StringParams;
 						}
 					));
 				}
@@ -364,32 +364,32 @@ namespace RENMETEC
 
 							IMAGE_TAG_INFO mt = (IMAGE_TAG_INFO)e.Params;
 							m_ImageTab.ImageNameTextBox.Text = mt.ImageName;
-							m_ImageTab.ImageMoveX.Text = mt.MoveX.ToString("F4");
-							m_ImageTab.ImageScaleX.Text = mt.ScaleX.ToString("F4");
-							m_ImageTab.ImageMoveY.Text = mt.MoveY.ToString("F4");
-							m_ImageTab.ImageScaleY.Text = mt.ScaleY.ToString("F4");
-							m_ImageTab.ImageRotation.Text = mt.Rotation.ToString("F4");
-							m_ImageTab.ImagePriority.Text = mt.Priority.ToString("x3");
+							m_ImageTab.textBoxMoveX.Text = mt.MoveX.ToString("F4");
+							m_ImageTab.textBoxScaleX.Text = mt.ScaleX.ToString("F4");
+							m_ImageTab.textBoxMoveY.Text = mt.MoveY.ToString("F4");
+							m_ImageTab.textBoxScaleY.Text = mt.ScaleY.ToString("F4");
+							m_ImageTab.textBoxRotation.Text = mt.Rotation.ToString("F4");
+							m_ImageTab.textBoxPriority.Text = mt.Priority.ToString("x3");
 
 							uint cc = mt.Color;
 							uint aa = (cc & 0xFF000000) >> 24;
 							uint rr = (cc & 0x00FF0000) >> 16;
 							uint gg = (cc & 0x0000FF00) >> 8;
 							uint bb = (cc & 0x000000FF);
-							m_ImageTab.col_a.Text = aa.ToString("d");
-							m_ImageTab.col_r.Text = rr.ToString("d");
-							m_ImageTab.col_g.Text = gg.ToString("d");
-							m_ImageTab.col_b.Text = bb.ToString("d");
+							m_ImageTab.textBoxColorA.Text = aa.ToString("d");
+							m_ImageTab.textBoxColorR.Text = rr.ToString("d");
+							m_ImageTab.textBoxColorG.Text = gg.ToString("d");
+							m_ImageTab.textBoxColorB.Text = bb.ToString("d");
 
-							m_ImageTab.ImageVisible.IsChecked = mt.bVisible;
+							m_ImageTab.checkBoxVisible.IsChecked = mt.bVisible;
 
 							m_ImageTab.ImageDisableAutoAnime.IsChecked = !mt.bAutoAnimation;
-							m_ImageTab.ImageAnimeFrame.Text = mt.AnimationFrame.ToString("d");
-							m_ImageTab.ImageAnimeIP.IsChecked = mt.AnimationIP;
+							m_ImageTab.textBoxAnimationFrame.Text = mt.AnimationFrame.ToString("d");
+							m_ImageTab.checkBoxAnimationRewind.IsChecked = mt.AnimationIP;
 							m_ImageTab.ImageCheckSATMode.IsChecked = mt.bSatulation;
 							m_ImageTab.ImageCheckAAMode.IsChecked = mt.bAA;
-							m_ImageTab.ImageCheckReverseH.IsChecked = mt.bReverseH;
-							m_ImageTab.ImageCheckReverseV.IsChecked = mt.bReverseV;
+							m_ImageTab.checkBoxReverseH.IsChecked = mt.bReverseH;
+							m_ImageTab.checkBoxReverseV.IsChecked = mt.bReverseV;
 
 							m_ImageTab.ImageAnimation.IsChecked = mt.bAnimation;
 							m_ImageTab.ImageAnimationXStep.Text = mt.AnimationXStep.ToString("d");
@@ -398,7 +398,7 @@ namespace RENMETEC
 							m_ImageTab.ImageAnimationFPSscale.Text = mt.fAnimation_TimePerFrame.ToString("F4");
 
 							m_ImageTab.ImageCheckMatrixAnimeEnable.IsChecked = mt.bMatrixAnimation;
-							m_ImageTab.ImageMatrixAnimeRow.Text = mt.MatrixAnimationRow.ToString("d");
+							m_ImageTab.textBoxMatrixAnimationRow.Text = mt.MatrixAnimationRow.ToString("d");
 						}
 					));
 				}
@@ -420,19 +420,19 @@ namespace RENMETEC
 							m_CollisionTab.CheckLine.IsChecked = !ct.bCapsule;
 							m_CollisionTab.CheckCapsule.IsEnabled = false;
 							m_CollisionTab.CheckLine.IsEnabled = false;
-							m_CollisionTab.sbx.Text = ct.fBeginX.ToString("F4");
-							m_CollisionTab.sby.Text = ct.fBeginY.ToString("F4");
-							m_CollisionTab.ebx.Text = ct.fEndX.ToString("F4");
-							m_CollisionTab.eby.Text = ct.fEndY.ToString("F4");
-							m_CollisionTab.Radius.Text = ct.fRadius.ToString("F4");
-							m_CollisionTab.CheckEnable.IsChecked = ct.bEnable;
-							m_CollisionTab.CheckEnableFrame.IsChecked = ct.bEnable_Keyframe;
+							m_CollisionTab.textBoxCollisionBeginPointX.Text = ct.fBeginX.ToString("F4");
+							m_CollisionTab.textBoxCollisionBeginPointY.Text = ct.fBeginY.ToString("F4");
+							m_CollisionTab.textBoxCollisionEndPointX.Text = ct.fEndX.ToString("F4");
+							m_CollisionTab.textBoxCollisionEndPointY.Text = ct.fEndY.ToString("F4");
+							m_CollisionTab.textBoxCollisionRadius.Text = ct.fRadius.ToString("F4");
+							m_CollisionTab.collisonCheckBoxEnable.IsChecked = ct.bEnable;
+							m_CollisionTab.collisonCheckBoxEnableKeyframe.IsChecked = ct.bEnable_Keyframe;
 
 							String sFmt = (bHex) ? "x8" : "d";
-							m_CollisionTab.Param00.Text = ct.aMetaData_IntParams[0].ToString(sFmt);
-							m_CollisionTab.Param08.Text = ct.aMetaData_IntParams[1].ToString(sFmt);
-							m_CollisionTab.Float0.Text = ct.aMetaData_FloatParams[0].ToString("F4");
-							m_CollisionTab.Float1.Text = ct.aMetaData_FloatParams[1].ToString("F4");
+							m_CollisionTab.textBoxMetaData0.Text = ct.aMetaData_IntParams[0].ToString(sFmt);
+							m_CollisionTab.textBoxMetaData1.Text = ct.aMetaData_IntParams[1].ToString(sFmt);
+							m_CollisionTab.textBoxMetaData2.Text = ct.aMetaData_FloatParams[0].ToString("F4");
+							m_CollisionTab.textBoxMetaData3.Text = ct.aMetaData_FloatParams[1].ToString("F4");
 						}
 					));
 				}
@@ -470,12 +470,12 @@ namespace RENMETEC
 							m_PartsTab.RadioUnit01.IsEnabled = b_default_motion;
 							m_PartsTab.RadioUnit02.IsEnabled = b_default_motion;
 							m_PartsTab.RadioUnit03.IsEnabled = b_default_motion;
-							m_PartsTab.RadioBoneTypeFloat.IsEnabled = b_default_motion;
+							m_PartsTab.SetBoneType_Float_RadioButton.IsEnabled = b_default_motion;
 							m_PartsTab.FloatBoneSlider.IsEnabled = b_default_motion;		// FLOATボーン有効化スライダー
-							m_PartsTab.CheckPartsCollision.IsEnabled = b_default_motion;
-							m_PartsTab.CheckPartsCollisionKeyFrame.IsEnabled = !b_default_motion;
-							m_PartsTab.CheckDisableKeyframe.IsEnabled = !b_default_motion;
-							m_PartsTab.IKSettingGroup.IsEnabled = b_default_motion;
+							m_PartsTab.CollisionEnable_Parts_CheckBox.IsEnabled = b_default_motion;
+							m_PartsTab.CollisionEnable_KeyframeParts_CheckBox.IsEnabled = !b_default_motion;
+							m_PartsTab.DisableKeyframe_CheckBox.IsEnabled = !b_default_motion;
+							m_PartsTab.IK_Grid.IsEnabled = b_default_motion;
 
 							// Image
 							m_ImageTab.ImageDisableAutoAnime.IsEnabled = b_default_motion;
@@ -492,12 +492,12 @@ namespace RENMETEC
 							// Collision
 							m_CollisionTab.CheckCapsule.IsEnabled = b_default_motion;
 							m_CollisionTab.CheckLine.IsEnabled = b_default_motion;
-							m_CollisionTab.Param00.IsEnabled = b_default_motion;
-							m_CollisionTab.Param08.IsEnabled = b_default_motion;
-							m_CollisionTab.Float0.IsEnabled = b_default_motion;
-							m_CollisionTab.Float1.IsEnabled = b_default_motion;
-							m_CollisionTab.CheckEnable.IsEnabled = b_default_motion;
-							m_CollisionTab.CheckEnableFrame.IsEnabled = !b_default_motion;
+							m_CollisionTab.textBoxMetaData0.IsEnabled = b_default_motion;
+							m_CollisionTab.textBoxMetaData1.IsEnabled = b_default_motion;
+							m_CollisionTab.textBoxMetaData2.IsEnabled = b_default_motion;
+							m_CollisionTab.textBoxMetaData3.IsEnabled = b_default_motion;
+							m_CollisionTab.collisonCheckBoxEnable.IsEnabled = b_default_motion;
+							m_CollisionTab.collisonCheckBoxEnableKeyframe.IsEnabled = !b_default_motion;
 
 						}
 					));
@@ -529,32 +529,32 @@ namespace RENMETEC
 
 							IMAGE_TAG_INFO mt = (IMAGE_TAG_INFO)e.Params;
 							m_ImageTab.ImageNameTextBox.Text = mt.ImageName;
-							m_ImageTab.ImageMoveX.Text = mt.MoveX.ToString("F4");
-							m_ImageTab.ImageScaleX.Text = mt.ScaleX.ToString("F4");
-							m_ImageTab.ImageMoveY.Text = mt.MoveY.ToString("F4");
-							m_ImageTab.ImageScaleY.Text = mt.ScaleY.ToString("F4");
-							m_ImageTab.ImageRotation.Text = mt.Rotation.ToString("F4");
-							m_ImageTab.ImagePriority.Text = mt.Priority.ToString("x3");
+							m_ImageTab.textBoxMoveX.Text = mt.MoveX.ToString("F4");
+							m_ImageTab.textBoxScaleX.Text = mt.ScaleX.ToString("F4");
+							m_ImageTab.textBoxMoveY.Text = mt.MoveY.ToString("F4");
+							m_ImageTab.textBoxScaleY.Text = mt.ScaleY.ToString("F4");
+							m_ImageTab.textBoxRotation.Text = mt.Rotation.ToString("F4");
+							m_ImageTab.textBoxPriority.Text = mt.Priority.ToString("x3");
 
 							uint cc = mt.Color;
 							uint aa = (cc & 0xFF000000) >> 24;
 							uint rr = (cc & 0x00FF0000) >> 16;
 							uint gg = (cc & 0x0000FF00) >> 8;
 							uint bb = (cc & 0x000000FF);
-							m_ImageTab.col_a.Text = aa.ToString("d");
-							m_ImageTab.col_r.Text = rr.ToString("d");
-							m_ImageTab.col_g.Text = gg.ToString("d");
-							m_ImageTab.col_b.Text = bb.ToString("d");
+							m_ImageTab.textBoxColorA.Text = aa.ToString("d");
+							m_ImageTab.textBoxColorR.Text = rr.ToString("d");
+							m_ImageTab.textBoxColorG.Text = gg.ToString("d");
+							m_ImageTab.textBoxColorB.Text = bb.ToString("d");
 
-							m_ImageTab.ImageVisible.IsChecked = mt.bVisible;
+							m_ImageTab.checkBoxVisible.IsChecked = mt.bVisible;
 
 							m_ImageTab.ImageDisableAutoAnime.IsChecked = !mt.bAutoAnimation;
-							m_ImageTab.ImageAnimeFrame.Text = mt.AnimationFrame.ToString("d");
-							m_ImageTab.ImageAnimeIP.IsChecked = mt.AnimationIP;
+							m_ImageTab.textBoxAnimationFrame.Text = mt.AnimationFrame.ToString("d");
+							m_ImageTab.checkBoxAnimationRewind.IsChecked = mt.AnimationIP;
 							m_ImageTab.ImageCheckSATMode.IsChecked = mt.bSatulation;
 							m_ImageTab.ImageCheckAAMode.IsChecked = mt.bAA;
-							m_ImageTab.ImageCheckReverseH.IsChecked = mt.bReverseH;
-							m_ImageTab.ImageCheckReverseV.IsChecked = mt.bReverseV;
+							m_ImageTab.checkBoxReverseH.IsChecked = mt.bReverseH;
+							m_ImageTab.checkBoxReverseV.IsChecked = mt.bReverseV;
 
 							m_ImageTab.ImageAnimation.IsChecked = mt.bAnimation;
 							m_ImageTab.ImageAnimationXStep.Text = mt.AnimationXStep.ToString("d");
@@ -563,7 +563,7 @@ namespace RENMETEC
 							m_ImageTab.ImageAnimationFPSscale.Text = mt.fAnimation_TimePerFrame.ToString("F4");
 
 							m_ImageTab.ImageCheckMatrixAnimeEnable.IsChecked = mt.bMatrixAnimation;
-							m_ImageTab.ImageMatrixAnimeRow.Text = mt.MatrixAnimationRow.ToString("d");
+							m_ImageTab.textBoxMatrixAnimationRow.Text = mt.MatrixAnimationRow.ToString("d");
 						}
 					));
 				}

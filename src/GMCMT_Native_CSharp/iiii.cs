@@ -226,56 +226,56 @@ namespace RENMETEC
 				}
 				case iijj.iiii.iiijjiji:
 				{
-					iiijjjij request = (iiijjjij)message;
-					jjijjjii(request);
+					SetBoneParams request = (SetBoneParams)message;
+					Do_SetBoneView(request);
 					break;
 				}
 				case iijj.iiii.iijjijjj:
 				{
-					iiijjjji request = (iiijjjji)message;
-					jjiiiiii(request);
+					SelectPartsTreeParams request = (SelectPartsTreeParams)message;
+					Do_SelectPartsTree(request);
 					break;
 				}
 				case iijj.iiii.iijijiii:
 				{
-					iiijjjjj request = (iiijjjjj)message;
-					jijjiiii(request);
+					ReloadAllImagesParams request = (ReloadAllImagesParams)message;
+					Do_ReloadAllImages(request);
 					break;
 				}
 				case iijj.iiii.iijjijii:
 				{
-					iijiiiii request = (iijiiiii)message;
-					jijjjjij(request);
+					SelectMotionParams request = (SelectMotionParams)message;
+					Do_SelectMotion(request);
 					break;
 				}
 				case iijj.iiii.iijjijji:
 				{
-					iijiiiij request = (iijiiiij)message;
-					jijjjjjj(request);
+					SelectMotionPartsParams request = (SelectMotionPartsParams)message;
+					Do_SelectMotionParts(request);
 					break;
 				}
 				case iijj.iiii.iijjijij:
 				{
-					iijiiiji request = (iijiiiji)message;
-					jijjjjji(request);
+					SelectMotionFrameParams request = (SelectMotionFrameParams)message;
+					Do_SelectMotionFrame(request);
 					break;
 				}
 				case iijj.iiii.ijijjjji:
 				{
-					iijiiijj request = (iijiiijj)message;
-					jjjjiiij(request);
+					UpdateTimeTableFrameParams request = (UpdateTimeTableFrameParams)message;
+					Do_UpdateTimeTable(request);
 					break;
 				}
 				case iijj.iiii.iijj:
 				{
-					iijiijii request = (iijiijii)message;
-					ijjj(request);
+					AddKeyFrameParams request = (AddKeyFrameParams)message;
+					Do_AddKeyFrame(request);
 					break;
 				}
 				case iijj.iiii.jjii:
 				{
-					iijiijij request = (iijiijij)message;
-					iijiijij(request);
+					DeleteKeyFrameParams request = (DeleteKeyFrameParams)message;
+					Do_DeleteKeyFrame(request);
 					break;
 				}
 				case iijj.iiii.ijijiiji:
@@ -755,7 +755,7 @@ namespace RENMETEC
 						}
 						jijijiij();
 						jijiijjj();
-						jijijiii();
+						On_Render();
 						jijijijj();
 						jijijiji();
 						jjjijjji();
@@ -878,7 +878,7 @@ namespace RENMETEC
 			ijjijiji settings = cg;
 			app.Send__AllWindowLock(true, true, true, false);
 			app.refMainWindow.Dispatcher.Invoke((Action)cr);
-			c progressCallback = jjjjiiii;
+			AppPrepareProgBar progressCallback = jjjjiiii;
 			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(progressCallback);
 			GCHandle callbackHandle = GCHandle.Alloc(progressCallback);
 			bool succeeded = true;

@@ -241,7 +241,7 @@ namespace RENMETEC
         {
             var e = (App2UI_EventArgs__RequestCloseByEngine)_e;
 
-            dd.App2App__FinishProject();
+            dd.ijijijij();
 
             if (this.refMainWindow != null)
             {
@@ -520,7 +520,7 @@ namespace RENMETEC
                     if (b_changed == true)
                     {
                         // プロジェクト保存確認
-                        this.refMainWindow.Dispatcher.Invoke(new Action(App2App__OpenProject__SaveProjectWarn));
+                        this.refMainWindow.Dispatcher.Invoke(new Action(ShowDiscardChangesMessage));
                     }
                 }
             }

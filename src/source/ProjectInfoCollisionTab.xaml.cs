@@ -69,7 +69,7 @@ namespace RENMETEC
                 info.fRadius = 0.0f;
             }
 
-            bool hexFlag = (bool)app.refProjectInfoWindow.collisionHexInput.IsChecked;
+            bool hexFlag = (bool)app.refProjectInfoWindow.m_Check_HexMode.IsChecked;
             NumberStyles option = hexFlag ? 
                 NumberStyles.HexNumber :
                 NumberStyles.Integer;
@@ -132,8 +132,8 @@ namespace RENMETEC
 
         private void Loaded_Form(object sender, RoutedEventArgs e)
         {
-            radioButtonCircle.IsEnabled = false;
-            radioButtonLine.IsEnabled = false;
+            CheckCapsule.IsEnabled = false;
+            CheckLine.IsEnabled = false;
         }
 
         private void buttonHelp_Click(object sender, RoutedEventArgs e)

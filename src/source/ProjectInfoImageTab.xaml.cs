@@ -125,12 +125,12 @@ namespace RENMETEC
                 color_a = 255;
 
             
-            info.Color = (color_r&0xff)<<24|(color_g&0xff)<<16|(color_b&0xff)<<8|(color_a&0xff);
+            info.Color = (color_a&0xff)<<24|(color_r&0xff)<<16|(color_g&0xff)<<8|(color_b&0xff);
 
             info.bVisible = (uint)(checkBoxVisible.IsChecked == true ? 1 : 0);
 
             
-            info.bAutoAnimation = (uint)((checkBoxAnimationGo.IsChecked==false) ? 1 : 0);
+            info.bAutoAnimation = (uint)((ImageDisableAutoAnime.IsChecked==false) ? 1 : 0);
             try
             {
                 info.AnimationFrame = uint.Parse(textBoxAnimationFrame.Text);
@@ -140,14 +140,14 @@ namespace RENMETEC
                 info.AnimationFrame = 0;
             }
             info.AnimationIP = (uint)(checkBoxAnimationRewind.IsChecked == true ? 1 : 0);
-            info.bSatulation = (uint)(checkBoxAnimationSatulation.IsChecked == true ? 1 : 0);
-            info.bAA = (uint)(checkBoxAA.IsChecked == true ? 1 : 0);
+            info.bSatulation = (uint)(ImageCheckSATMode.IsChecked == true ? 1 : 0);
+            info.bAA = (uint)(ImageCheckAAMode.IsChecked == true ? 1 : 0);
             info.bReverseH = (uint)(checkBoxReverseH.IsChecked == true ? 1 : 0);
             info.bReverseV = (uint)(checkBoxReverseV.IsChecked == true ? 1 : 0);
-            info.bAnimation = (uint)(checkBoxAnimation.IsChecked == true ? 1 : 0);
+            info.bAnimation = (uint)(ImageAnimation.IsChecked == true ? 1 : 0);
             try
             {
-                info.AnimationXStep = uint.Parse(textBoxAnimation_xStep.Text);
+                info.AnimationXStep = uint.Parse(ImageAnimationXStep.Text);
             }
             catch
             {
@@ -155,7 +155,7 @@ namespace RENMETEC
             }
             try
             {
-                info.AnimationYStep = uint.Parse(textBoxAnimation_yStep.Text);
+                info.AnimationYStep = uint.Parse(ImageAnimationYStep.Text);
             }
             catch
             {
@@ -163,7 +163,7 @@ namespace RENMETEC
             }
             try
             {
-                info.AnimationMaxFrame = uint.Parse(textBoxAnimation_Frames.Text);
+                info.AnimationMaxFrame = uint.Parse(ImageAnimationMaxFrame.Text);
             }
             catch
             {
@@ -171,14 +171,14 @@ namespace RENMETEC
             }
             try
             {
-                info.fAnimation_TimePerFrame = float.Parse(textBoxAnimation_TimePerframe.Text);
+                info.fAnimation_TimePerFrame = float.Parse(ImageAnimationFPSscale.Text);
             }
             catch
             {
                 info.fAnimation_TimePerFrame = 0;
             }
 
-            info.bMatrixAnimation = (uint)(checkBoxMatrixAnimation.IsChecked == true ? 1 : 0);
+            info.bMatrixAnimation = (uint)(ImageCheckMatrixAnimeEnable.IsChecked == true ? 1 : 0);
             try
             {
                 info.MatrixAnimationRow = uint.Parse(textBoxMatrixAnimationRow.Text);

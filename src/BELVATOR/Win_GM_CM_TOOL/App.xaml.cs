@@ -21,7 +21,7 @@ namespace RENMETEC
         /// <param name="top"></param>
         public void Send__CreatedUVEWindow(UVEdit uve, IntPtr p0, UInt32 width, UInt32 height, UInt32 left, UInt32 top)
         {
-            App.UI2App_EventArgs__CreatedUVEWindow w2m_e = new UI2App_EventArgs__CreatedUVEWindow();
+            UI2App_EventArgs__CreatedUVEWindow w2m_e = new UI2App_EventArgs__CreatedUVEWindow();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.CREATED_UV_EDITOR;
             w2m_e.UVEWindow = uve;
             w2m_e.hWnd = p0;
@@ -40,15 +40,15 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__CreatedUVEWindow(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__CreatedUVEWindow e = (UI2App_EventArgs__CreatedUVEWindow)_e;
-            this.dg = true;
+            UI2App_EventArgs__CreatedUVEWindow e = (UI2App_EventArgs__CreatedUVEWindow)_e;
+            this.b_flg_init_uvewindow = true;
             this.refUVEditor = (UVEdit)e.UVEWindow;
-            this.iiijjijj = e.hWnd;
+            this.nativePtr5 = e.hWnd;
             //this.width　はグローバルに入らないと新規はウィンドウだとensureCurrentGLでエラー．
-            this.iijjijii = e.Width;
-            this.iijjiiij = e.Height;
-            this.iijjiiji = e.Left;
-            this.iijjiijj = e.Top;
+            this.ssp_winrect_width = e.Width;
+            this.ssp_winrect_height = e.Height;
+            this.ssp_winrect_left = e.Left;
+            this.ssp_winrect_top = e.Top;
             this.ijij();
         }
 
@@ -61,7 +61,7 @@ namespace RENMETEC
         /// <param name="top"></param>
         public void Send__ResizedUVEWindow(UInt32 width, UInt32 height, UInt32 left, UInt32 top)
         {
-            App.UI2App_EventArgs__ResizeUVEWindow w2m_e = new UI2App_EventArgs__ResizeUVEWindow();
+            UI2App_EventArgs__ResizeUVEWindow w2m_e = new UI2App_EventArgs__ResizeUVEWindow();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.RESIZE_UVE_WINDOW;
             w2m_e.Width = width;
             w2m_e.Height = height;
@@ -75,12 +75,12 @@ namespace RENMETEC
         public void UI2App_EventProc__ResizeUVEWindow(UI2App_EventArgs _e)
         {
             //ウィンドウのサイズ変更をUI to app に登録してGL描画側を制御する．
-            App.UI2App_EventArgs__ResizeUVEWindow e = (UI2App_EventArgs__ResizeUVEWindow)_e;
-            this.iijjijii = e.Width;
-            this.iijjiiij = e.Height;
-            this.iijjiiji = e.Left;
-            this.iijjiijj = e.Top;
-            dd.ijjjijji(this.iijiiiji, this.iiijjjjj, this.iijiiiii, this.iijiiiij, this.iijijjii, this.iijijiij, this.iijijiji, this.iijijijj, this.iijjijii, this.iijjiiij, this.iijjiiji, this.iijjiijj, this.iijjiiii, this.iijijjij, this.iijijjji, this.iijijjjj, this.iijiijji, this.iijiiijj, this.iijiijii, this.iijiijij);
+            UI2App_EventArgs__ResizeUVEWindow e = (UI2App_EventArgs__ResizeUVEWindow)_e;
+            this.ssp_winrect_width = e.Width;
+            this.ssp_winrect_height = e.Height;
+            this.ssp_winrect_left = e.Left;
+            this.ssp_winrect_top = e.Top;
+            dd.ijjjijji(this.mw_clirect_width, this.mw_clirect_height, this.mw_clirect_left, this.mw_clirect_top, this.ssp_clirect_width, this.ssp_clirect_height, this.ssp_clirect_left, this.ssp_clirect_top, this.ssp_winrect_width, this.ssp_winrect_height, this.ssp_winrect_left, this.ssp_winrect_top, this.tt_clirect_width, this.tt_clirect_height, this.tt_clirect_left, this.tt_clirect_top, this.pt_clirect_width, this.pt_clirect_height, this.pt_clirect_left, this.pt_clirect_top);
 
 
         }
@@ -91,7 +91,7 @@ namespace RENMETEC
         /// <param name="new_name"></param>
         public void Send__UVEChangeMeshedImageSelection(string new_name)
         {
-            App.UI2App_EventArgs__UVEChangeMeshedImageSelection w2m_e = new UI2App_EventArgs__UVEChangeMeshedImageSelection();
+            UI2App_EventArgs__UVEChangeMeshedImageSelection w2m_e = new UI2App_EventArgs__UVEChangeMeshedImageSelection();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_CHANGE_MESHED_IMAGE_SELECTION;
             w2m_e.NewSelectionSpriteName = new_name;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__UVEChangeMeshedImageSelection);
@@ -104,7 +104,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__UVEChangeMeshedImageSelection(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVEChangeMeshedImageSelection e = (App.UI2App_EventArgs__UVEChangeMeshedImageSelection)_e;
+            UI2App_EventArgs__UVEChangeMeshedImageSelection e = (UI2App_EventArgs__UVEChangeMeshedImageSelection)_e;
             dd.jijiiiji(e.NewSelectionSpriteName);
         }
 
@@ -116,7 +116,7 @@ namespace RENMETEC
         /// <param name="view_pos_y"></param>
         public void Send__UpdateUVEViewSetting(double view_zoom, double view_pos_x, double view_pos_y)
         {
-            App.UI2App_EventArgs__UpdateUVEViewSetting w2m_e = new UI2App_EventArgs__UpdateUVEViewSetting();
+            UI2App_EventArgs__UpdateUVEViewSetting w2m_e = new UI2App_EventArgs__UpdateUVEViewSetting();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UPDATE_UVE_VIEW_SETTING;
 
             w2m_e.fViewZoom = view_zoom;
@@ -134,7 +134,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__UpdateUVEViewSetting(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UpdateUVEViewSetting e = (App.UI2App_EventArgs__UpdateUVEViewSetting)_e;
+            UI2App_EventArgs__UpdateUVEViewSetting e = (UI2App_EventArgs__UpdateUVEViewSetting)_e;
             dd.jijiiijj((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY);
         }
 
@@ -144,7 +144,7 @@ namespace RENMETEC
         /// </summary>
         public void Send__UVE_ResetUVVertices()
         {
-            App.UI2App_EventArgs__UVE_ResetUVVertices w2m_e = new UI2App_EventArgs__UVE_ResetUVVertices();
+            UI2App_EventArgs__UVE_ResetUVVertices w2m_e = new UI2App_EventArgs__UVE_ResetUVVertices();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_RESET_VERTICES;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(UI2App_EventProc__UVE_ResetUVVertices);
             PostUI2AppCommand(w2m_e);
@@ -167,7 +167,7 @@ namespace RENMETEC
         public void Send__UVE_ChangeDivCount(uint div_count_x, uint div_count_y, uint insert_pos_x, uint insert_pos_y)
         {
 
-            App.UI2App_EventArgs__UVE_ChangeDivCount w2m_e = new UI2App_EventArgs__UVE_ChangeDivCount();
+            UI2App_EventArgs__UVE_ChangeDivCount w2m_e = new UI2App_EventArgs__UVE_ChangeDivCount();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_CHANGE_MESH_DIV_COUNT;
             w2m_e.DivCount_X = div_count_x;
             w2m_e.DivCount_Y = div_count_y;
@@ -183,7 +183,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__UVE_ChangeDivCount(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVE_ChangeDivCount e = (App.UI2App_EventArgs__UVE_ChangeDivCount)_e;
+            UI2App_EventArgs__UVE_ChangeDivCount e = (UI2App_EventArgs__UVE_ChangeDivCount)_e;
             dd.jiijjjii(e.DivCount_X, e.DivCount_Y, e.InsertPos_X, e.InsertPos_Y);
         }
         /// <summary>
@@ -193,7 +193,7 @@ namespace RENMETEC
         /// <param name="value"></param>
         public void Send__UVE_SetTextValue(uint value_type, object value)
         {
-            App.UI2App_EventArgs__UVE_SetTextValue w2m_e = new UI2App_EventArgs__UVE_SetTextValue();
+            UI2App_EventArgs__UVE_SetTextValue w2m_e = new UI2App_EventArgs__UVE_SetTextValue();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_SET_TEXT_VALUE;
             w2m_e.ValueType = value_type;
             w2m_e.Value = value;
@@ -203,13 +203,13 @@ namespace RENMETEC
 
         public void UI2App_EventProc__UVE_SetTextValue(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVE_SetTextValue e = (App.UI2App_EventArgs__UVE_SetTextValue)_e;
+            UI2App_EventArgs__UVE_SetTextValue e = (UI2App_EventArgs__UVE_SetTextValue)_e;
             dd.jijiiiii(e.ValueType, e.Value);
         }
 
         public void Send__UVE_SetSubMeshIPType(int value)
         {
-            App.UI2App_EventArgs__UVE_SetSubMeshIPType w2m_e = new UI2App_EventArgs__UVE_SetSubMeshIPType();
+            UI2App_EventArgs__UVE_SetSubMeshIPType w2m_e = new UI2App_EventArgs__UVE_SetSubMeshIPType();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_SET_TEXT_VALUE;
             w2m_e.Value = value;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__UVE_SetSubMeshIPType);
@@ -217,13 +217,13 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__UVE_SetSubMeshIPType(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVE_SetSubMeshIPType e = (App.UI2App_EventArgs__UVE_SetSubMeshIPType)_e;
+            UI2App_EventArgs__UVE_SetSubMeshIPType e = (UI2App_EventArgs__UVE_SetSubMeshIPType)_e;
             dd.jiijjjjj(e.Value);
         }
 
         public void Send__UVE_MouseMove(bool b_move, float mouse_x, float mouse_y, float drag_begin_x, float drag_begin_y, bool now_drag, bool left_down, bool shift_down, bool ctrl_down)
         {
-            App.UI2App_EventArgs__UVE_MouseMove w2m_e = new UI2App_EventArgs__UVE_MouseMove();
+            UI2App_EventArgs__UVE_MouseMove w2m_e = new UI2App_EventArgs__UVE_MouseMove();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.UVE_MOUSE_MOVE;
             w2m_e.bMove = b_move;
             w2m_e.MouseX = mouse_x;
@@ -240,12 +240,12 @@ namespace RENMETEC
 
         public void UI2App_EventProc__UVE_MouseMove(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVE_MouseMove e = (App.UI2App_EventArgs__UVE_MouseMove)_e;
+            UI2App_EventArgs__UVE_MouseMove e = (UI2App_EventArgs__UVE_MouseMove)_e;
             dd.jiijjjij(e.bMove, (UInt32)e.MouseX, (UInt32)e.MouseY, (UInt32)e.DragBeginX, (UInt32)e.DragBeginY, e.bNowDrag, e.bLeftDown, e.bShift, e.bCtrl);
         }
         public void Send__SetMeshedImageName(string new_name)
         {
-            App.UI2App_EventArgs__SetMeshedImageName w2m_e = new UI2App_EventArgs__SetMeshedImageName();
+            UI2App_EventArgs__SetMeshedImageName w2m_e = new UI2App_EventArgs__SetMeshedImageName();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.SET_MESHED_IMAGE_NAME;
             w2m_e.NewMeshedImageName = new_name;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__SetMeshedImageName);
@@ -254,7 +254,7 @@ namespace RENMETEC
 
         public void UI2App_EventProc__SetMeshedImageName(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__SetMeshedImageName e = (App.UI2App_EventArgs__SetMeshedImageName)_e;
+            UI2App_EventArgs__SetMeshedImageName e = (UI2App_EventArgs__SetMeshedImageName)_e;
             dd.jiiiijjj(e.NewMeshedImageName);
         }
         /// <summary>
@@ -263,7 +263,7 @@ namespace RENMETEC
         /// </summary>
         public void Send__ApplyMeshedImageWeightParams(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> a_weights, List<string> a_attached_bone_names)
         {
-            App.UI2App_EventArgs__ApplyMeshedImageWeightParams w2m_e = new UI2App_EventArgs__ApplyMeshedImageWeightParams();
+            UI2App_EventArgs__ApplyMeshedImageWeightParams w2m_e = new UI2App_EventArgs__ApplyMeshedImageWeightParams();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.APPLY_MESHED_IMAGE_WEIGHT_PARAMS;
             w2m_e.aWeights = a_weights;
             w2m_e.aAttachedBoneNames = a_attached_bone_names;
@@ -273,7 +273,7 @@ namespace RENMETEC
 
         public void UI2App_EventProc__ApplyMeshedImageWeightParams(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__ApplyMeshedImageWeightParams e = (App.UI2App_EventArgs__ApplyMeshedImageWeightParams)_e;
+            UI2App_EventArgs__ApplyMeshedImageWeightParams e = (UI2App_EventArgs__ApplyMeshedImageWeightParams)_e;
             dd.ijijiiij(e.aWeights, e.aAttachedBoneNames);
         }
         /// <summary>
@@ -284,7 +284,7 @@ namespace RENMETEC
         /// <param name="bone_name"></param>
         public void Send__UVEBoneCellFocus(string bone_name)
         {
-            App.UI2App_EventArgs__UVEBoneCellFocus w2m_e = new UI2App_EventArgs__UVEBoneCellFocus();
+            UI2App_EventArgs__UVEBoneCellFocus w2m_e = new UI2App_EventArgs__UVEBoneCellFocus();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.APPLY_MESHED_IMAGE_WEIGHT_PARAMS;
             w2m_e.BoneName = bone_name;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__UVEBoneCellFocus);
@@ -296,12 +296,12 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__UVEBoneCellFocus(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__UVEBoneCellFocus e = (App.UI2App_EventArgs__UVEBoneCellFocus)_e;
+            UI2App_EventArgs__UVEBoneCellFocus e = (UI2App_EventArgs__UVEBoneCellFocus)_e;
             dd.jijiiiij(e.BoneName);
         }
         public void Send__RequestInformMeshedImageParamsForUVE(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> a_weights, List<string> a_attached_bone_names)
         {
-            App.UI2App_EventArgs__RequestInformMeshedImageParamsForUVE w2m_e = new UI2App_EventArgs__RequestInformMeshedImageParamsForUVE();
+            UI2App_EventArgs__RequestInformMeshedImageParamsForUVE w2m_e = new UI2App_EventArgs__RequestInformMeshedImageParamsForUVE();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.APPLY_MESHED_IMAGE_WEIGHT_PARAMS;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__RequestInformMeshedImageParamsForUVE);
             PostUI2AppCommand(w2m_e);
@@ -309,13 +309,13 @@ namespace RENMETEC
 
         public void UI2App_EventProc__RequestInformMeshedImageParamsForUVE(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__RequestInformMeshedImageParamsForUVE e = (App.UI2App_EventArgs__RequestInformMeshedImageParamsForUVE)_e;
+            UI2App_EventArgs__RequestInformMeshedImageParamsForUVE e = (UI2App_EventArgs__RequestInformMeshedImageParamsForUVE)_e;
             dd.ijjjiijj();
         }
 
         public void Send__ReplaceUVEImage()
         {
-            App.UI2App_EventArgs__ReplaceUVEImage w2m_e = new UI2App_EventArgs__ReplaceUVEImage();
+            UI2App_EventArgs__ReplaceUVEImage w2m_e = new UI2App_EventArgs__ReplaceUVEImage();
             w2m_e.Type = UI2App_EventArgs.EVENT_TYPE.APPLY_MESHED_IMAGE_WEIGHT_PARAMS;
             w2m_e.ProcFunc += new UI2App_EventArgs.PROC_FUNC(this.UI2App_EventProc__ReplaceUVEImage);
             PostUI2AppCommand(w2m_e);
@@ -323,7 +323,7 @@ namespace RENMETEC
 
         public void UI2App_EventProc__ReplaceUVEImage(UI2App_EventArgs _e)
         {
-            App.UI2App_EventArgs__ReplaceUVEImage e = (App.UI2App_EventArgs__ReplaceUVEImage)_e;
+            UI2App_EventArgs__ReplaceUVEImage e = (UI2App_EventArgs__ReplaceUVEImage)_e;
             dd.ijjjiiji();
         }
 
@@ -412,8 +412,8 @@ namespace RENMETEC
         /// <param name="current_sprite"></param>
         public void Send__UpdateSpriteList(string[] sprites, string current_sprite, uint width, uint height)
         {
-            App.App2UI_EventArgs__UpdateSpriteList m2p_e = new App.App2UI_EventArgs__UpdateSpriteList();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_SPRITE_LIST;
+            App2UI_EventArgs__UpdateSpriteList m2p_e = new App2UI_EventArgs__UpdateSpriteList();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_SPRITE_LIST;
 
             m2p_e.SpriteNames = (string[])sprites.Clone();
             m2p_e.CurrentSpriteName = (string)current_sprite.Clone();
@@ -421,7 +421,7 @@ namespace RENMETEC
             m2p_e.CurrentSpriteImageWidth = width;
             m2p_e.CurrentSpriteImageHeight = height;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateSpriteList);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateSpriteList);
 
             this.PostApp2UICommand(m2p_e);
         }
@@ -434,7 +434,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void App2UI_EventProc__UpdateSpriteList(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdateSpriteList e = (App.App2UI_EventArgs__UpdateSpriteList)_e;
+            App2UI_EventArgs__UpdateSpriteList e = (App2UI_EventArgs__UpdateSpriteList)_e;
 
             //Sprite Paletteへの参照を作成する。
             NortifyToSpritePalette nts = new NortifyToSpritePalette();
@@ -454,13 +454,13 @@ namespace RENMETEC
         /// <param name="height"></param>
         public void Send__InformCurrentSpriteSize(uint width, uint height)
         {
-            App.App2UI_EventArgs__InformCurrentSpriteSize m2p_e = new App.App2UI_EventArgs__InformCurrentSpriteSize();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.INFORM_CURRENT_SPRITE_SIZE;
+            App2UI_EventArgs__InformCurrentSpriteSize m2p_e = new App2UI_EventArgs__InformCurrentSpriteSize();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.INFORM_CURRENT_SPRITE_SIZE;
 
             m2p_e.CurrentSpriteImageWidth = width;
             m2p_e.CurrentSpriteImageHeight = height;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InformCurrentSpriteSize);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InformCurrentSpriteSize);
 
             this.PostApp2UICommand(m2p_e);
         }
@@ -472,7 +472,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void App2UI_EventProc__InformCurrentSpriteSize(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__InformCurrentSpriteSize e = (App.App2UI_EventArgs__InformCurrentSpriteSize)_e;
+            App2UI_EventArgs__InformCurrentSpriteSize e = (App2UI_EventArgs__InformCurrentSpriteSize)_e;
             NortifyToSpritePalette nts2 = new NortifyToSpritePalette();
             nts2._N2SPPEvent += new NortifyToSpritePalette.N2SPP_Event(this.refSpritePalette.N2SPPEventProc);
             nts2.Send__InformCurrentSpriteSize(e.CurrentSpriteImageWidth, e.CurrentSpriteImageHeight);
@@ -486,12 +486,12 @@ namespace RENMETEC
         /// <param name="value"></param>
         public void Send__InformSpritePaletteProc(uint value)
         {
-            App.App2UI_EventArgs__InformSpritePaletteProc m2p_e = new App.App2UI_EventArgs__InformSpritePaletteProc();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.INFORM_CURRENT_SPRITE_SIZE;
+            App2UI_EventArgs__InformSpritePaletteProc m2p_e = new App2UI_EventArgs__InformSpritePaletteProc();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.INFORM_CURRENT_SPRITE_SIZE;
 
             m2p_e.Value = value;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InformSpritePaletteProc);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InformSpritePaletteProc);
 
             this.PostApp2UICommand(m2p_e);
         }
@@ -503,7 +503,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void App2UI_EventProc__InformSpritePaletteProc(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__InformSpritePaletteProc e = (App.App2UI_EventArgs__InformSpritePaletteProc)_e;
+            App2UI_EventArgs__InformSpritePaletteProc e = (App2UI_EventArgs__InformSpritePaletteProc)_e;
             NortifyToSpritePalette nts2 = new NortifyToSpritePalette();
             nts2._N2SPPEvent += new NortifyToSpritePalette.N2SPP_Event(this.refSpritePalette.N2SPPEventProc);
             nts2.Send__InformProc(e.Value);
@@ -515,9 +515,9 @@ namespace RENMETEC
         /// </summary>
         public void Send__InitializeLastPhase()
         {
-            App.App2UI_EventArgs__InitializeLastPhase m2p_e = new App.App2UI_EventArgs__InitializeLastPhase();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.INITIALIZE_LASTPHASE;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InitializeLastPhase);
+            App2UI_EventArgs__InitializeLastPhase m2p_e = new App2UI_EventArgs__InitializeLastPhase();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.INITIALIZE_LASTPHASE;
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__InitializeLastPhase);
             this.PostApp2UICommand(m2p_e);
         }
         /// <summary>
@@ -526,7 +526,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void App2UI_EventProc__InitializeLastPhase(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__InitializeLastPhase e = (App.App2UI_EventArgs__InitializeLastPhase)_e;
+            App2UI_EventArgs__InitializeLastPhase e = (App2UI_EventArgs__InitializeLastPhase)_e;
             //Main Window側に通知する.
             NortifyToMainWindow nts = new NortifyToMainWindow();
             nts._N2MEvent += new NortifyToMainWindow.N2M_Event(this.refMainWindow.N2MEventProc);
@@ -543,20 +543,20 @@ namespace RENMETEC
         /// <param name="str_changed_name_parts_new"></param>
         public void Send__UpdatePartsList(PARTS_TREE_PARAMS parts_tree, string str_changed_name_parts_old, string str_changed_name_parts_new)
         {
-            App.App2UI_EventArgs__UpdatePartsList m2p_e = new App.App2UI_EventArgs__UpdatePartsList();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_PARTS_LIST;
+            App2UI_EventArgs__UpdatePartsList m2p_e = new App2UI_EventArgs__UpdatePartsList();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_PARTS_LIST;
 
             m2p_e.PartsList = parts_tree;
             m2p_e.strChangedNameParts_Old = str_changed_name_parts_old;
             m2p_e.strChangedNameParts_New = str_changed_name_parts_new;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdatePartsList);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdatePartsList);
             this.PostApp2UICommand(m2p_e);
 
         }
 
         public void App2UI_EventProc__UpdatePartsList(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdatePartsList e = (App.App2UI_EventArgs__UpdatePartsList)_e;
+            App2UI_EventArgs__UpdatePartsList e = (App2UI_EventArgs__UpdatePartsList)_e;
             NortifyToPartsTree nts = new NortifyToPartsTree();
             nts._N2PTEvent += new NortifyToPartsTree.N2PT_Event(this.refPartsTreeWindow.N2PTEventProc);
             nts.Request_UpdateList(e.PartsList, e.strChangedNameParts_Old, e.strChangedNameParts_New);
@@ -569,20 +569,20 @@ namespace RENMETEC
         /// <param name="focus_name"></param>
         public void Send__UpdateTimeTableMotionList(List<string> motion_names, string focus_name)
         {
-            App.App2UI_EventArgs__UpdateTimeTableMotionList m2p_e = new App.App2UI_EventArgs__UpdateTimeTableMotionList();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABLE_MOTION_LIST;
+            App2UI_EventArgs__UpdateTimeTableMotionList m2p_e = new App2UI_EventArgs__UpdateTimeTableMotionList();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABLE_MOTION_LIST;
 
             m2p_e.aMotionNames = motion_names;
             m2p_e.FocusName = focus_name;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionList);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionList);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventProc__UpdateTimeTableMotionList(App2UI_EventArgs _e)
         {
 
-            App.App2UI_EventArgs__UpdateTimeTableMotionList e = (App.App2UI_EventArgs__UpdateTimeTableMotionList)_e;
+            App2UI_EventArgs__UpdateTimeTableMotionList e = (App2UI_EventArgs__UpdateTimeTableMotionList)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestUpdateMotionList(e.aMotionNames, e.FocusName);
@@ -595,17 +595,17 @@ namespace RENMETEC
         /// <param name="b_event_mode"></param>
         public void Send__UpdateTimeTableEditModeButton(bool b_event_mode)
         {
-            App.App2UI_EventArgs__UpdateTimeTableEditModeButton m2p_e = new App.App2UI_EventArgs__UpdateTimeTableEditModeButton();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.TIME_TABLE_EDIT_MODE_BUTTON;
+            App2UI_EventArgs__UpdateTimeTableEditModeButton m2p_e = new App2UI_EventArgs__UpdateTimeTableEditModeButton();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.TIME_TABLE_EDIT_MODE_BUTTON;
             m2p_e.bEventMode = b_event_mode;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableEditModeButton);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableEditModeButton);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventProc__UpdateTimeTableEditModeButton(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdateTimeTableEditModeButton e = (App.App2UI_EventArgs__UpdateTimeTableEditModeButton)_e;
+            App2UI_EventArgs__UpdateTimeTableEditModeButton e = (App2UI_EventArgs__UpdateTimeTableEditModeButton)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_ChageModeButton(e.bEventMode);
@@ -618,17 +618,17 @@ namespace RENMETEC
         /// <param name="b_cancel_control_change_event"></param>
         public void Send__RequestChangeMotionSelection(string motion_name, bool b_cancel_control_change_event)
         {
-            App.App2UI_EventArgs__RequestChangeMotionSelection m2p_e = new App.App2UI_EventArgs__RequestChangeMotionSelection();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.REQUEST_CHANGE_MOTION_SELECTION;
+            App2UI_EventArgs__RequestChangeMotionSelection m2p_e = new App2UI_EventArgs__RequestChangeMotionSelection();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.REQUEST_CHANGE_MOTION_SELECTION;
             m2p_e.MotionName = motion_name;
             m2p_e.bCancelControlChangeEvent = b_cancel_control_change_event;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__RequestChangeMotionSelection);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__RequestChangeMotionSelection);
             this.PostApp2UICommand(m2p_e);
         }
         public void App2UI_EventProc__RequestChangeMotionSelection(App2UI_EventArgs _e)
         {
 
-            App.App2UI_EventArgs__RequestChangeMotionSelection e = (App.App2UI_EventArgs__RequestChangeMotionSelection)_e;
+            App2UI_EventArgs__RequestChangeMotionSelection e = (App2UI_EventArgs__RequestChangeMotionSelection)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestChangeMotionSelection(e.MotionName, e.bCancelControlChangeEvent);
@@ -643,19 +643,19 @@ namespace RENMETEC
         /// <param name="motion_parts_tree"></param>
         public void Send__UpdateTimeTablePartsList(MOTION_PARTS_TREE_PARAMS motion_parts_tree)
         {
-            App.App2UI_EventArgs__UpdateTimeTablePartsList m2p_e = new App.App2UI_EventArgs__UpdateTimeTablePartsList();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABLE_PARTS_LIST;
+            App2UI_EventArgs__UpdateTimeTablePartsList m2p_e = new App2UI_EventArgs__UpdateTimeTablePartsList();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABLE_PARTS_LIST;
 
             m2p_e.MotionPartsList = motion_parts_tree;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTablePartsList);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTablePartsList);
             this.PostApp2UICommand(m2p_e);
 
         }
 
         public void App2UI_EventProc__UpdateTimeTablePartsList(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdateTimeTablePartsList e = (App.App2UI_EventArgs__UpdateTimeTablePartsList)_e;
+            App2UI_EventArgs__UpdateTimeTablePartsList e = (App2UI_EventArgs__UpdateTimeTablePartsList)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestUpdatePartsList(e.MotionPartsList);
@@ -668,16 +668,16 @@ namespace RENMETEC
         /// <param name="b_default_motion"></param>
         public void Send__ChangeMotionSelection(bool b_default_motion)
         {
-            App.App2UI_EventArgs__ChangeMotionSelection m2p_e = new App.App2UI_EventArgs__ChangeMotionSelection();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_INFO;
+            App2UI_EventArgs__ChangeMotionSelection m2p_e = new App2UI_EventArgs__ChangeMotionSelection();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_INFO;
             m2p_e.bDefaultMotion = b_default_motion;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__ChangeMotionSelection);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__ChangeMotionSelection);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventProc__ChangeMotionSelection(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__ChangeMotionSelection e = (App.App2UI_EventArgs__ChangeMotionSelection)_e;
+            App2UI_EventArgs__ChangeMotionSelection e = (App2UI_EventArgs__ChangeMotionSelection)_e;
             NortifyToMainWindow nmain = new NortifyToMainWindow();
             nmain._N2MEvent += new NortifyToMainWindow.N2M_Event(this.refMainWindow.N2MEventProc);
             nmain.Send_InformChangeMotionSelection(e.bDefaultMotion);
@@ -702,16 +702,16 @@ namespace RENMETEC
         /// <param name="motion_info"></param>
         public void Send__UpdateTimeTableMotionInfo(MOTION_INFO motion_info)
         {
-            App.App2UI_EventArgs__UpdateTimeTableMotionInfo m2p_e = new App.App2UI_EventArgs__UpdateTimeTableMotionInfo();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_INFO;
+            App2UI_EventArgs__UpdateTimeTableMotionInfo m2p_e = new App2UI_EventArgs__UpdateTimeTableMotionInfo();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_INFO;
             m2p_e.MotionInfo = motion_info;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionInfo);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionInfo);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventProc__UpdateTimeTableMotionInfo(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdateTimeTableMotionInfo e = (App.App2UI_EventArgs__UpdateTimeTableMotionInfo)_e;
+            App2UI_EventArgs__UpdateTimeTableMotionInfo e = (App2UI_EventArgs__UpdateTimeTableMotionInfo)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestUpdateMotionInfo(e.MotionInfo);
@@ -727,17 +727,17 @@ namespace RENMETEC
         /// <param name="b_only_change_frame"></param>
         public void Send__UpdateTimeTableMotionFrame(uint motion_frame, bool b_only_change_frame = false)
         {
-            App.App2UI_EventArgs__UpdateTimeTableMotionFrame m2p_e = new App.App2UI_EventArgs__UpdateTimeTableMotionFrame();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_FRAME;
+            App2UI_EventArgs__UpdateTimeTableMotionFrame m2p_e = new App2UI_EventArgs__UpdateTimeTableMotionFrame();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE_MOTION_FRAME;
             m2p_e.MotionFrame = motion_frame;
             m2p_e.bOnlyChangeFrame = b_only_change_frame;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionFrame);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateTimeTableMotionFrame);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventProc__UpdateTimeTableMotionFrame(App2UI_EventArgs _e)
         {
-            App.App2UI_EventArgs__UpdateTimeTableMotionFrame e = (App.App2UI_EventArgs__UpdateTimeTableMotionFrame)_e;
+            App2UI_EventArgs__UpdateTimeTableMotionFrame e = (App2UI_EventArgs__UpdateTimeTableMotionFrame)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestUpdateMotionFrame(e.MotionFrame, e.bOnlyChangeFrame);
@@ -750,19 +750,19 @@ namespace RENMETEC
         /// <param name="tt_params"></param>
         public void Send_UpdateTimeTable(UpdateTimeTableParams tt_params)
         {
-            App.App2UI_EventArgs__UpdateTimeTable m2p_e = new App.App2UI_EventArgs__UpdateTimeTable();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE;
+            App2UI_EventArgs__UpdateTimeTable m2p_e = new App2UI_EventArgs__UpdateTimeTable();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_TIME_TABBLE;
 
             m2p_e.TimeTableParams = tt_params;
 
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventArgs__UpdateTimeTable);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventArgs__UpdateTimeTable);
             this.PostApp2UICommand(m2p_e);
         }
 
         public void App2UI_EventArgs__UpdateTimeTable(App2UI_EventArgs _e)
         {
 
-            App.App2UI_EventArgs__UpdateTimeTable e = (App.App2UI_EventArgs__UpdateTimeTable)_e;
+            App2UI_EventArgs__UpdateTimeTable e = (App2UI_EventArgs__UpdateTimeTable)_e;
             NortifyToTimeTable nts = new NortifyToTimeTable();
             nts._N2TTEvent += new NortifyToTimeTable.N2TT_Event(this.refTimeTableWindow.N2TTEventProc);
             nts.Send_RequestUpdateTimeTable(e.TimeTableParams);
@@ -786,8 +786,8 @@ namespace RENMETEC
             , object select_mesh_image_info, object attached_bone_names, object a_vertex_weights
             , bool force_pj_info_update)
         {
-            App.App2UI_EventArgs__UpdateFocusInfo m2p_e = new App.App2UI_EventArgs__UpdateFocusInfo();
-            m2p_e.Type = App.App2UI_EventArgs.EVENT_TYPE.UPDATE_FOCUS_INFO;
+            App2UI_EventArgs__UpdateFocusInfo m2p_e = new App2UI_EventArgs__UpdateFocusInfo();
+            m2p_e.Type = App2UI_EventArgs.EVENT_TYPE.UPDATE_FOCUS_INFO;
             m2p_e.FocusInfo = focus_info;
             m2p_e.SelectObjectInfo = select_object_info;
             m2p_e.SelectMotionInfo = select_motion_info;
@@ -805,7 +805,7 @@ namespace RENMETEC
             }
 
             m2p_e.bForcePJInfoUpdate = force_pj_info_update;
-            m2p_e.ProcFunc += new App.App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateFocusInfo);
+            m2p_e.ProcFunc += new App2UI_EventArgs.PROC_FUNC(this.App2UI_EventProc__UpdateFocusInfo);
             this.PostApp2UICommand(m2p_e);
         }
         #endregion APP->UI

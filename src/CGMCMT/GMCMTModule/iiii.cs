@@ -507,7 +507,7 @@ namespace RENMETEC {
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
                 iiijjjii command = new iiijjjii();
-                command.iiii = iiii;
+                command.IsForceUpdate = iiii;
                 command.iiij = iiij;
                 bp.Enqueue(command);
                 bk.Set();

@@ -65,7 +65,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__BMPExport(UI2App_EventArgs _e) {
             UI2App_EventArgs__BMPExport e = (UI2App_EventArgs__BMPExport)_e;
-            iiij();
+            App2App__BMPExport();
         }
 
         public void Send__SetAutoSaveState() {
@@ -530,6 +530,134 @@ namespace RENMETEC
         public void UI2App_EventProc__Regedit(UI2App_EventArgs _e) {
             UI2App_EventArgs__Regedit e = (UI2App_EventArgs__Regedit)_e;
             dd.ijjijjii(e.ID, e.Code);
+        }
+    
+
+        // ショートカットキー表の準備ができたか
+        private bool dc = false;
+
+        // メッセージのタイトル
+        public string sMessageTitle = "GMCMT";
+
+        /// <summary>
+        /// 起動 : 設定の初期値、コマンド列、ショートカットキー表を用意し、エンジンのスレッドを開始する
+        /// </summary>
+        private void ijji(object sender, StartupEventArgs e) {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+
+            Properties["APP_INSTANCE"] = this;
+            Properties["PROJECT_OPENED"] = false;
+            Properties["PROJECT_CHANGED"] = false;
+            Properties["AppInitialized"] = 0;
+            Properties["APP_CLOSING"] = false;
+            Properties["NO_USER_APP_SETTING"] = false;
+            Properties["Startup_Project"] = "";
+            Properties["CurrentProject_Path"] = "";
+            Properties["BMPExport_Path"] = "";
+            Properties["UserID"] = "";
+            Properties["UserCode"] = "";
+            Properties["REV_NUM"] = 0;
+            Properties["IsDefaultMotion"] = true;
+            Properties["IGNORE_WARN_CHECK__NEW_PROJECT"] = false;
+            Properties["VIEW_POS_X"] = 0.0f;
+            Properties["VIEW_POS_Y"] = 0.0f;
+            Properties["VIEW_ZOOM"] = 1.0f;
+            Properties["SOUND_ON"] = true;
+            Properties["SOUND_VOLUME"] = 1.0f;
+            Properties["SOUND_CHANNEL_COUNT"] = 16u;
+            Properties["REVERSE_Y"] = false;
+            Properties["REVERSE_ROTATION"] = false;
+            Properties["ALL_COLLISION_VIEW"] = false;
+            Properties["COLLISION_RECT_VIEW"] = 0u;
+            Properties["AUTO_SAVE"] = false;
+            Properties["AUTO_SAVE_STEP"] = 10u;
+            Properties["AUTO_SAVE_KEEP_COUNT"] = 3u;
+            Properties["IMAGE_COLOR_WRITE_HEX"] = false;
+            Properties["VERBOSE_LOG"] = false;
+            Properties["IGNORE_NUMBERED_PNG"] = false;
+            Properties["TEXTURE_MAX_SIZE"] = 4096u;
+            Properties["TEXTURE_MAX_SIZE_AT_GPU"] = 0u;
+            Properties["TT_SLIDER_RATIO"] = 0.5f;
+            foreach (string window in new string[] { "MAIN", "SPP", "SC", "TT", "PT", "DB", "PJ", "UVE" }) {
+                Properties[window + "_WINDOW_X"] = 0;
+                Properties[window + "_WINDOW_Y"] = 0;
+                Properties[window + "_WINDOW_W"] = -1;
+                Properties[window + "_WINDOW_H"] = -1;
+                Properties[window + "_OPEN"] = true;
+            }
+            Properties["BG_OPEN"] = false;
+            Properties["DB_OPEN"] = false;
+            Properties["SPP_WINDOW_IVW"] = -1;
+            Properties["SPP_WINDOW_IVH"] = -1;
+            Properties["UVE_WINDOW_IVW"] = -1;
+            Properties["UVE_WINDOW_IVH"] = -1;
+            Properties["HELP_W"] = -1;
+            Properties["HELP_H"] = -1;
+            Properties["MOTION_SET_W"] = -1;
+            Properties["MOTION_SET_H"] = -1;
+            Properties["BGSETTING_BGCOLOR"] = DEFAULT_BG_COLOR;
+            Properties["BGSETTING_MOTION_BGCOLOR"] = DEFAULT_MOTION_BG_COLOR;
+            Properties["BGSETTING_MOTION_PLAY_BGCOLOR"] = DEFAULT_MOTION_PLAY_BG_COLOR;
+            Properties["BGSETTING_COMBO_MOTION_PLAY_BGCOLOR"] = DEFAULT_COMBO_MOTION_PLAY_BG_COLOR;
+            Properties["BGSETTING_GRIDCOLOR"] = DEFAULT_GRID_COLOR;
+            Properties["BGSETTING_SUBGRIDBGCOLOR"] = DEFAULT_SUB_GRID_COLOR;
+            Properties["BGSETTING_PTBASE_COLOR"] = DEFAULT_PT_BASE_COLOR;
+            Properties["BGSETTING_PTGLYPH_COLOR"] = DEFAULT_PT_GLYPH_COLOR;
+            Properties["BGSETTING_TIME_TABLE_COLOR"] = DEFAULT_TT_BG_COLOR;
+            Properties["BG_SETTING_CURRENT_SELECT_COLOR"] = 0;
+            Properties["GRID_ENABLE"] = true;
+            Properties["GRID_STEP"] = 32;
+            Properties["SUB_GRID_ENABLE"] = false;
+            Properties["SUB_GRID_STEP"] = 8;
+
+            InitializeUI2AppCommand();
+            InitializeApp2UICommand();
+            App2App__Project_GeneralInit();
+
+            dd = new iiii();
+            dd.jjij();
+        }
+
+        /// <summary>
+        /// 終了 : エンジンの解放をスレッドに依頼する
+        /// </summary>
+        private void ijii(object sender, ExitEventArgs e) {
+            dd.ijjijjij();
+        }
+
+        /// <summary>
+        /// 描画先の５つのウィンドウが揃ったら、エンジンの初期化をスレッドに依頼する
+        /// </summary>
+        private void ijij() {
+            if (b_flg_init_mainwindow && b_flg_init_sppwindow && b_flg_init_ttwindow && b_flg_init_ptwindow && b_flg_init_uvewindow) {
+                dd.ijijjjij(nativePtr1, nativePtr2, nativePtr5, nativePtr3, nativePtr4,
+                    mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+                    ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
+                    ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
+                    tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
+                    pt_clirect_width, pt_clirect_height, pt_clirect_left, pt_clirect_top,
+                    (bool)Properties["REVERSE_Y"], (bool)Properties["REVERSE_ROTATION"], (uint)Properties["COLLISION_RECT_VIEW"]);
+                dd.ijijjjii();
+            }
+        }
+
+        /// <summary>
+        /// ショートカット一覧ウィンドウにキーの表示を送る
+        /// </summary>
+        private void jjii() {
+            for (int type = 0; type < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; type++) {
+                NortifyToShortCut nw = new NortifyToShortCut();
+                nw._N2SCEvent += refShortCutWindow.N2SCEventProc;
+                ShortCut_Key key = GetCSKey(type);
+                nw.RequestSetButtonText(type, ref key);
+            }
+        }
+
+        /// <summary>
+        /// 描画先以外のウィンドウが揃った
+        /// </summary>
+        private void jjij() {
+            b_flg_init_other_window = true;
         }
     }
 }

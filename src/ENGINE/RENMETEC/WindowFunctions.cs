@@ -364,7 +364,7 @@ namespace RENMETEC
 
                 if (!isNameFree)
                 {
-                    app.refMainWindow.Dispatcher.Invoke(new Action(NotifyMeshedImageNameInUse));
+                    app.refMainWindow.Dispatcher.Invoke(new Action(new MeshedImageNameError_Closure { app = app }.RefreshMeshedImageName_DialogueCall));
                 }
                 else
                 {
@@ -377,7 +377,7 @@ namespace RENMETEC
                     else if (result == -1)
                     {
                         //--- 上書き確認
-                        app.refMainWindow.Dispatcher.Invoke(new Action(iijjjjjj));
+                        app.refMainWindow.Dispatcher.Invoke(new Action(new MeshedImageNameError_Closure { app = app }.RefreshMeshedImageName_DialogueCall2));
                     }
                 }
 
@@ -643,7 +643,7 @@ namespace RENMETEC
                 if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
-                    app.refMainWindow.Dispatcher.Invoke(new Action(iijjjjiiii));
+                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventUpdate_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_UpdateEvent));
                 }
                 else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
                 {
@@ -652,7 +652,7 @@ namespace RENMETEC
                 else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
-                    app.refMainWindow.Dispatcher.Invoke(new Action(jjjiijjjj));
+                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventAdd_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_AddEvents));
                 }
                 else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
                 {

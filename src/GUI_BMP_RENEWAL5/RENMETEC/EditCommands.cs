@@ -2,403 +2,403 @@ using System;
 
 namespace RENMETEC
 {
-	internal class EditCommand24 : EditCommand
+	internal class iiijjiji : iijj
 	{
-		public float Value1;
-		public float Value2;
-		public float Value3;
-		public bool Flag1;
-		public bool Flag2;
+		public float ijii;
+		public float iiji;
+		public float iijj;
+		public bool iiij;
+		public bool iiii;
 
-		public EditCommand24()
+		public iiijjiji()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_24;
+			jc = global::RENMETEC.iijj.iiii.iiijjiij;
 		}
 	}
 
-	internal class EditCommand25 : EditCommand
+	internal class iiijjijj : iijj
 	{
-		public bool Flag1;
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public uint Number4;
-		public bool Flag2;
-		public bool Flag3;
-		public bool Flag4;
-		public bool Flag5;
+		public bool iiji;
+		public uint ijjj;
+		public uint jiii;
+		public uint ijij;
+		public uint ijji;
+		public bool iijj;
+		public bool iiij;
+		public bool ijii;
+		public bool iiii;
 
-		public EditCommand25()
+		public iiijjijj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_25;
+			jc = global::RENMETEC.iijj.iiii.iiijijjj;
 		}
 	}
 
-	internal class EditCommand26 : EditCommand
+	internal class iiijjjii : iijj
 	{
-		public bool Flag1;
-		public bool Flag2;
+		public bool IsForceUpdate;
+		public bool iiij;
 
-		public EditCommand26()
+		public iiijjjii()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_26;
+			jc = global::RENMETEC.iijj.iiii.iiijjiii;
 		}
 	}
 
-	internal class EditCommand80 : EditCommand
+	internal class ijijiijj : iijj
 	{
-		public float Value1;
-		public float Value2;
-		public float Value3;
+		public float iiji;
+		public float iiii;
+		public float iiij;
 
-		public EditCommand80()
+		public ijijiijj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_80;
+			jc = global::RENMETEC.iijj.iiii.ijijjjjj;
 		}
 	}
 
-	internal class EditCommand87 : EditCommand
+	internal class ijijjiji : iijj
 	{
-		public bool Flag1;
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public uint Number4;
-		public bool Flag2;
-		public bool Flag3;
-		public bool Flag4;
-		public bool Flag5;
+		public bool iiji;
+		public uint ijjj;
+		public uint jiii;
+		public uint ijij;
+		public uint ijji;
+		public bool iijj;
+		public bool iiij;
+		public bool ijii;
+		public bool iiii;
 
-		public EditCommand87()
+		public ijijjiji()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_87;
+			jc = global::RENMETEC.iijj.iiii.ijjiijii;
 		}
 	}
 
-	internal class EditCommand0 : EditCommand
+	internal class ijii : iijj
 	{
-		public IntPtr Handle1;
-		public IntPtr Handle2;
-		public IntPtr Handle3;
-		public IntPtr Handle4;
-		public IntPtr Handle5;
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public uint Number4;
-		public uint Number5;
-		public uint Number6;
-		public uint Number7;
-		public uint Number8;
-		public uint Number9;
-		public uint Number10;
-		public uint Number11;
-		public uint Number12;
-		public uint Number13;
-		public uint Number14;
-		public uint Number15;
-		public uint Number16;
-		public uint Number17;
-		public uint Number18;
-		public uint Number19;
-		public uint Number20;
-		public bool Flag1;
-		public bool Flag2;
-		public uint Number21;
+		public IntPtr iijj;
+		public IntPtr ijij;
+		public IntPtr ijjj;
+		public IntPtr ijji;
+		public IntPtr jn;
+		public uint jiij;
+		public uint jiji;
+		public uint jijj;
+		public uint jiii;
+		public uint iiijiiij;
+		public uint iiijiiji;
+		public uint iiijiijj;
+		public uint iiijiiii;
+		public uint iiijjiij;
+		public uint iiijjiji;
+		public uint iiijjijj;
+		public uint iiijjiii;
+		public uint iiijijij;
+		public uint iiijijji;
+		public uint iiijijjj;
+		public uint iiijijii;
+		public uint jjij;
+		public uint jjji;
+		public uint jjjj;
+		public uint jjii;
+		public bool iiij;
+		public bool iiii;
+		public uint iiji;
 
-		public EditCommand0()
+		public ijii()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_0;
+			jc = global::RENMETEC.iijj.iiii.iiijiiji;
 		}
 	}
 
-	internal class EditCommand1 : EditCommand
+	internal class ijij : iijj
 	{
-		public EditCommand1()
+		public ijij()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_1;
+			jc = global::RENMETEC.iijj.iiii.iijiijjj;
 		}
 	}
 
-	internal class EditCommand2 : EditCommand
+	internal class ijjj : iijj
 	{
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public uint Number4;
-		public uint Number5;
-		public uint Number6;
-		public uint Number7;
-		public uint Number8;
-		public uint Number9;
-		public uint Number10;
-		public uint Number11;
-		public uint Number12;
-		public uint Number13;
-		public uint Number14;
-		public uint Number15;
-		public uint Number16;
-		public uint Number17;
-		public uint Number18;
-		public uint Number19;
-		public uint Number20;
+		public uint iijj;
+		public uint iiii;
+		public uint iiij;
+		public uint iiji;
+		public uint jijj;
+		public uint jiii;
+		public uint jiij;
+		public uint jiji;
+		public uint iiijiijj;
+		public uint iiijiiii;
+		public uint iiijiiij;
+		public uint iiijiiji;
+		public uint jjjj;
+		public uint jjii;
+		public uint jjij;
+		public uint jjji;
+		public uint jo;
+		public uint ijii;
+		public uint ijij;
+		public uint ijji;
 
-		public EditCommand2()
+		public ijjj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_2;
+			jc = global::RENMETEC.iijj.iiii.iijjiiii;
 		}
 	}
 
-	internal class EditCommand3 : EditCommand
+	internal class jiii : iijj
 	{
-		public EditCommand3()
+		public jiii()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_3;
+			jc = global::RENMETEC.iijj.iiii.iiijiijj;
 		}
 	}
 
-	internal class EditCommand5 : EditCommand
+	internal class jiij : iijj
 	{
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public uint Number4;
-		public uint Number5;
-		public uint Number6;
-		public uint Number7;
-		public uint Number8;
-		public uint Number9;
-		public bool Flag1;
-		public bool Flag2;
-		public uint Number10;
-		public uint Number11;
+		public uint iiji;
+		public uint ijji;
+		public uint ijjj;
+		public uint iijj;
+		public uint ijii;
+		public uint jiji;
+		public uint jiii;
+		public uint jp;
+		public uint jjii;
+		public bool iiii;
+		public bool iiij;
+		public uint ijij;
+		public uint jijj;
 
-		public EditCommand5()
+		public jiij()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_5;
+			jc = global::RENMETEC.iijj.iiii.ijji;
 		}
 	}
 
-	internal class EditCommand6 : EditCommand
+	internal class jiji : iijj
 	{
-		public string Text;
+		public string iiii;
 
-		public EditCommand6()
+		public jiji()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_6;
+			jc = global::RENMETEC.iijj.iiii.jiii;
 		}
 	}
 
-	internal class EditCommand7 : EditCommand
+	internal class jijj : iijj
 	{
-		public bool Flag1;
-		public bool Flag2;
-		public bool Flag3;
-		public bool Flag4;
-		public bool Flag5;
-		public uint Number;
-		public bool Flag6;
+		public bool iiji;
+		public bool ijii;
+		public bool iijj;
+		public bool iiij;
+		public bool ijji;
+		public uint iiii;
+		public bool ijij;
 
-		public EditCommand7()
+		public jijj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_7;
+			jc = global::RENMETEC.iijj.iiii.ijijjjij;
 		}
 	}
 
-	internal class EditCommand8 : EditCommand
+	internal class jjii : iijj
+	{
+		public bool iiii;
+
+		public jjii()
+		{
+			jc = global::RENMETEC.iijj.iiii.iiijjjii;
+		}
+	}
+
+	internal class jjij : iijj
+	{
+		public bool iiii;
+
+		public jjij()
+		{
+			jc = global::RENMETEC.iijj.iiii.iiijjijj;
+		}
+	}
+
+	internal class jjji : iijj
+	{
+		public bool iiii;
+
+		public jjji()
+		{
+			jc = global::RENMETEC.iijj.iiii.iiijijji;
+		}
+	}
+
+	internal class jjjj : iijj
+	{
+		public bool iiii;
+
+		public jjjj()
+		{
+			jc = global::RENMETEC.iijj.iiii.iijjjjij;
+		}
+	}
+
+	internal class iiijiiii : iijj
+	{
+		public bool iiii;
+
+		public iiijiiii()
+		{
+			jc = global::RENMETEC.iijj.iiii.ijiijjjj;
+		}
+	}
+
+	internal class iiijiiij : iijj
+	{
+		public bool iiii;
+
+		public iiijiiij()
+		{
+			jc = global::RENMETEC.iijj.iiii.iijjjiji;
+		}
+	}
+
+	internal class iiijiiji : iijj
 	{
 		public bool Flag;
 
-		public EditCommand8()
+		public iiijiiji()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_8;
+			jc = global::RENMETEC.iijj.iiii.iijjiiji;
 		}
 	}
 
-	internal class EditCommand9 : EditCommand
+	internal class iiijiijj : iijj
 	{
-		public bool Flag;
-
-		public EditCommand9()
+		public iiijiijj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_9;
+			jc = global::RENMETEC.iijj.iiii.iijjiiij;
 		}
 	}
 
-	internal class EditCommand10 : EditCommand
+	internal class iiijijii : iijj
 	{
-		public bool Flag;
+		public double iiii;
+		public double iiij;
 
-		public EditCommand10()
+		public iiijijii()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_10;
+			jc = global::RENMETEC.iijj.iiii.iijijjji;
 		}
 	}
 
-	internal class EditCommand11 : EditCommand
+	internal class iiijijij : iijj
 	{
-		public bool Flag;
+		public bool iiii;
 
-		public EditCommand11()
+		public iiijijij()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_11;
+			jc = global::RENMETEC.iijj.iiii.iijjjiij;
 		}
 	}
 
-	internal class EditCommand12 : EditCommand
+	internal class iiijijji : iijj
 	{
-		public bool Flag;
-
-		public EditCommand12()
+		public iiijijji()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_12;
+			jc = global::RENMETEC.iijj.iiii.iijijjjj;
 		}
 	}
 
-	internal class EditCommand13 : EditCommand
+	internal class iiijijjj : iijj
 	{
-		public bool Flag;
+		public string iiii;
+		public string iiij;
 
-		public EditCommand13()
+		public iiijijjj()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_13;
+			jc = global::RENMETEC.iijj.iiii.iijijiij;
 		}
 	}
 
-	internal class EditCommand14 : EditCommand
+	internal class iiijjiii : iijj
 	{
-		public bool Flag;
+		public bool iiij;
+		public uint ijjj;
+		public uint jiij;
+		public uint jiji;
+		public bool ijij;
+		public bool iiii;
+		public bool iijj;
+		public bool ijii;
+		public double ijji;
+		public bool iiji;
+		public uint jiii;
 
-		public EditCommand14()
+		public iiijjiii()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_14;
+			jc = global::RENMETEC.iijj.iiii.ijijiijj;
 		}
 	}
 
-	internal class EditCommand15 : EditCommand
+	internal class iiijjiij : iijj
 	{
-		public EditCommand15()
+		public bool iiij;
+		public uint ijii;
+		public uint iiji;
+		public string iijj;
+		public bool iiii;
+
+		public iiijjiij()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_15;
+			jc = global::RENMETEC.iijj.iiii.jjji;
 		}
 	}
 
-	internal class EditCommand16 : EditCommand
+	internal class SetBoneParams : iijj
 	{
-		public double Value1;
-		public double Value2;
+		public bool m_bIsVisibleBone;
+		public bool m_bIsXReverse;
+		public uint m_nReverseMask;
+		public bool m_bIsYReverse;
+		public uint m_nCollisionMask;
+		public bool m_bIsVisibleCollisionRect;
 
-		public EditCommand16()
+		public SetBoneParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_16;
+			jc = global::RENMETEC.iijj.iiii.iiijjiji;
 		}
 	}
 
-	internal class EditCommand17 : EditCommand
+	internal class SelectPartsTreeParams : iijj
 	{
-		public bool Flag;
+		public string m_strName;
+		public uint m_nType;
+		public uint m_nReverseMask;
 
-		public EditCommand17()
+		public SelectPartsTreeParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_17;
+			jc = global::RENMETEC.iijj.iiii.iijjijjj;
 		}
 	}
 
-	internal class EditCommand18 : EditCommand
+	internal class ReloadAllImagesParams : iijj
 	{
-		public EditCommand18()
+		public ReloadAllImagesParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_18;
+			jc = global::RENMETEC.iijj.iiii.iijijiii;
 		}
 	}
 
-	internal class EditCommand21 : EditCommand
+	internal class SelectMotionParams : iijj
 	{
-		public string Text1;
-		public string Text2;
+		public string m_strName;
 
-		public EditCommand21()
+		public SelectMotionParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_21;
-		}
-	}
-
-	internal class EditCommand22 : EditCommand
-	{
-		public bool Flag1;
-		public uint Number1;
-		public uint Number2;
-		public uint Number3;
-		public bool Flag2;
-		public bool Flag3;
-		public bool Flag4;
-		public bool Flag5;
-		public double Value;
-		public bool Flag6;
-		public uint Number4;
-
-		public EditCommand22()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_22;
-		}
-	}
-
-	internal class EditCommand23 : EditCommand
-	{
-		public bool Flag1;
-		public uint Number1;
-		public uint Number2;
-		public string Text;
-		public bool Flag2;
-
-		public EditCommand23()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_23;
-		}
-	}
-
-	internal class EditCommand27 : EditCommand
-	{
-		public bool Flag1;
-		public bool Flag2;
-		public uint Number1;
-		public bool Flag3;
-		public uint Number2;
-		public bool Flag4;
-
-		public EditCommand27()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_27;
-		}
-	}
-
-	internal class EditCommand28 : EditCommand
-	{
-		public string Text;
-		public uint Number1;
-		public uint Number2;
-
-		public EditCommand28()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_28;
-		}
-	}
-
-	internal class EditCommand29 : EditCommand
-	{
-		public EditCommand29()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_29;
-		}
-	}
-
-	internal class EditCommand30 : EditCommand
-	{
-		public string Text;
-
-		public EditCommand30()
-		{
-			CommandType = COMMAND_TYPE.COMMAND_30;
+			jc = global::RENMETEC.iijj.iiii.iijjijii;
 		}
 	}
 }

@@ -23,4 +23,16 @@ namespace RENMETEC
             Kind = AppCommand.KIND.TYPE_C;
         }
     }
+
+    internal class AppCommand
+    {
+        public KIND Kind;
+
+        public enum KIND
+        {
+            TYPE_A,
+            TYPE_B,
+            TYPE_C,
+        }
+    }
 }

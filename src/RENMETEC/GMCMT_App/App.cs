@@ -11,5 +11,8 @@ namespace RENMETEC
 			AppPrepareProgBar(int level);
 		private delegate void
 			AppExit();
+		// 状態関数（bu）の型
+		private delegate void
+			a();
 	};
 }

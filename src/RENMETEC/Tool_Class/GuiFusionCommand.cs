@@ -3,434 +3,434 @@ using System.Collections.Generic;
 
 namespace RENMETEC
 {
-    class MovePaneCommand : GuiCommand
+    class DeleteKeyFrameParams : iijj
     {
         // ペイン移動
-        public string SourcePane;
-        public string TargetPane;
-        public int Position;
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public bool Flag4;
+        public string m_MotionName;
+        public string m_PartsName;
+        public int m_Frame;
+        public bool m_bScale;
+        public bool m_bRotation;
+        public bool m_bMove;
+        public bool m_bColor;
 
-        public MovePaneCommand()
+        public DeleteKeyFrameParams()
         {
-            Id = CommandId.MovePane;
+            jc = global::RENMETEC.iijj.iiii.jjii;
         }
     }
 
-    class CreateSceneClusterCommand : GuiCommand
+    class iijiijji : iijj
     {
         // 動的 Scene グラフ クラスタのクリエイション。
-        public string ClusterName;
-        public string ParentName;
-        public int Index;
-        public bool Flag;
+        public string m_MotionName;
+        public string m_PartsName;
+        public int m_Frame;
+        public bool m_bAsFrom;
 
-        public CreateSceneClusterCommand()
+        public iijiijji()
         {
-            Id = CommandId.CreateSceneCluster;
+            jc = global::RENMETEC.iijj.iiii.ijijiiji;
         }
     }
 
-    class DeleteSceneClusterCommand : GuiCommand
+    class iijiijjj : iijj
     {
         // 動的 Scene グラフ クラスタのデリーション。
-        public DeleteSceneClusterCommand()
+        public iijiijjj()
         {
-            Id = CommandId.DeleteSceneCluster;
+            jc = global::RENMETEC.iijj.iiii.iiji;
         }
 
     }
 
-    class ToggleSceneClusterVisibilityCommand : GuiCommand
+    class iijijiii : iijj
     {
         // 動的 Scene グラフ クラスタのオン／オフ非表示／表示。
-        public ToggleSceneClusterVisibilityCommand()
+        public iijijiii()
         {
-            Id = CommandId.ToggleSceneClusterVisibility;
+            jc = global::RENMETEC.iijj.iiii.jiji;
         }
     }
 
-    class ToggleSceneClusterVisibilityRecursiveCommand : GuiCommand
+    class iijijiij : iijj
     {
         // 動的 Scene グラフ クラスタのオン／オフ非表示／表示  再起的。
-        public ToggleSceneClusterVisibilityRecursiveCommand()
+        public iijijiij()
         {
-            Id = CommandId.ToggleSceneClusterVisibilityRecursive;
+            jc = global::RENMETEC.iijj.iiii.iijijiji;
         }
     }
 
-    class SwitchSceneClusterToPartsModeCommand : GuiCommand
+    class iijijiji : iijj
     {
         // 動的 Scene グラフ クラスタのパーツモードへ切替。
-        public int Mode;
-        public SwitchSceneClusterToPartsModeCommand()
+        public int iiii;
+        public iijijiji()
         {
-            Id = CommandId.SwitchSceneClusterToPartsMode;
+            jc = global::RENMETEC.iijj.iiii.iiijijii;
         }
     }
 
-    class MoveSceneClusterUpCommand : GuiCommand
+    class iijijijj : iijj
     {
         //動的Sceneグラフクラスタ↑
-        public int Index;
+        public int iiii;
 
-        public MoveSceneClusterUpCommand()
+        public iijijijj()
         {
-            Id = CommandId.MoveSceneClusterUp;
+            jc = global::RENMETEC.iijj.iiii.iiijijij;
         }
     }
 
-    class BeginVisualTreeDragCommand : GuiCommand
+    class iijijjii : iijj
     {
         //ビジュアルツリーのアイテムのドラッグ開始↓
-        public string ParentName;
-        public string ItemName;
-        public BeginVisualTreeDragCommand()
+        public string iiij;
+        public string iiii;
+        public iijijjii()
         {
-            Id = CommandId.BeginVisualTreeDrag;
+            jc = global::RENMETEC.iijj.iiii.iiijjjij;
         }
     }
 
-    class EndVisualTreeDragCommand : GuiCommand
+    class iijijjij : iijj
     {
         //ビジュアルツリーのアイテムのドラッグ終了↓
-        public string ParentName;
-        public string ItemName;
+        public string iiij;
+        public string iiii;
 
-        public EndVisualTreeDragCommand()
+        public iijijjij()
         {
-            Id = CommandId.EndVisualTreeDrag;
+            jc = global::RENMETEC.iijj.iiii.iiijjjji;
         }
     }
 
-    class ChangeVisualTreeDragStateCommand : GuiCommand
+    class iijijjji : iijj
     {
         //ビジュアルツリーのアイテムのドラッグ状態を変更↓
-        public string ParentName;
-        public string ItemName;
-        public bool IsDragging;
-        public bool CanDrop;
+        public string iijj;
+        public string iiji;
+        public bool iiii;
+        public bool iiij;
 
-        public ChangeVisualTreeDragStateCommand()
+        public iijijjji()
         {
-            Id = CommandId.ChangeVisualTreeDragState;
+            jc = global::RENMETEC.iijj.iiii.iijjiijj;
         }
     }
 
-    class VisualTreeRefreshCommand : GuiCommand
+    class iijijjjj : iijj
     {
-        public VisualTreeRefreshCommand()
+        public iijijjjj()
         {
-            Id = CommandId.VisualTreeRefresh;
+            jc = global::RENMETEC.iijj.iiii.jiij;
         }
     }
 
-    class ViewOptionCommand : GuiCommand
+    class iijjiiii : iijj
     {
-        public bool Enabled;
-        public int Mode;
-        public int Size;
-        public float Scale;
-        public int Count;
-        public bool Flag1;
-        public bool Flag2;
-        public string Text;
-        public bool Flag3;
-        public ViewOptionCommand()
+        public bool iiij;
+        public int jiii;
+        public int ijij;
+        public float ijjj;
+        public int ijji;
+        public bool iiii;
+        public bool iijj;
+        public string ijii;
+        public bool iiji;
+        public iijjiiii()
         {
-            Id = CommandId.ViewOption;
+            jc = global::RENMETEC.iijj.iiii.ijjj;
         }
     }
 
-    class StopAnimationCommand : GuiCommand
+    class iijjiiij : iijj
     {
         // アニメーション停止コマンド。
-        public bool Flag;
-        public uint FirstValue;
-        public uint SecondValue;
-        public StopAnimationCommand()
+        public bool iiii;
+        public uint iiji;
+        public uint iiij;
+        public iijjiiij()
         {
-            Id = CommandId.StopAnimation;
+            jc = global::RENMETEC.iijj.iiii.iijjjiii;
         }
     }
 
-    class SetNameCommand : GuiCommand
+    class iijjiiji : iijj
     {
-        public string Name;
-        public SetNameCommand()
+        public string iiii;
+        public iijjiiji()
         {
-            Id = CommandId.SetName;
+            jc = global::RENMETEC.iijj.iiii.iijjjijj;
         }
     }
 
-    class PlayButtonCommand : GuiCommand
+    class iijjiijj : iijj
     {
         // 再生ボタン。
-        public SELECT_OBJECT_INFO ObjectInfo;
-        public PlayButtonCommand()
+        public SELECT_OBJECT_INFO iiii;
+        public iijjiijj()
         {
-            Id = CommandId.PlayButton;
+            jc = global::RENMETEC.iijj.iiii.ijiijjij;
         }
     }
 
-    class SelectModelCommand : GuiCommand
+    class iijjijii : iijj
     {
         // 選択モデル。
-        public SELECT_OBJECT_INFO ObjectInfo;
-        public SelectModelCommand()
+        public SELECT_OBJECT_INFO iiii;
+        public iijjijii()
         {
-            Id = CommandId.SelectModel;
+            jc = global::RENMETEC.iijj.iiii.ijiijjii;
         }
     }
 
-    class DisplayOptionCommand : GuiCommand
+    class iijjijij : iijj
     {
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public float Scale;
-        public bool Flag4;
-        public bool Flag5;
-        public bool Flag6;
+        public bool iiii;
+        public bool ijii;
+        public bool ijij;
+        public float ijji;
+        public bool iiij;
+        public bool iiji;
+        public bool iijj;
 
-        public DisplayOptionCommand()
+        public iijjijij()
         {
-            Id = CommandId.DisplayOption;
+            jc = global::RENMETEC.iijj.iiii.ijiiiiji;
         }
     }
 
-    class SetPathCommand : GuiCommand
+    class iijjijji : iijj
     {
-        public string Path;
-        public SetPathCommand()
+        public string iiii;
+        public iijjijji()
         {
-            Id = CommandId.SetPath;
+            jc = global::RENMETEC.iijj.iiii.ijiiiiij;
         }
     }
 
-    class SetRangeCommand : GuiCommand
+    class iijjijjj : iijj
     {
-        public uint First;
-        public uint Second;
-        public SetRangeCommand()
+        public uint iiij;
+        public uint iiii;
+        public iijjijjj()
         {
-            Id = CommandId.SetRange;
+            jc = global::RENMETEC.iijj.iiii.ijiiiiii;
         }
     }
 
-    class ClearSelectionCommand : GuiCommand
+    class iijjjiii : iijj
     {
-        public ClearSelectionCommand()
+        public iijjjiii()
         {
-            Id = CommandId.ClearSelection;
+            jc = global::RENMETEC.iijj.iiii.ijiijiji;
         }
     }
 
-    class SelectByNameCommand : GuiCommand
+    class iijjjiij : iijj
     {
-        public string Name;
-        public SelectByNameCommand()
+        public string iiii;
+        public iijjjiij()
         {
-            Id = CommandId.SelectByName;
+            jc = global::RENMETEC.iijj.iiii.ijiijiij;
         }
     }
 
-    class SelectBoneCommand : GuiCommand
+    class iijjjiji : iijj
     {
-        public SELECT_BONE_INFO BoneInfo;
+        public SELECT_BONE_INFO iiii;
 
-        public SelectBoneCommand()
+        public iijjjiji()
         {
-            Id = CommandId.SelectBone;
+            jc = global::RENMETEC.iijj.iiii.ijiiijji;
         }
     }
 
-    class AddBoneSelectionCommand : GuiCommand
+    class iijjjijj : iijj
     {
-        public SELECT_BONE_INFO BoneInfo;
+        public SELECT_BONE_INFO iiii;
 
-        public AddBoneSelectionCommand()
+        public iijjjijj()
         {
-            Id = CommandId.AddBoneSelection;
+            jc = global::RENMETEC.iijj.iiii.ijiiijii;
         }
     }
 
-    class RemoveBoneSelectionCommand : GuiCommand
+    class iijjjjii : iijj
     {
-        public SELECT_BONE_INFO BoneInfo;
+        public SELECT_BONE_INFO iiii;
 
-        public RemoveBoneSelectionCommand()
+        public iijjjjii()
         {
-            Id = CommandId.RemoveBoneSelection;
+            jc = global::RENMETEC.iijj.iiii.ijiiijij;
         }
     }
 
-    class SelectImageCommand : GuiCommand
+    class iijjjjij : iijj
     {
-        public SELECT_IMAGE_INFO ImageInfo;
+        public SELECT_IMAGE_INFO iiii;
 
         //選択イメージ。
-        public SelectImageCommand()
+        public iijjjjij()
         {
-            Id = CommandId.SelectImage;
+            jc = global::RENMETEC.iijj.iiii.ijiijiii;
         }
     }
 
-    class SelectCollisionCommand : GuiCommand
+    class iijjjjji : iijj
     {
-        public SELECT_COLLISION_INFO CollisionInfo;
+        public SELECT_COLLISION_INFO iiii;
 
         //選択あたり判定。
-        public SelectCollisionCommand()
+        public iijjjjji()
         {
-            Id = CommandId.SelectCollision;
+            jc = global::RENMETEC.iijj.iiii.ijiiijjj;
         }
     }
 
-    class PartsTreeToolButtonCommand : GuiCommand
+    class iijjjjjj : iijj
     {
         //再起見え/見えない。
-        public PARTS_TREE_TOOL_BUTTON_TYPE ButtonType;
+        public PARTS_TREE_TOOL_BUTTON_TYPE iiii;
 
-        public PartsTreeToolButtonCommand()
+        public iijjjjjj()
         {
-            Id = CommandId.PartsTreeToolButton;
+            jc = global::RENMETEC.iijj.iiii.iiijjjjj;
         }
     }
 
-    class SymmetryCommand : GuiCommand
+    class ijiiiiii : iijj
     {
         //対称性。
-        public bool Enabled;
-        public string Name;
-        public SymmetryCommand()
+        public bool iiii;
+        public string iiij;
+        public ijiiiiii()
         {
-            Id = CommandId.Symmetry;
+            jc = global::RENMETEC.iijj.iiii.ijii;
         }
     }
 
-    class ToggleOptionCommand : GuiCommand
+    class ijiiiiij : iijj
     {
-        public bool Enabled;
-        public ToggleOptionCommand()
+        public bool iiii;
+        public ijiiiiij()
         {
-            Id = CommandId.ToggleOption;
+            jc = global::RENMETEC.iijj.iiii.iijijijj;
         }
     }
 
-    class ResetCommand : GuiCommand
+    class ijiiiiji : iijj
     {
-        public ResetCommand()
+        public ijiiiiji()
         {
-            Id = CommandId.Reset;
+            jc = global::RENMETEC.iijj.iiii.ijij;
         }
     }
 
-    class SetVisibleCommand : GuiCommand
+    class ijiiiijj : iijj
     {
-        public bool Visible;
-        public SetVisibleCommand()
+        public bool iiii;
+        public ijiiiijj()
         {
-            Id = CommandId.SetVisible;
+            jc = global::RENMETEC.iijj.iiii.iiii;
         }
     }
 
-    class ChangePropertyCommand : GuiCommand
+    class ijiiijii : iijj
     {
         // プロパティ変更。
-        public bool Flag1;
-        public bool Flag2;
-        public string PropertyName;
-        public string Value;
-        public ChangePropertyCommand()
+        public bool iiii;
+        public bool iiij;
+        public string iijj;
+        public string iiji;
+        public ijiiijii()
         {
-            Id = CommandId.ChangeProperty;
+            jc = global::RENMETEC.iijj.iiii.jijj;
         }
     }
 
-    class SetIndexCommand : GuiCommand
+    class ijiiijij : iijj
     {
-        public uint Index;
-        public SetIndexCommand()
+        public uint iiii;
+        public ijiiijij()
         {
-            Id = CommandId.SetIndex;
+            jc = global::RENMETEC.iijj.iiii.iijjjjji;
         }
     }
 
-    class ChangeBoneAttachmentImageCommand : GuiCommand
+    class ijiiijji : iijj
     {
-        public uint BoneIndex;
-        public uint ImageIndex;
-        public string ImageName;
+        public uint iiii;
+        public uint iiij;
+        public string iiji;
 
         //ボーンアタッチメントイメージ変更。
-        public ChangeBoneAttachmentImageCommand()
+        public ijiiijji()
         {
-            Id = CommandId.ChangeBoneAttachmentImage;
+            jc = global::RENMETEC.iijj.iiii.iiij;
         }
     }
 
-    class ExceptionErrorCommand : GuiCommand
+    class ijiiijjj : iijj
     {
-        public bool Flag;
+        public bool iiii;
         //例外エラー。
-        public ExceptionErrorCommand()
+        public ijiiijjj()
         {
-            Id = CommandId.ExceptionError;
+            jc = global::RENMETEC.iijj.iiii.ijiijijj;
         }
     }
 
-    class SetEnabledCommand : GuiCommand
+    class ijiijiii : iijj
     {
-        public bool Enabled;
-        public SetEnabledCommand()
+        public bool iiii;
+        public ijiijiii()
         {
-            Id = CommandId.SetEnabled;
+            jc = global::RENMETEC.iijj.iiii.ijiijjji;
         }
     }
 
-    class BoneSizeCommand : GuiCommand
+    class ijiijiij : iijj
     {
         // ボーンサイズの操作。
-        public float Size;
-        public BoneSizeCommand()
+        public float iiii;
+        public ijiijiij()
         {
-            Id = CommandId.BoneSize;
+            jc = global::RENMETEC.iijj.iiii.ijijiiij;
         }
     }
 
-    class RefreshCommand : GuiCommand
+    class ijiijiji : iijj
     {
-        public RefreshCommand()
+        public ijiijiji()
         {
-            Id = CommandId.Refresh;
+            jc = global::RENMETEC.iijj.iiii.jjjj;
         }
     }
 
-    class ResetKeyframeAnimationCommand : GuiCommand
+    class ijiijijj : iijj
     {
-        public ResetKeyframeAnimationCommand()
+        public ijiijijj()
         {
-            Id = CommandId.ResetKeyframeAnimation;
+            jc = global::RENMETEC.iijj.iiii.iijiiijj;
         }
     }
 
-    class ApplyModelCustomCommand : GuiCommand
+    class ijiijjii : iijj
     {
-        public ApplyModelCustomCommand()
+        public ijiijjii()
         {
-            Id = CommandId.ApplyModelCustom;
+            jc = global::RENMETEC.iijj.iiii.iijiijij;
         }
     }
 
-    class ResetModelCustomCommand : GuiCommand
+    class ijiijjij : iijj
     {
-        public ResetModelCustomCommand()
+        public ijiijjij()
         {
-            Id = CommandId.ResetModelCustom;
+            jc = global::RENMETEC.iijj.iiii.iijiijii;
         }
     }
 
@@ -456,265 +456,291 @@ namespace RENMETEC
         public uint IPFrame;
     }
 
-    class ComboMotionListCommand : GuiCommand
+    class ijiijjji : iijj
     {
         // モデルカスタムキャラセットキーフレームキスト。
-        public List<COMBO_MOTION> Motions;
-        public string Name;
-        public ComboMotionListCommand()
+        public List<COMBO_MOTION> iiii;
+        public string iiij;
+        public ijiijjji()
         {
-            Id = CommandId.ComboMotionList;
+            jc = global::RENMETEC.iijj.iiii.ijiiiijj;
         }
     }
 
-    class ChangeAttachmentImageClusterCommand : GuiCommand
+    class ijiijjjj : iijj
     {
         // モデルカスタムアタッチメントイメージクラスタのチェンジ。
-        public List<string> Clusters;
-        public List<string> Items;
-        public string Name;
+        public List<string> iiij;
+        public List<string> iiii;
+        public string iiji;
 
-        public ChangeAttachmentImageClusterCommand()
+        public ijiijjjj()
         {
-            Id = CommandId.ChangeAttachmentImageCluster;
+            jc = global::RENMETEC.iijj.iiii.iijjjjii;
         }
     }
 
-    class ChangeWearClusterCommand : GuiCommand
+    class ijijiiii : iijj
     {
         // モデルカスタムウェアクラスタのチェンジ。
-        public List<string> Clusters;
-        public List<string> Items;
-        public string Name;
-        public ChangeWearClusterCommand()
+        public List<string> iiij;
+        public List<string> iiii;
+        public string iiji;
+        public ijijiiii()
         {
-            Id = CommandId.ChangeWearCluster;
+            jc = global::RENMETEC.iijj.iiii.ijijiiii;
         }
     }
 
-    class ChangeSkinEffectTextureCommand : GuiCommand
+    class ijijiiij : iijj
     {
         // モデルカスタムスキンエフェクトテクスターのチェンジ。
-        public string Name;
-        public string Path;
-        public ChangeSkinEffectTextureCommand()
+        public string iiij;
+        public string iiii;
+        public ijijiiij()
         {
-            Id = CommandId.ChangeSkinEffectTexture;
+            jc = global::RENMETEC.iijj.iiii.iijiijji;
         }
     }
 
-    class ChangeSkinColorTextureCommand : GuiCommand
+    class ijijiiji : iijj
     {
         // モデルカスタムスキンカラーテクスターのチェンジ。
-        public string Path;
-        public ChangeSkinColorTextureCommand()
+        public string iiii;
+        public ijijiiji()
         {
-            Id = CommandId.ChangeSkinColorTexture;
+            jc = global::RENMETEC.iijj.iiii.ijjiiijj;
         }
     }
 
-    class ChangeCommonValueCommand : GuiCommand
+    class ijijjijj : iijj
     {
         //共通容量チェンジ。
-        public uint ValueId;
-        public object Value;
-        public ChangeCommonValueCommand()
+        public uint iiij;
+        public object iiii;
+        public ijijjijj()
         {
-            Id = CommandId.ChangeCommonValue;
+            jc = global::RENMETEC.iijj.iiii.ijjiijjj;
         }
     }
 
-    class ReloadMemoryExplorerModelCommand : GuiCommand
+    class ijijjjii : iijj
     {
         // メモリイクスプローラーモデルリロード。
-        public int Index;
-        public ReloadMemoryExplorerModelCommand()
+        public int iiii;
+        public ijijjjii()
         {
-            Id = CommandId.ReloadMemoryExplorerModel;
+            jc = global::RENMETEC.iijj.iiii.ijjiijji;
         }
     }
 
-    class RefreshMemoryExplorerCommand : GuiCommand
+    class ijijijii : iijj
     {
         // メモリイクスプローラーモデルリロード。
-        public RefreshMemoryExplorerCommand()
+        public ijijijii()
         {
-            Id = CommandId.RefreshMemoryExplorer;
+            jc = global::RENMETEC.iijj.iiii.ijjiijij;
         }
     }
 
-    class ChangeGameModeCommand : GuiCommand
+    class ijijijij : iijj
     {
-        public uint Mode;
-        public uint Param1;
-        public uint Param2;
-        public uint Param3;
+        public uint iiii;
+        public uint iiij;
+        public uint iiji;
+        public uint iijj;
 
         //マイクロソフトゲームモードチェンジ。
-        public ChangeGameModeCommand()
+        public ijijijij()
         {
-            Id = CommandId.ChangeGameMode;
+            jc = global::RENMETEC.iijj.iiii.ijjiiiji;
         }
     }
 
-    class KeyframeAnimationOptionCommand : GuiCommand
+    class ijijjiii : iijj
     {
-        public KeyframeAnimationOptionCommand()
+        public ijijjiii()
         {
-            Id = CommandId.KeyframeAnimationOption;
+            jc = global::RENMETEC.iijj.iiii.iijijjij;
         }
     }
 
-    class KeyframeAnimationAutoRepeatCommand : GuiCommand
+    class ijijjiij : iijj
     {
         // オプション再起キーフレームアニメーション自動リピート。
-        public KeyframeAnimationAutoRepeatCommand()
+        public ijijjiij()
         {
-            Id = CommandId.KeyframeAnimationAutoRepeat;
+            jc = global::RENMETEC.iijj.iiii.iijijjii;
         }
     }
 
-    class ChangeKeyframeAnimationNameCommand : GuiCommand
+    class ijijijji : iijj
     {
         // キーフレームアニメーションネームチェンジ。
-        public string Name;
-        public ChangeKeyframeAnimationNameCommand()
+        public string iiii;
+        public ijijijji()
         {
-            Id = CommandId.ChangeKeyframeAnimationName;
+            jc = global::RENMETEC.iijj.iiii.ijjiiiij;
         }
     }
 
-    class ChangeBoneAttachmentImageClusterCommand : GuiCommand
+    class ijijijjj : iijj
     {
         // ボーンアタッチメントイメージクラスタのチェンジ。
-        public List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> Bones;
-        public List<string> Images;
-        public ChangeBoneAttachmentImageClusterCommand()
+        public List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiij;
+        public List<string> iiii;
+        public ijijijjj()
         {
-            Id = CommandId.ChangeBoneAttachmentImageCluster;
+            jc = global::RENMETEC.iijj.iiii.ijjiiiii;
         }
     }
 
-    class SelectAnimationCommand : GuiCommand
+    class ijijjjij : iijj
     {
-        public string AnimationName;
-        public SelectAnimationCommand()
+        public string iiii;
+        public ijijjjij()
         {
-            Id = CommandId.SelectAnimation;
+            jc = global::RENMETEC.iijj.iiii.iijjjjjj;
         }
     }
 
-    class KeyframeEditCommand : GuiCommand
+    class ijijjjji : iijj
     {
-        public uint StartFrame;
-        public uint EndFrame;
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public bool Flag4;
-        public bool Flag5;
-        public KeyframeEditCommand()
+        public uint ijij;
+        public uint ijji;
+        public bool iiij;
+        public bool iijj;
+        public bool ijii;
+        public bool iiii;
+        public bool iiji;
+        public ijijjjji()
         {
-            Id = CommandId.KeyframeEdit;
+            jc = global::RENMETEC.iijj.iiii.iijiiiii;
         }
     }
 
-    class KeyframeAnimationCommand : GuiCommand
+    class ijijjjjj : iijj
     {
-        public uint Param1;
-        public uint Param2;
-        public uint Param3;
-        public uint Param4;
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public bool Flag4;
+        public uint ijji;
+        public uint ijjj;
+        public uint ijii;
+        public uint ijij;
+        public bool iiji;
+        public bool iiij;
+        public bool iijj;
+        public bool iiii;
         //キーフレームアニメーションコマンド。
-        public KeyframeAnimationCommand()
+        public ijijjjjj()
         {
-            Id = CommandId.KeyframeAnimation;
+            jc = global::RENMETEC.iijj.iiii.iijiiiij;
         }
     }
 
-    class SetKeyframeAnimationFrameCommand : GuiCommand
+    class ijjiiiii : iijj
     {
         //キーフレームアニメーションフレームセット。
-        public float Frame;
-        public SetKeyframeAnimationFrameCommand()
+        public float iiii;
+        public ijjiiiii()
         {
-            Id = CommandId.SetKeyframeAnimationFrame;
+            jc = global::RENMETEC.iijj.iiii.iijiiiji;
         }
     }
 
-    class MorphingImageFrameEditCommand : GuiCommand
+    class ijjiiiij : iijj
     {
-        public uint StartFrame;
-        public uint EndFrame;
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public bool Flag4;
-        public bool Flag5;
-        public MorphingImageFrameEditCommand()
+        public uint ijij;
+        public uint ijji;
+        public bool iiij;
+        public bool iijj;
+        public bool iiji;
+        public bool ijii;
+        public bool iiii;
+        public ijjiiiij()
         {
-            Id = CommandId.MorphingImageFrameEdit;
+            jc = global::RENMETEC.iijj.iiii.ijijijjj;
         }
     }
 
-    class PlayImageFrameCommand : GuiCommand
+    class ijjiiiji : iijj
     {
         // 像フレーム再生ボタン。
-        public PlayImageFrameCommand()
+        public ijjiiiji()
         {
-            Id = CommandId.PlayImageFrame;
+            jc = global::RENMETEC.iijj.iiii.ijijjijj;
         }
     }
 
-    class CutMorphingImageFrameCommand : GuiCommand
+    class ijjiiijj : iijj
     {
         //モーフィングイメージフレームカットカット。
-        public uint Param1;
-        public uint Param2;
-        public uint Param3;
-        public uint Param4;
-        public bool Flag1;
-        public bool Flag2;
-        public bool Flag3;
-        public bool Flag4;
-        public CutMorphingImageFrameCommand()
+        public uint ijji;
+        public uint ijjj;
+        public uint ijii;
+        public uint ijij;
+        public bool iiji;
+        public bool iiij;
+        public bool iijj;
+        public bool iiii;
+        public ijjiiijj()
         {
-            Id = CommandId.CutMorphingImageFrame;
+            jc = global::RENMETEC.iijj.iiii.ijijjiii;
         }
     }
 
-    class ChangeMorphingImageValueCommand : GuiCommand
+    class ijjiijii : iijj
     {
         // モーフィングイメージ透明度，ボーンウエイト係数変化値操作。
-        public float Value;
-        public System.Windows.Point Position;
-        public bool Flag1;
-        public bool Flag2;
-        public ChangeMorphingImageValueCommand()
+        public float iijj;
+        public System.Windows.Point iiji;
+        public bool iiij;
+        public bool iiii;
+        public ijjiijii()
         {
-            Id = CommandId.ChangeMorphingImageValue;
+            jc = global::RENMETEC.iijj.iiii.ijijjiji;
         }
     }
 
-    class SetMorphingImageFrameCommand : GuiCommand
+    class ijjiijij : iijj
     {
-        public uint Frame;
-        public SetMorphingImageFrameCommand()
+        public uint iiii;
+        public ijjiijij()
         {
-            Id = CommandId.SetMorphingImageFrame;
+            jc = global::RENMETEC.iijj.iiii.ijijijji;
         }
     }
 
-    class ToggleMorphingImageLoopCommand : GuiCommand
+    class ijjiijji : iijj
     {
-        public bool Enabled;
-        public ToggleMorphingImageLoopCommand()
+        public bool iiii;
+        public ijjiijji()
         {
-            Id = CommandId.ToggleMorphingImageLoop;
+            jc = global::RENMETEC.iijj.iiii.ijijjjii;
+        }
+    }
+
+    class ijji : iijj
+    {
+        public ijji()
+        {
+            jc = global::RENMETEC.iijj.iiii.jjij;
+        }
+    }
+
+    class ijjijiii : iijj
+    {
+        // タイムテーブルからマウスが出た
+        public ijjijiii()
+        {
+            jc = global::RENMETEC.iijj.iiii.ijijjiij;
+        }
+    }
+
+    class ijjijiij : iijj
+    {
+        // タイムテーブルの編集モードボタン
+        public ijjijiij()
+        {
+            jc = global::RENMETEC.iijj.iiii.ijijijii;
         }
     }
 }

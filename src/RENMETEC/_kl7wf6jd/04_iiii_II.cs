@@ -11,7 +11,7 @@ namespace RENMETEC
 {
 	partial class iiii
 	{
-		private void SelectPartsParent()
+		private void jjijijij()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			app.Send__AllWindowLock( true, true, false, false );
@@ -89,13 +89,13 @@ namespace RENMETEC
 				infoHandle.Free();
 			}
 			// データ更新のシグナルを送信
-			this.UpdatePartsTree( "", "" );
+			this.jjjijjjj( "", "" );
 
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void UpdateComboMotionSelector()
+		private void jjjijjii()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			
@@ -109,7 +109,7 @@ namespace RENMETEC
 			app.Send__UpdateComboMotionSelector( comboMotionList, comboMotionName );
 		}
 
-		private void UpdatePartsTree( string selectedName = "", string selectedSubName = "" )
+		private void jjjijjjj( string selectedName = "", string selectedSubName = "" )
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			
@@ -345,7 +345,7 @@ namespace RENMETEC
 			}
 		}
 		
-		private void NewProjectProc()
+		private void iijjijjj()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjijjii l_arg = this.cj;
@@ -394,8 +394,8 @@ namespace RENMETEC
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
-				this.UpdateComboMotionSelector();
-				this.UpdatePartsTree( "", "" );
+				this.jjjijjii();
+				this.jjjijjjj( "", "" );
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
@@ -409,10 +409,10 @@ namespace RENMETEC
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.iiij;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void OpenProjectProc()
+		private void iijjjiij()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjijjij l_arg = this.ck;
@@ -467,8 +467,8 @@ namespace RENMETEC
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
-				this.UpdateComboMotionSelector();
-				this.UpdatePartsTree( "", "" );
+				this.jjjijjii();
+				this.jjjijjjj( "", "" );
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
@@ -504,7 +504,7 @@ namespace RENMETEC
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.iiij;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private bool CheckParentElement( PARTS_TREE_PARAMS_ELEMENT element, string targetName, PARTS_TREE_PARAMS_ELEMENT me )
@@ -547,7 +547,7 @@ namespace RENMETEC
 			return false;
 		}
 
-		private void SaveProjectProc()
+		private void jijjjjii()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjijjji l_arg = this.cl;
@@ -564,10 +564,10 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog( "保存中のエラー", errorDescripption );
 			}
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void SpriteAnimationSettingProc()
+		private void jjijjjjj()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjijjjj l_arg = this.cm;
@@ -593,10 +593,10 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 		
-		private void ChangeSpriteSelectionProc()
+		private void iiijiiji()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjjiiii l_arg = this.cn;
@@ -621,10 +621,10 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void ReloadSpriteProc()
+		private void jjjiiiii()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			ijjjiiij l_arg = this.co;
@@ -647,16 +647,16 @@ namespace RENMETEC
 			this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
 			app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new FuncPtr( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 		
-		private void ShowBMPExportProgress()
+		private void cr()
 		{
 			this.ch = new BMPExpProgress();
 			this.ch.Show();
 		}
 
-		private void CloseBMPExportProgress()
+		private void iiij()
 		{
 			this.ch.Close();
 		}
@@ -671,50 +671,50 @@ namespace RENMETEC
 			return string.Compare( x.PartsName, y.PartsName );
 		}
 
-		private sealed class DefinitionNameError_Closure
+		private sealed class d
 		{
 			// Methods
-			public void refreshPartsDefinition_DialogueCall()
+			public void iiii()
 			{
 				string errorDescripption = @"内部的な問題で定義名が変更できませんでした、他の名前を見当して下さい。";
 				string errorTitle = @"定義名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.cs.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 
 			// Fields
-			public App app;
+			public App cs;
 		}
 
-		private sealed class MotionNameError_Closure
+		private sealed class f
 		{
-			public void MotionNameExchange_DialogueCall()
+			public void iiii()
 			{
 				string errorDescripption = @"名前が重複しています";
 				string errorTitle = @"モーション名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.hv.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 			
 			// Fields
-			public App app;
+			public App hv;
 		}
 
-		private sealed class PartsNameError_Closure
+		private sealed class g
 		{
-			public void refreshPartsName_DialogueCall()
+			public void iiii()
 			{
 				string errorDescripption = @"名前が重複しています";
 				string errorTitle = @"パーツ名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.hw.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
-			public void refreshPartsName_DialogueCall2()
+			public void iiij()
 			{
 				string errorDescripption = "内部処理上、他のパーツ名と重複と見なされるパーツ名（同一ハッシュの生成）が指定されました。別の名前を指定して下さい。";
 				string errorTitle = "パーツ名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.hw.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 
 			// Fields
-			public App app;
+			public App hw;
 		}
 
 		private sealed class CopyPartsError_Closure
@@ -771,7 +771,7 @@ namespace RENMETEC
 					dialog.ShowDialog();
 					if ( dialog.DialogResult == true )
 					{
-						this.motionEvent.owner.bi.SetCurrentMotionEvent( this.motionEvent.args.iiji, this.motionEvent.args.iiij, dialog.ib.Text );
+						this.motionEvent.owner.bi.SetCurrentMotionEvent( this.motionEvent.args.iiji, this.motionEvent.args.iiij, dialog.StringInputText.Text );
 					}
 				}
 			}
@@ -791,11 +791,11 @@ namespace RENMETEC
 				if ( dialog.DialogResult == true )
 				{
 					// ダイアログから各種パラメータを取得
-					string eventName = dialog.ii.Text;
+					string eventName = dialog.TextBox_Value1.Text;
 					int frameCount = 0, loopPeriod = -1, loopBegin = 0, loopEnd = 0;
 					try
 					{
-						frameCount = Int32.Parse( dialog.ij.Text );
+						frameCount = Int32.Parse( dialog.TextBox_Value2.Text );
 					}
 					catch ( Exception e )
 					{
@@ -803,16 +803,16 @@ namespace RENMETEC
 					}
 					try
 					{
-						loopPeriod = Int32.Parse( dialog.ik.Text );
+						loopPeriod = Int32.Parse( dialog.TextBox_Value3.Text );
 					}
 					catch ( Exception e )
 					{
 						loopPeriod = 0;
 					}
-					bool fillFrame = ( dialog.il.IsChecked == true );
+					bool fillFrame = ( dialog.CheckBox_IsSync.IsChecked == true );
 					try
 					{
-						loopBegin = Int32.Parse( dialog.ijjj.Text );
+						loopBegin = Int32.Parse( dialog.TextBox_FrameNumber.Text );
 					}
 					catch ( Exception e )
 					{
@@ -820,7 +820,7 @@ namespace RENMETEC
 					}
 					try
 					{
-						loopEnd = Int32.Parse( dialog.jiii.Text );
+						loopEnd = Int32.Parse( dialog.TextBox_Value4.Text );
 					}
 					catch ( Exception e )
 					{
@@ -853,6 +853,34 @@ namespace RENMETEC
 		{
 			// Fields
 			public App app;
+		}
+
+		private sealed class t
+		{
+			// Fields
+			public List< string > iiii;  // 在りうる親パーツ名リスト
+		}
+
+		private sealed class u
+		{
+			// 親パーツ選択ダイアログ
+			public void iiii()
+			{
+				App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
+				ParentSelectorDlg dialog = new ParentSelectorDlg();
+				dialog.Owner = app.refMainWindow;
+				dialog.Initialize( this.iiji.iiii, this.iiij.strParentName );
+				dialog.Result = ParentSelectorDlg.RESULT.CANCEL;
+				dialog.ShowDialog();
+				this.iw = ( dialog.Result == ParentSelectorDlg.RESULT.OK );
+				this.iijj = dialog.NewParent;
+			}
+
+			// Fields
+			public t iiji;
+			public SELECT_BONE_INFO iiij;
+			public bool iw;
+			public string iijj;
 		}
 	}
 }

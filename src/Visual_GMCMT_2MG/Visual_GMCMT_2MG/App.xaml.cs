@@ -128,7 +128,7 @@ namespace RENMETEC
         };
 
 
-        private object cs = new object();
+        private object iiijjjii = new object();
 
         private IntPtr nativePtr1 = IntPtr.Zero;
         private IntPtr nativePtr2 = IntPtr.Zero;
@@ -257,7 +257,14 @@ namespace RENMETEC
             IK_MODE = 96,               // IK編集モードの切り替え
             COMP_COLOR_MODE = 97,       // ハンドル補色表示の切り替え
 
-            SIZE = 98,
+            SHORT_CUT_MAX = 98,
+        };
+
+        // ショートカットのモード : どちらも同じ 98 個のキー表を使う
+        public enum ShortCut_Mode
+        {
+            COMN = 0,
+            TAS = 0,
         };
 
 
@@ -268,9 +275,9 @@ namespace RENMETEC
 
         public int ShortCutKeys_FindKeyPattern(ref string ret_type_text, int mine_type, Key key, bool b_alt, bool b_ctrl, bool b_shift)
         {
-            lock (cs)
+            lock (iiijjjii)
             {
-                for (var i = 0; i < (int)SHORT_CUT_TYPE.SIZE; i++)
+                for (var i = 0; i < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; i++)
                 {
                     if (i != mine_type)
                     {
@@ -309,9 +316,9 @@ namespace RENMETEC
                 return false;
             }
 
-            lock (cs)
+            lock (iiijjjii)
             {
-                for (var i = 0; i < (int)SHORT_CUT_TYPE.SIZE; i++)
+                for (var i = 0; i < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; i++)
                 {
                     if (this.cz[i].MainKey == key)
                     {
@@ -429,7 +436,7 @@ namespace RENMETEC
                 return false;
             }
 
-            lock (cs)
+            lock (iiijjjii)
             {
                 var ret = false;
 

@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class EditCommand31 : EditCommand
+	internal class SelectMotionPartsParams : iijj
 	{
-		public string Text;
+		public string m_strName;
 
-		public EditCommand31()
+		public SelectMotionPartsParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_31;
+			jc = global::RENMETEC.iijj.iiii.iijjijji;
 		}
 	}
 }

@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class EditCommand32 : EditCommand
+	internal class SelectMotionFrameParams : iijj
 	{
-		public int Number;
+		public int m_nFrame;
 
-		public EditCommand32()
+		public SelectMotionFrameParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_32;
+			jc = global::RENMETEC.iijj.iiii.iijjijij;
 		}
 	}
 }

@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class EditCommand33 : EditCommand
+	internal class UpdateTimeTableFrameParams : iijj
 	{
-		public UpdateTimeTableParams Params;
+		public UpdateTimeTableParams m_Info;
 
-		public EditCommand33()
+		public UpdateTimeTableFrameParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_33;
+			jc = global::RENMETEC.iijj.iiii.ijijjjji;
 		}
 	}
 }

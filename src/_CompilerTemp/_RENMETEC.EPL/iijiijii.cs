@@ -1,14 +1,14 @@
 namespace RENMETEC
 {
-	internal class EditCommand36 : EditCommand
+	internal class AddKeyFrameParams : iijj
 	{
-		public string Text1;
-		public string Text2;
-		public int Number;
+		public string m_MotionName;
+		public string m_PartsName;
+		public int m_Frame;
 
-		public EditCommand36()
+		public AddKeyFrameParams()
 		{
-			CommandType = COMMAND_TYPE.COMMAND_36;
+			jc = global::RENMETEC.iijj.iiii.iijj;
 		}
 	}
 }

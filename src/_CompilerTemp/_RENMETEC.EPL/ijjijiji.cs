@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class CommandHolder1
+	internal class ijjijiji
 	{
 		private iijjiiii m;
 

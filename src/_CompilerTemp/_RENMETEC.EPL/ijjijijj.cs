@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class CommandHolder2
+	internal class ijjijijj
 	{
 		private iijjjiii m;
 

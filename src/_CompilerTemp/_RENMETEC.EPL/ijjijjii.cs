@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class CommandHolder3
+	internal class ijjijjii
 	{
 		private iijijjii m;
 

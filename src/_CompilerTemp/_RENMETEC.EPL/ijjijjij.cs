@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class CommandHolder4
+	internal class ijjijjij
 	{
 		private iijijjij m;
 

@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class CommandHolder5
+	internal class ijjijjji
 	{
 		private iijijjji m;
 

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class CommandHolder6
+	internal class ijjijjjj
 	{
-		private EditCommand22 m;
+		private iiijjiii m;
 
-		public EditCommand22 com
+		public iiijjiii com
 		{
 			get { return m; }
 			set { m = value; }

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class CommandHolder7
+	internal class ijjjiiii
 	{
-		private EditCommand6 m;
+		private jiji m;
 
-		public EditCommand6 com
+		public jiji com
 		{
 			get { return m; }
 			set { m = value; }

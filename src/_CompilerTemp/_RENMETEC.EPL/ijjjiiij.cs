@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class CommandHolder8
+	internal class ijjjiiij
 	{
-		private EditCommand21 m;
+		private iiijijjj m;
 
-		public EditCommand21 com
+		public iiijijjj com
 		{
 			get { return m; }
 			set { m = value; }

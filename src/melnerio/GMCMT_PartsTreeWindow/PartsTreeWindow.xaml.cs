@@ -1162,7 +1162,7 @@ namespace RENMETEC
             bOpenAll.IsEnabled = !bAutoExpand;
             bOpenSelectItem.IsEnabled = !bAutoExpand;
             App app = (App)Application.Current.Properties["APP_INSTANCE"];
-            app.Send__PT_ToolButton((bAutoExpand == true) ? PARTS_TREE_TOOL_BUTTON_TYPE.ON_AUTO_EXPAND : PARTS_TREE_TOOL_BUTTON_TYPE.OFF_AUTO_EXPAND);
+            app.Send__PT_ToolButton((bAutoExpand == true) ? PARTS_TREE_TOOL_BUTTON_TYPE.AUTO_OPEN : PARTS_TREE_TOOL_BUTTON_TYPE.AUTO_CLOSE);
 
         }
         #endregion

@@ -25,19 +25,19 @@ namespace RENMETEC
         private List<UI2App_EventArgs>[] ui2app_command_list = null;
 
         // App > UI 命令要求列 [0 → 1], [1 → 0]
-        private object app2ui_command_list_lock = null;       // App2UIコマンドリストに対するロック。アクセス時はロックを獲得してから触る。
-        private int app2ui_command_list_write_index = 0;           // App2UIコマンドリストに何か書きこみたい場合はこちらのインデックスを参照するようにする。
-        private List<App2UI_EventArgs>[] app2ui_command_list = null;
+        private object iiijjjij = null;       // App2UIコマンドリストに対するロック。アクセス時はロックを獲得してから触る。
+        private int iijiijjj = 0;           // App2UIコマンドリストに何か書きこみたい場合はこちらのインデックスを参照するようにする。
+        private List<App2UI_EventArgs>[] cy = null;
 
         // ショートカットキー
-        private ShortCut_Key[] shortcut_key_list = null;
-        private List<SHORT_CUT_TYPE> keydown_shortcut_list = null;
-        private List<SHORT_CUT_TYPE> now_pushing_shortcut_list = null;
+        private ShortCut_Key[] cz = null;
+        private List<SHORT_CUT_TYPE> da = null;
+        private List<SHORT_CUT_TYPE> db = null;
 
         private bool b_detected_ignore_temporary_shortcut_key = false;
 
         // アプリケーション本体
-        private iiii app_core;
+        private iiii dd;
 
         // メインウィンドウ
         public MainWindow refMainWindow = null;
@@ -172,7 +172,7 @@ namespace RENMETEC
             UI2App_EventArgs__CreatedMainWindow e = (UI2App_EventArgs__CreatedMainWindow)_e;
             b_flg_init_mainwindow = true;
             refMainWindow = (MainWindow)e.MainWindow;
-            iiijijjj = e.hWnd;
+            nativePtr1 = e.hWnd;
             mw_clirect_width = e.Width;
             mw_clirect_height = e.Height;
             mw_clirect_left = e.Left;
@@ -207,7 +207,7 @@ namespace RENMETEC
             UI2App_EventArgs__CreatedSPPWindow e = (UI2App_EventArgs__CreatedSPPWindow)_e;
             b_flg_init_sppwindow = true;
             refSpritePalette = (SpritePalette)e.SPPWindow;
-            iiijjiij = e.hWnd;
+            nativePtr2 = e.hWnd;
             ssp_clirect_width = e.Width;
             ssp_clirect_height = e.Height;
             ssp_clirect_left = e.Left;
@@ -242,7 +242,7 @@ namespace RENMETEC
             UI2App_EventArgs__CreatedTTWindow e = (UI2App_EventArgs__CreatedTTWindow)_e;
             b_flg_init_ttwindow = true;
             refTimeTableWindow = (TimeTableWindow)e.TTWindow;
-            iiijjiji = e.hWnd;
+            nativePtr3 = e.hWnd;
             tt_clirect_width = e.Width;
             tt_clirect_height = e.Height;
             tt_clirect_left = e.Left;
@@ -277,7 +277,7 @@ namespace RENMETEC
             tt_clirect_height = e.Height;
             tt_clirect_left = e.Left;
             tt_clirect_top = e.Top;
-            app_core.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -332,7 +332,7 @@ namespace RENMETEC
             UI2App_EventArgs__CreatedPTWindow e = (UI2App_EventArgs__CreatedPTWindow)_e;
             b_flg_init_ptwindow = true;
             refPartsTreeWindow = (PartsTreeWindow)e.PTWindow;
-            iiijjiii = e.hWnd;
+            nativePtr4 = e.hWnd;
             pt_clirect_width = e.Width;
             pt_clirect_height = e.Height;
             pt_clirect_left = e.Left;
@@ -367,7 +367,7 @@ namespace RENMETEC
             pt_clirect_height = e.Height;
             pt_clirect_left = e.Left;
             pt_clirect_top = e.Top;
-            app_core.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -399,7 +399,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseDown e = (UI2App_EventArgs__PTMouseDown)_e;
-            app_core.iijjjjji(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
+            dd.iijjjjji(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseMove e = (UI2App_EventArgs__PTMouseMove)_e;
-            app_core.iijjjjjj(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            dd.iijjjjjj(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseWheel e = (UI2App_EventArgs__PTMouseWheel)_e;
-            app_core.ijiiiiii(e.bPlus);
+            dd.ijiiiiii(e.bPlus);
         }
 
 
@@ -481,7 +481,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseDown e = (UI2App_EventArgs__TTMouseDown)_e;
-            app_core.ijiiijij(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
+            dd.ijiiijij(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseUp(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseUp e = (UI2App_EventArgs__TTMouseUp)_e;
-            app_core.ijiijiij();
+            dd.ijiijiij();
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseMove e = (UI2App_EventArgs__TTMouseMove)_e;
-            app_core.ijiiijji(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            dd.ijiiijji(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseOut(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseOut e = (UI2App_EventArgs__TTMouseOut)_e;
-            app_core.ijiiijjj();
+            dd.ijiiijjj();
         }
 
         /// <summary>
@@ -577,7 +577,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseWheel e = (UI2App_EventArgs__TTMouseWheel)_e;
-            app_core.ijiijiii(e.bPlus, e.Pos, e.bShift, e.bCtrl);
+            dd.ijiijiii(e.bPlus, e.Pos, e.bShift, e.bCtrl);
         }
 
 
@@ -600,7 +600,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTGridStep(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTGridStep e = (UI2App_EventArgs__TTGridStep)_e;
-            app_core.ijiiijii(e.GridStep);
+            dd.ijiiijii(e.GridStep);
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTSetVolume(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTSetVolume e = (UI2App_EventArgs__TTSetVolume)_e;
-            app_core.ijiijiji(e.bZoomUp);
+            dd.ijiijiji(e.bZoomUp);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTContextMenu(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTContextMenu e = (UI2App_EventArgs__TTContextMenu)_e;
-            app_core.ijiiiijj(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
+            dd.ijiiiijj(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTEditModeButtonClick(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTEditModeButtonClick e = (UI2App_EventArgs__TTEditModeButtonClick)_e;
-            app_core.ijiiiiji();
+            dd.ijiiiiji();
         }
 
 
@@ -772,7 +772,7 @@ namespace RENMETEC
             mw_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            app_core.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -808,7 +808,7 @@ namespace RENMETEC
             ssp_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            app_core.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -834,7 +834,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__CloseMainWindow e = (UI2App_EventArgs__CloseMainWindow)_e;
 
-            app_core.ijjijjij();
+            dd.ijjijjij();
         }
 
 
@@ -857,7 +857,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__UpdateMainWindow e = (UI2App_EventArgs__UpdateMainWindow)_e;
 
-            app_core.ijijjiij();
+            dd.ijijjiij();
         }
 
 
@@ -892,7 +892,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateBGSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateBGSetting e = (UI2App_EventArgs__UpdateBGSetting)_e;
-            app_core.ijijiiji(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
+            dd.ijijiiji(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
         }
 
 
@@ -919,7 +919,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateViewSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateViewSetting e = (UI2App_EventArgs__UpdateViewSetting)_e;
-            app_core.ijjiiijj((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
+            dd.ijjiiijj((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
         }
 
     }

@@ -594,7 +594,7 @@ namespace RENMETEC
 							IntPtr pbase = gch.AddrOfPinnedObject ( );
 							// 取得! 成功したら
 							if ( bi.GetComboMotion_Motions ( ref bytBuf , comboNames [ nameIndex ] ) != 0 ) {
-								motionInfos [ motionIndex ] = ( iiij ) Marshal.PtrToStructure ( ( IntPtr ) ( ( int ) pbase + size * motionIndex ) , typeof ( iiij ) );
+								motionInfos [ motionIndex ] = ( iiij ) Marshal.PtrToStructure ( ( IntPtr ) ( ( long ) pbase + size * motionIndex ) , typeof ( iiij ) );
 
 
 

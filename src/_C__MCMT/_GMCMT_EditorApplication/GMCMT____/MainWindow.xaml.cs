@@ -1511,13 +1511,13 @@ namespace RENMETEC
                         dialog.ShowDialog();
                         if (dialog.DialogResult == true)
                         {
-                            refIbuf = dialog.iiijijii.Text;
+                            refIbuf = dialog.SE_file.Text;
                             refRES_pBuf.Clear();
                             refOMG_pBuf.Clear();
-                            foreach (SoundEditCell param in dialog.iiijiiij.Items)
+                            foreach (SoundEditCell param in dialog.lstb_se.Items)
                             {
-                                refRES_pBuf.Add(param.ijjj.Text);
-                                refOMG_pBuf.Add(param.jiii.Text);
+                                refRES_pBuf.Add(param.tb_name.Text);
+                                refOMG_pBuf.Add(param.tb_file.Text);
                             }
                             pApp.Send__Set_EffectParams(refIbuf, refRES_pBuf, refOMG_pBuf);
                         }
@@ -1539,13 +1539,13 @@ namespace RENMETEC
                         dialog.ShowDialog();
                         if (dialog.DialogResult == true)
                         {
-                            refIbuf = dialog.iiijijii.Text;
+                            refIbuf = dialog.SE_file.Text;
                             refRES_pBuf.Clear();
                             refOMG_pBuf.Clear();
-                            foreach (SoundEditCell param in dialog.iiijiiij.Items)
+                            foreach (SoundEditCell param in dialog.lstb_se.Items)
                             {
-                                refRES_pBuf.Add(param.ijjj.Text);
-                                refOMG_pBuf.Add(param.jiii.Text);
+                                refRES_pBuf.Add(param.tb_name.Text);
+                                refOMG_pBuf.Add(param.tb_file.Text);
                             }
                             pApp.Send__Set_SoundParams(refIbuf, refRES_pBuf, refOMG_pBuf);
                         }

@@ -18,7 +18,7 @@ namespace RENMETEC
             uint frame;
             lock (bo)
             {
-                frame = bi.SlideKeyFrame(command.iiji, command.iijj, command.iiij, command.iiii);
+                frame = bi.SlideKeyFrame(command.m_MotionName, command.m_PartsName, command.m_Frame, command.m_bAsFrom);
                 if (frame != uint.MaxValue)
                 {
                     App app = (App)(App.Current.Properties["APP_INSTANCE"]);
@@ -246,7 +246,7 @@ namespace RENMETEC
 
         ///<summary>UV用setUVName,.setEVName用</summary>
         /// <param name="code">setUVName:UV , setEVName:UE</param>
-        public void ijjiijii(string code,string name)
+        public void Send_RequestProjectDBNewContinue(string code,string name)
         {
             iijijjii cgc;
 
@@ -273,7 +273,7 @@ namespace RENMETEC
 
         }
 
-        public void ijjiijij(string first, string second)
+        public void Send_RequestProjectDBOpenContinue(string first, string second)
         {
             iijijjij cgc;
 
@@ -299,7 +299,7 @@ namespace RENMETEC
             return 0;
         }
 
-        public void ijjjjiij(string first, string second, bool flag1, bool flag2)
+        public void App2App__SaveProjectAs__StartSaveProjectAs(string first, string second, bool flag1, bool flag2)
         {
             iijijjji cgc;
 
@@ -354,7 +354,7 @@ namespace RENMETEC
             return 0;
         }
 
-        public void ijijiijj(bool enable, int tmDefaultFadeNoneToDefault, int tmDefaultFadeDefaultToNone, float fStayBeforeSeek, int value, bool flag1, bool flag2, string regularity, bool tmDefaultRootMode)
+        public void Send_RequestExport(bool enable, int tmDefaultFadeNoneToDefault, int tmDefaultFadeDefaultToNone, float fStayBeforeSeek, int value, bool flag1, bool flag2, string regularity, bool tmDefaultRootMode)
         {
             iijjiiii cgc;
             lock (bn)

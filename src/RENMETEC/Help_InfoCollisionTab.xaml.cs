@@ -1,0 +1,19 @@
+// Help_InfoCollisionTab: HelpDialog に表示する「情報ウィンドウ（当たり判定タブ）」のヘルプ
+using System.Windows.Controls;
+
+namespace RENMETEC
+{
+    /// <summary>
+    /// Help_InfoCollisionTab.xaml の相互作用ロジック
+    /// </summary>
+    public partial class Help_InfoCollisionTab : UserControl
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public Help_InfoCollisionTab()
+        {
+            InitializeComponent();
+        }
+    }
+}
