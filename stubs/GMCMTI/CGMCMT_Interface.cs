@@ -223,14 +223,7 @@ namespace GMCMTI
         // name in/out: a unique name is made when it is empty or taken.
         public void AddParts(ref string name, bool image)
         {
-            if (!projectOpened)
-            {
-                return;
-            }
-            string newName = MakeUnique(string.IsNullOrEmpty(name) ? "Parts" : name, IsPartsOrImageName);
-            parts.Add(newName);
-            name = newName;
-            projectChanged = true;
+            AddUniqueName(parts, ref name, "Parts");
         }
 
         // Renames the selected parts: 1 = renamed (registeredName = old name), -1 = name taken, 0 = nothing renamed.
@@ -296,14 +289,7 @@ namespace GMCMTI
         // name in/out: a unique name is made when it is empty or taken.
         public void AddMeshedImage(ref string name, uint divX, uint divY)
         {
-            if (!projectOpened)
-            {
-                return;
-            }
-            string newName = MakeUnique(string.IsNullOrEmpty(name) ? "MeshedImage" : name, IsPartsOrImageName);
-            meshedImages.Add(newName);
-            name = newName;
-            projectChanged = true;
+            AddUniqueName(meshedImages, ref name, "MeshedImage");
         }
 
         // Renames the selected meshed image: 1 = renamed (registeredName = old name), -1 = name taken, 0 = nothing renamed.
@@ -464,6 +450,18 @@ namespace GMCMTI
         private bool IsPartsOrImageName(string name)
         {
             return parts.Contains(name) || meshedImages.Contains(name);
+        }
+
+        // Adds name (or baseName when empty) to names, made unique among parts and meshed images.
+        private void AddUniqueName(List<string> names, ref string name, string baseName)
+        {
+            if (!projectOpened)
+            {
+                return;
+            }
+            name = MakeUnique(string.IsNullOrEmpty(name) ? baseName : name, IsPartsOrImageName);
+            names.Add(name);
+            projectChanged = true;
         }
 
         private static string MakeUnique(string baseName, Predicate<string> taken)
