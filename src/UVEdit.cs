@@ -717,8 +717,8 @@ namespace RENMETEC
                             int xX = (int)App.Current.Properties["UVE_WINDOW_X"];
                             int xY = (int)App.Current.Properties["UVE_WINDOW_Y"];
                             b_change_app_iv_size = true;
-                            Left = (int)e.obj_param + xX;
-                            Top = (int)e.obj_param2 + xY;
+                            Left = (double)e.obj_param + xX;
+                            Top = (double)e.obj_param2 + xY;
                             b_change_app_iv_size = false;
                         }));
                     break;

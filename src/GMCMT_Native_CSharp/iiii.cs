@@ -890,11 +890,14 @@ namespace RENMETEC
 					string motionName = "";
 					if (bi.GetCurrentGMSPMotionName(ref motionName, index) != 0)
 					{
-						app.refMainWindow.Dispatcher.Invoke((Action)delegate
-						{
-							app.Send__ErrorDialog(Strings.eiss, Strings.BMP_EXPORT_SAVE_ERROR1);
-						});
 						succeeded = bi.BMPExport_Mot(motionName, settings.com.iiij, settings.com.jiii, settings.com.ijij, settings.com.ijjj, settings.com.ijji, settings.com.iiii, settings.com.iijj, settings.com.ijii, functionPointerForDelegate.ToPointer()) != 0;
+						if (!succeeded)
+						{
+							app.refMainWindow.Dispatcher.Invoke((Action)delegate
+							{
+								app.Send__ErrorDialog(Strings.eiss, Strings.BMP_EXPORT_SAVE_ERROR1);
+							});
+						}
 					}
 					if (!succeeded)
 					{

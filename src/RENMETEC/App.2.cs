@@ -673,7 +673,7 @@ namespace RENMETEC
                         b_cancel = true;
                     }
                     // Get Params
-                    ew.GetAutoState(ref b_auto_size, ref save_width, ref save_height, ref save_scale, ref save_margin, ref b_adjust_center, ref b_make_motion_folder, ref str_path, ref b_exp_all_mot);
+                    ew.GetAutoState(ref b_auto_size, ref save_width, ref save_height, ref save_scale, ref save_margin, ref b_make_motion_folder, ref b_adjust_center, ref str_path, ref b_exp_all_mot);
                 }));
                 if (b_cancel == true)
                 {

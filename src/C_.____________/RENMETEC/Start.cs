@@ -551,7 +551,7 @@ namespace RENMETEC
             Properties["AppInitialized"] = 0;
             Properties["APP_CLOSING"] = false;
             Properties["NO_USER_APP_SETTING"] = false;
-            Properties["Startup_Project"] = "";
+            Properties["Startup_Project"] = e.Args.Length > 0 ? System.IO.Path.GetFullPath(e.Args[0]) : "";
             Properties["CurrentProject_Path"] = "";
             Properties["BMPExport_Path"] = "";
             Properties["UserID"] = "";
@@ -585,6 +585,8 @@ namespace RENMETEC
                 Properties[window + "_WINDOW_H"] = -1;
                 Properties[window + "_OPEN"] = true;
             }
+            Properties["MAIN_WINDOW_W"] = 1024;
+            Properties["MAIN_WINDOW_H"] = 768;
             Properties["BG_OPEN"] = false;
             Properties["DB_OPEN"] = false;
             Properties["SPP_WINDOW_IVW"] = -1;
