@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Windows;
 
 namespace RENMETEC
@@ -539,8 +541,15 @@ namespace RENMETEC
         // メッセージのタイトル
         public string sMessageTitle = "GMCMT";
 
+        // 設定ファイル（NAME=value の行）
+        private static readonly string sSettingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GMCMT", "Settings.txt");
+
+        // 設定ファイルに残さない実行中の状態
+        private static readonly string[] aRunStateKeys = { "APP_INSTANCE", "PROJECT_OPENED", "PROJECT_CHANGED", "AppInitialized", "APP_CLOSING",
+            "NO_USER_APP_SETTING", "Startup_Project", "CurrentProject_Path", "REV_NUM", "IsDefaultMotion" };
+
         /// <summary>
-        /// 起動 : 設定の初期値、コマンド列、ショートカットキー表を用意し、エンジンのスレッドを開始する
+        /// 起動 : 設定の初期値、コマンド列、ショートカットキー表を用意して前回の設定を読み込み、エンジンのスレッドを開始する
         /// </summary>
         private void ijji(object sender, StartupEventArgs e) {
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
@@ -616,14 +625,55 @@ namespace RENMETEC
             InitializeApp2UICommand();
             App2App__Project_GeneralInit();
 
+            // 前回の設定を読み込む（読めない行は初期値のまま）
+            Properties["NO_USER_APP_SETTING"] = File.Exists(sSettingsFile);
+            if ((bool)Properties["NO_USER_APP_SETTING"]) {
+                foreach (string line in File.ReadAllLines(sSettingsFile)) {
+                    int index = line.IndexOf('=');
+                    if (index < 0) {
+                        continue;
+                    }
+                    string name = line.Substring(0, index);
+                    string text = line.Substring(index + 1);
+                    try {
+                        SHORT_CUT_TYPE type;
+                        if (name.StartsWith("SHORT_CUT_") && Enum.TryParse(name.Substring(10), out type) && type >= 0 && type < SHORT_CUT_TYPE.SHORT_CUT_MAX) {
+                            ShortCut_Key key = new ShortCut_Key();
+                            ParseCSKey(ref key, text);
+                            SetCSKey((int)type, key.MainKey, key.bAlt, key.bCtrl, key.bShift);
+                        } else if (Properties.Contains(name) && Array.IndexOf(aRunStateKeys, name) < 0) {
+                            Properties[name] = Convert.ChangeType(text, Properties[name].GetType(), CultureInfo.InvariantCulture);
+                        }
+                    } catch (FormatException) {
+                    } catch (OverflowException) {
+                    }
+                }
+            }
+
             dd = new iiii();
             dd.jjij();
         }
 
         /// <summary>
-        /// 終了 : エンジンの解放をスレッドに依頼する
+        /// 終了 : 設定を保存し、エンジンの解放をスレッドに依頼する
         /// </summary>
         private void ijii(object sender, ExitEventArgs e) {
+            // 設定を保存する
+            List<string> lines = new List<string>();
+            foreach (System.Collections.DictionaryEntry entry in Properties) {
+                object value = entry.Value;
+                if (Array.IndexOf(aRunStateKeys, entry.Key) < 0 && (value is bool || value is int || value is uint || value is float || value is string)) {
+                    lines.Add(entry.Key + "=" + Convert.ToString(value, CultureInfo.InvariantCulture));
+                }
+            }
+            for (int type = 0; type < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; type++) {
+                string text = "";
+                ShortCutKeyToText(ref text, GetCSKey(type));
+                lines.Add("SHORT_CUT_" + (SHORT_CUT_TYPE)type + "=" + text);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(sSettingsFile));
+            File.WriteAllLines(sSettingsFile, lines);
+
             dd.ijjijjij();
         }
 
