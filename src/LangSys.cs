@@ -1,4 +1,3 @@
-// LangSys: キーに対応するメッセージ文字列を返すクラス
 using System.Collections.Generic;
 
 namespace RENMETEC

@@ -1,4 +1,3 @@
-// License: ヘルプメニュー「ライセンス」で開く、ライセンス表示のダイアログ
 using System.Windows;
 
 namespace RENMETEC

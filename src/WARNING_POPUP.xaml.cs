@@ -1,4 +1,3 @@
-// WARNING_POPUP: メッセージとタイトルを受け取って表示する警告ダイアログ
 using System.Windows;
 
 namespace RENMETEC

@@ -1,4 +1,3 @@
-// Strings: エンジン処理のエラーダイアログで使うメッセージ文字列
 namespace RENMETEC
 {
     /// <summary>

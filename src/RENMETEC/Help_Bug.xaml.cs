@@ -1,4 +1,3 @@
-// Help_Bug: HelpDialog に表示する「不具合情報」のヘルプ
 using System.Windows.Controls;
 
 namespace RENMETEC

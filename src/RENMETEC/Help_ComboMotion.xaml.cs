@@ -1,4 +1,3 @@
-// Help_ComboMotion: HelpDialog に表示する「コンボモーションの設定」のヘルプ
 using System.Windows.Controls;
 
 namespace RENMETEC

@@ -1,4 +1,3 @@
-// Help_InfoCollisionTab: HelpDialog に表示する「情報ウィンドウ（当たり判定タブ）」のヘルプ
 using System.Windows.Controls;
 
 namespace RENMETEC

@@ -1,4 +1,3 @@
-// Help_Res: HelpDialog に表示する「リソース」のヘルプ
 using System.Windows.Controls;
 
 namespace RENMETEC

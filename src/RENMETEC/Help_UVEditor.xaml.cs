@@ -1,4 +1,3 @@
-// Help_UVEditor: HelpDialog に表示する「UVエディット」のヘルプ
 using System.Windows.Controls;
 
 namespace RENMETEC
