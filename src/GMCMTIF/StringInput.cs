@@ -111,6 +111,7 @@ namespace RENMETEC
 						if (engp != -1)
 						{
 							e = str.Insert(p, "}").Insert(engp, "{");
+							engp = -1;
 							p += 2;
 							break;
 						}
@@ -120,7 +121,7 @@ namespace RENMETEC
 			}
 			if (engp != -1)
 			{
-				e = e.Insert(l, "}").Insert(engp, "{");
+				e = e.Insert(e.Length, "}").Insert(engp, "{");
 			}
 			// return
 			return e;
