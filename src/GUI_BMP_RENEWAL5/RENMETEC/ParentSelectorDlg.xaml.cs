@@ -40,6 +40,10 @@ namespace RENMETEC
 			else
 			{
 				CheckBox_Detach.IsChecked = false;
+				if (ParentCombo.SelectedIndex < 0)
+				{
+					ParentCombo.SelectedIndex = 0;
+				}
 			}
 		}
 
