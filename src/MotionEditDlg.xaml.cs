@@ -102,7 +102,7 @@ namespace RENMETEC
             int frame = 0;
             try
             {
-                frame = int.Parse(tbFrame2.Text);
+                frame = int.Parse(tbFrame1.Text);
             }
             catch
             {
@@ -183,7 +183,7 @@ namespace RENMETEC
                         int frame = 0;
                         try
                         {
-                            frame = int.Parse(tbFrame2.Text);
+                            frame = int.Parse(tbFrame1.Text);
                         }
                         catch
                         {
