@@ -382,7 +382,7 @@ namespace RENMETEC
             {
                 new_msc.a_combo_name.Items.Add(aMotionNames[i]);
             }
-            new_msc.a_combo_name.SelectedItem = aMotionNames[0];
+            if (n > 0) new_msc.a_combo_name.SelectedItem = aMotionNames[0];
             new_msc.Width = motion_data_window.ActualWidth;
             new_msc.tb_loop.Text = "0";
             new_msc.tb_ip.Text = "0";
@@ -416,7 +416,7 @@ namespace RENMETEC
             {
                 new_msc.a_combo_name.Items.Add(aMotionNames[i]);
             }
-            new_msc.a_combo_name.SelectedItem = aMotionNames[0];
+            if (n > 0) new_msc.a_combo_name.SelectedItem = aMotionNames[0];
             new_msc.Width = motion_data_window.ActualWidth;
             new_msc.tb_loop.Text = "0";
             new_msc.tb_ip.Text = "0";
