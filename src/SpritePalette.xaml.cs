@@ -437,7 +437,7 @@ namespace RENMETEC
                                                 }
                                                 else
                                                 {
-                                                    if (current > 0) { current--; }
+                                                    if (current > 0) { current--; } else { current = 0; }
                                                 }
                                                 this.ChangeFlag = 0;
                                                 CB_SelectSprite.SelectedIndex = current;
@@ -682,7 +682,8 @@ namespace RENMETEC
 
         private void BTN_RowUp(object sender, RoutedEventArgs e)
         {
-            uint x = uint.Parse(TB_MA_StartRow.Text);
+            uint x;
+            uint.TryParse(TB_MA_StartRow.Text, out x);
             if (x > 0)
             {
                 x-=1;
@@ -692,7 +693,8 @@ namespace RENMETEC
 
         private void BTN_RowDown(object sender, RoutedEventArgs e)
         {
-            uint x = uint.Parse(TB_MA_StartRow.Text);
+            uint x;
+            uint.TryParse(TB_MA_StartRow.Text, out x);
             x += 1;
             TB_MA_StartRow.Text = x.ToString();
         }
