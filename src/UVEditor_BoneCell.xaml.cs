@@ -102,6 +102,7 @@ namespace RENMETEC
             EnableCheckBox.IsChecked = b_enable;
             WeightSlider.Value = f_weight;
             WeightTextBox.Text = f_weight.ToString("F3");
+            CurrentWeight = f_weight;
 
             bInformCalled = false;
         }
