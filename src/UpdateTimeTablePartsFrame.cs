@@ -65,7 +65,7 @@ namespace RENMETEC
         {
             UpdateTimeTablePartsParams ret = new UpdateTimeTablePartsParams();
             ret.PartsName = string.Copy( PartsName );
-            ret.Frames = new List<UpdateTimeTablePartsFrame>(Frames);
+            ret.Frames = Frames.Select( f => (UpdateTimeTablePartsFrame)f.Clone() ).ToList();
             return ret;
         }
 
