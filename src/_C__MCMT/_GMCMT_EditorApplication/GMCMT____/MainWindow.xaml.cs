@@ -1864,8 +1864,8 @@ namespace RENMETEC
             bool shi = ((modifiers & ModifierKeys.Shift) != 0);
             bool ctr = ((modifiers & ModifierKeys.Control) != 0);
 
-            if (e.LeftButton == MouseButtonState.Released ||
-                e.MiddleButton == MouseButtonState.Released ||
+            if (e.LeftButton == MouseButtonState.Released &&
+                e.MiddleButton == MouseButtonState.Released &&
                 e.RightButton == MouseButtonState.Released)
             {
                 Point p = e.GetPosition(renderArea);
