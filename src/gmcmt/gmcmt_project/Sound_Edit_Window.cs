@@ -103,9 +103,9 @@ namespace RENMETEC
                 string file1 = this.SE_file.Text;
                 if (file1.Count() > 0)
                 {
-                    string s1 = project_path + "\\" + file1;
+                    string s1 = Path.GetFullPath(project_path + "\\" + file1);
                     s1 = s1.ToLower();
-                    string s3 = project_path.ToLower();
+                    string s3 = Path.GetFullPath(project_path + "\\").ToLower();
                     int x1 = s1.IndexOf(s3);
                     if (x1 != 0)
                     {
