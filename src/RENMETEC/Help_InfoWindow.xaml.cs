@@ -57,7 +57,7 @@ namespace RENMETEC
                 
                 if (fv != null)
                 {
-                    ScrollViewer v = VisualTreeHelper.GetChild(fv, 0) as ScrollViewer;
+                    ScrollViewer v = fv.Template.FindName("PART_ContentHost", fv) as ScrollViewer;
                     if (v != null) { v.ScrollToVerticalOffset(scroll_var); }
                 }
 
@@ -78,17 +78,17 @@ namespace RENMETEC
             if ( this.tab_01.IsSelected == true )
             {
                 selected_tab = 0;
-                v = VisualTreeHelper.GetChild(this.doc_04, 0) as ScrollViewer;
+                v = this.doc_04.Template.FindName("PART_ContentHost", this.doc_04) as ScrollViewer;
             }
             else if ( this.tab_02.IsSelected == true )
             {
                 selected_tab = 1;
-                v = VisualTreeHelper.GetChild(this.doc_06, 0) as ScrollViewer;
+                v = this.doc_06.Template.FindName("PART_ContentHost", this.doc_06) as ScrollViewer;
             }
             else if ( this.tab_03.IsSelected == true )
             {
                 selected_tab = 2;
-                v = VisualTreeHelper.GetChild(this.doc_08, 0) as ScrollViewer;
+                v = this.doc_08.Template.FindName("PART_ContentHost", this.doc_08) as ScrollViewer;
             }
 
             if (v != null) { scroll_var = v.VerticalOffset; }

@@ -64,7 +64,7 @@ namespace RENMETEC
 
                 if (fv != null)
                 {
-                    ScrollViewer v = VisualTreeHelper.GetChild(fv, 0) as ScrollViewer;
+                    ScrollViewer v = fv.Template.FindName("PART_ContentHost", fv) as ScrollViewer;
                     if (v != null) { v.ScrollToVerticalOffset(scroll_var); }
                 }
 
@@ -87,27 +87,27 @@ namespace RENMETEC
             if ( this.tab_01.IsSelected == true )
             {
                 selected_tab = 0;
-                v = VisualTreeHelper.GetChild(this.doc_03, 0) as ScrollViewer;
+                v = this.doc_03.Template.FindName("PART_ContentHost", this.doc_03) as ScrollViewer;
             }
             else if ( this.tab_02.IsSelected == true )
             {
                 selected_tab = 1;
-                v = VisualTreeHelper.GetChild(this.doc_05, 0) as ScrollViewer;
+                v = this.doc_05.Template.FindName("PART_ContentHost", this.doc_05) as ScrollViewer;
             }
             else if ( this.tab_03.IsSelected == true )
             {
                 selected_tab = 2;
-                v = VisualTreeHelper.GetChild(this.doc_07, 0) as ScrollViewer;
+                v = this.doc_07.Template.FindName("PART_ContentHost", this.doc_07) as ScrollViewer;
             }
             else if (this.tab_04.IsSelected == true)
             {
                 selected_tab = 3;
-                v = VisualTreeHelper.GetChild(this.doc_09, 0) as ScrollViewer;
+                v = this.doc_09.Template.FindName("PART_ContentHost", this.doc_09) as ScrollViewer;
             }
             else if (this.tab_05.IsSelected == true)
             {
                 selected_tab = 4;
-                v = VisualTreeHelper.GetChild(this.doc_11, 0) as ScrollViewer;
+                v = this.doc_11.Template.FindName("PART_ContentHost", this.doc_11) as ScrollViewer;
             }
 
             if (v != null) { scroll_var = v.VerticalOffset; }

@@ -60,7 +60,7 @@ namespace RENMETEC
                 
                 if (fv != null)
                 {
-                    ScrollViewer v = VisualTreeHelper.GetChild(fv, 0) as ScrollViewer;
+                    ScrollViewer v = fv.Template.FindName("PART_ContentHost", fv) as ScrollViewer;
                     if (v != null) { v.ScrollToVerticalOffset(scroll_var); }
                 }
 
@@ -81,12 +81,12 @@ namespace RENMETEC
             if ( this.tab_01.IsSelected == true )
             {
                 selected_tab = 0;
-                v = VisualTreeHelper.GetChild(this.doc_03, 0) as ScrollViewer;
+                v = this.doc_03.Template.FindName("PART_ContentHost", this.doc_03) as ScrollViewer;
             }
             else if ( this.tab_02.IsSelected == true )
             {
                 selected_tab = 1;
-                v = VisualTreeHelper.GetChild(this.doc_05, 0) as ScrollViewer;
+                v = this.doc_05.Template.FindName("PART_ContentHost", this.doc_05) as ScrollViewer;
             }
 
             if (v != null) { scroll_var = v.VerticalOffset; }

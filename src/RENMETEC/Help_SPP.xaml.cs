@@ -47,7 +47,7 @@ namespace RENMETEC
                 FlowDocumentScrollViewer fv = this.doc_01;
                 if (fv != null)
                 {
-                    ScrollViewer v = VisualTreeHelper.GetChild(fv, 0) as ScrollViewer;
+                    ScrollViewer v = fv.Template.FindName("PART_ContentHost", fv) as ScrollViewer;
                     if (v != null) { v.ScrollToVerticalOffset(scroll_var); }
                 }
 
@@ -66,7 +66,7 @@ namespace RENMETEC
         {
             ScrollViewer v = null;
 
-            v = VisualTreeHelper.GetChild(this.doc_01, 0) as ScrollViewer;
+            v = this.doc_01.Template.FindName("PART_ContentHost", this.doc_01) as ScrollViewer;
 
             if (v != null) { scroll_var = v.VerticalOffset; }
         }
