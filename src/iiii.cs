@@ -9,7 +9,7 @@ using System.IO;
 
 namespace RENMETEC
 {
-    internal partial class iiii
+    internal partial class GMCMTInterface
     {
         private bool iiijjiii(FOCUS_INFO left, FOCUS_INFO right)
         {
@@ -191,33 +191,33 @@ namespace RENMETEC
         private GMCMTI.CGMCMT_Interface bi;
         private Thread bj;
         private ManualResetEvent bk, bl, bm;
-        private Queue<iijj> bp;
-        private Queue<iijj> bq;
+        private Queue<EditCommand> bp;
+        private Queue<EditCommand> bq;
         private bool br, bs;
         private string bt;
         private object bn, bo;
-        private a bu;
-        private iiijjiji bv;
-        private iiijjijj bw;
-        private iiijjjii bz;
+        private StateHandler bu;
+        private EditCommand24 bv;
+        private EditCommand25 bw;
+        private EditCommand26 bz;
         private int ca;
-        private ijijiijj cb;
-        private ijijjiji cc;
+        private EditCommand80 cb;
+        private EditCommand87 cc;
         private ulong cd, ce, cf;
-        private ijjijiji cg;
+        private CommandHolder1 m_CommandHolder1;
         private BMPExpProgress ch;
-        private ijjijijj ci;
-        private ijjijjii cj;
-        private ijjijjij ck;
-        private ijjijjji cl;
-        private ijjijjjj cm;
-        private ijjjiiii cn;
-        private ijjjiiij co;
+        private CommandHolder2 m_CommandHolder2;
+        private CommandHolder3 m_CommandHolder3;
+        private CommandHolder4 m_CommandHolder4;
+        private CommandHolder5 m_CommandHolder5;
+        private CommandHolder6 m_CommandHolder6;
+        private CommandHolder7 m_CommandHolder7;
+        private CommandHolder8 m_CommandHolder8;
 
         static Comparison<PARTS_TREE_PARAMS_ELEMENT> cp;
         static Comparison<MOTION_PARTS_TREE_ELEMENT> cq;
 
-        public iiii()
+        public GMCMTInterface()
         {
             this.bn = new Object();
             this.bo = new Object();
@@ -225,10 +225,10 @@ namespace RENMETEC
             this.ce = 18446744073709551615ul;
             this.cf = 18446744073709551615ul;
 
-            this.bp = new Queue<iijj>();
+            this.bp = new Queue<EditCommand>();
             this.bp.Clear();
 
-            this.bq = new Queue<iijj>();
+            this.bq = new Queue<EditCommand>();
             this.bq.Clear();
 
             this.br = false;
@@ -242,7 +242,7 @@ namespace RENMETEC
             this.bm.Reset();
             this.bv = null;
 
-            this.bu = new a(jjjiiiij);
+            this.bu = new StateHandler(jjjiiiij);
 
             // 実行ファイルパス. 
             string exeFullName = Environment.GetCommandLineArgs()[0];
@@ -254,7 +254,7 @@ namespace RENMETEC
             this.bt = Path.GetDirectoryName(exeFullPath);
         }
 
-        ~iiii()
+        ~GMCMTInterface()
         {
         }
 
@@ -275,42 +275,42 @@ namespace RENMETEC
         public void ijijjjij(
         IntPtr value1, IntPtr value2, IntPtr value3, IntPtr value4, IntPtr value5, uint value6, uint value7, uint value8, uint value9, uint value10, uint value11, uint value12, uint value13, uint value14, uint value15, uint value16, uint value17, uint value18, uint value19, uint value20, uint value21, uint value22, uint value23, uint value24, uint value25, bool value26, bool value27, uint value28)
         {
-            ijii request;
+            EditCommand0 request;
             bool bLockWasTaken = false;
             try
             {
                 Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new ijii();
-                request.iijj = value1;
-                request.ijij = value2;
-                request.ijjj = value3;
-                request.ijji = value4;
-                request.jn = value5;
-                request.jiij = value6;
-                request.jiji = value7;
-                request.jijj = value8;
-                request.jiii = value9;
-                request.iiijiiij = value10;
-                request.iiijiiji = value11;
-                request.iiijiijj = value12;
-                request.iiijiiii = value13;
-                request.iiijjiij = value14;
-                request.iiijjiji = value15;
-                request.iiijjijj = value16;
-                request.iiijjiii = value17;
-                request.iiijijjj = value20;
-                request.iiijijii = value21;
-                request.iiijijij = value18;
-                request.iiijijji = value19;
-                request.jjjj = value24;
-                request.jjii = value25;
-                request.jjij = value22;
-                request.jjji = value23;
-                request.iiij = value26;
-                request.iiii = value27;
-                request.iiji = value28;
+                request = new EditCommand0();
+                request.Handle1 = value1;
+                request.Handle2 = value2;
+                request.Handle3 = value3;
+                request.Handle4 = value4;
+                request.Handle5 = value5;
+                request.Number1 = value6;
+                request.Number2 = value7;
+                request.Number3 = value8;
+                request.Number4 = value9;
+                request.Number5 = value10;
+                request.Number6 = value11;
+                request.Number7 = value12;
+                request.Number8 = value13;
+                request.Number9 = value14;
+                request.Number10 = value15;
+                request.Number11 = value16;
+                request.Number12 = value17;
+                request.Number15 = value20;
+                request.Number16 = value21;
+                request.Number13 = value18;
+                request.Number14 = value19;
+                request.Number19 = value24;
+                request.Number20 = value25;
+                request.Number17 = value22;
+                request.Number18 = value23;
+                request.Flag1 = value26;
+                request.Flag2 = value27;
+                request.Number21 = value28;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -319,7 +319,7 @@ namespace RENMETEC
             }
         }
 
-        private int iijijijj(ijii request)
+        private int iijijijj(EditCommand0 request)
         {
             int result = 0;
             uint textureMaxSize;
@@ -350,7 +350,7 @@ namespace RENMETEC
                 ignoreNumberedPng = (bool)(System.Windows.Application.Current.Properties["IGNORE_NUMBERED_PNG"]);
                 soundChannelCount = (uint)(System.Windows.Application.Current.Properties["SOUND_CHANNEL_COUNT"]);
 
-                result = this.bi.Initialize(request.iijj, request.ijij, request.ijjj, request.ijji, request.jn, request.jiij, request.jiji, request.jijj, request.jiii, request.iiijiiij, request.iiijiiji, request.iiijiijj, request.iiijiiii, request.iiijjiij, request.iiijjiji, request.iiijjijj, request.iiijjiii, request.iiijijij, request.iiijijji, request.iiijijjj, request.iiijijii, request.jjij, request.jjji, request.jjjj, request.jjii, textureMaxSize, soundChannelCount, request.iiij, request.iiii, request.iiji, verboseLog, sliderRatio, ignoreNumberedPng);
+                result = this.bi.Initialize(request.Handle1, request.Handle2, request.Handle3, request.Handle4, request.Handle5, request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20, textureMaxSize, soundChannelCount, request.Flag1, request.Flag2, request.Number21, verboseLog, sliderRatio, ignoreNumberedPng);
                 if (result == 0)
                 {
                     this.bi.SetSaveHexFlag(saveHexFlag);
@@ -378,13 +378,13 @@ namespace RENMETEC
 
         public void ijjijjij()
         {
-            ijij request;
+            EditCommand1 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new ijij();
-                this.bp.Enqueue((iijj)request);
+                request = new EditCommand1();
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -417,34 +417,34 @@ namespace RENMETEC
 
         public void ijjjijji(uint winX, uint winY, uint winW, uint winH, uint previewX, uint previewY, uint previewW, uint previewH, uint previewXBottom, uint previewYBottom, uint previewWBottom, uint previewHBottom, uint ctrlFontSize, uint partsFontSize, uint keyFontSize, uint paramFontSize, uint ctrlFontStyle, uint partsFontStyle, uint keyFontStyle, uint paramFontStyle)
         {
-            ijjj request;
+            EditCommand2 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new ijjj();
-                request.iijj = winX;
-                request.iiii = winY;
-                request.iiij = winW;
-                request.iiji = winH;
-                request.jijj = previewX;
-                request.jiii = previewY;
-                request.jiij = previewW;
-                request.jiji = previewH;
-                request.iiijiijj = previewXBottom;
-                request.iiijiiii = previewYBottom;
-                request.iiijiiij = previewWBottom;
-                request.iiijiiji = previewHBottom;
-                request.jjjj = ctrlFontSize;
-                request.jjii = partsFontSize;
-                request.jjij = keyFontSize;
-                request.jjji = paramFontSize;
-                request.jo = ctrlFontStyle;
-                request.ijii = partsFontStyle;
-                request.ijij = keyFontStyle;
-                request.ijji = paramFontStyle;
+                request = new EditCommand2();
+                request.Number1 = winX;
+                request.Number2 = winY;
+                request.Number3 = winW;
+                request.Number4 = winH;
+                request.Number5 = previewX;
+                request.Number6 = previewY;
+                request.Number7 = previewW;
+                request.Number8 = previewH;
+                request.Number9 = previewXBottom;
+                request.Number10 = previewYBottom;
+                request.Number11 = previewWBottom;
+                request.Number12 = previewHBottom;
+                request.Number13 = ctrlFontSize;
+                request.Number14 = partsFontSize;
+                request.Number15 = keyFontSize;
+                request.Number16 = paramFontSize;
+                request.Number17 = ctrlFontStyle;
+                request.Number18 = partsFontStyle;
+                request.Number19 = keyFontStyle;
+                request.Number20 = paramFontStyle;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -454,7 +454,7 @@ namespace RENMETEC
         }
 
 
-        private int jijjjiii(ijjj request)
+        private int jijjjiii(EditCommand2 request)
         {
             int result = 0;
             bool bLockWasTaken = false;
@@ -464,7 +464,7 @@ namespace RENMETEC
                 if (!this.br)
                     return 0;
 
-                this.bi.ResizeWindows(request.iijj, request.iiii, request.iiij, request.iiji, request.jijj, request.jiii, request.jiij, request.jiji, request.iiijiijj, request.iiijiiii, request.iiijiiij, request.iiijiiji, request.jjjj, request.jjii, request.jjij, request.jjji, request.jo, request.ijii, request.ijij, request.ijji);
+                this.bi.ResizeWindows(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20);
             }
             finally
             {
@@ -475,13 +475,13 @@ namespace RENMETEC
 
         public void ijijjjii()
         {
-            jiii request;
+            EditCommand3 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jiii();
-                this.bp.Enqueue((iijj)request);
+                request = new EditCommand3();
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -490,7 +490,7 @@ namespace RENMETEC
             }
         }
 
-        public int iijijiji(jiii request)
+        public int iijijiji(EditCommand3 request)
         {
             App app;
             app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
@@ -527,27 +527,27 @@ namespace RENMETEC
 
         public void ijijiiji(uint bgColor, uint bgColorView, uint bgColorView2, uint chromaColor, uint gridColor, uint frameColor, uint textColor, uint focusColor, uint alertColor, bool bgTexture, bool bggTexture, uint textureMax, uint fontCount)
         {
-            jiij request;
+            EditCommand5 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jiij();
-                request.iiji = bgColor;
-                request.ijji = bgColorView;
-                request.ijjj = bgColorView2;
-                request.ijii = gridColor;
-                request.iijj = chromaColor;
-                request.jiji = frameColor;
-                request.jiii = textColor;
-                request.jp = focusColor;
-                request.jjii = alertColor;
-                request.iiii = bgTexture;
-                request.iiij = bggTexture;
-                request.ijij = textureMax;
-                request.jijj = fontCount;
+                request = new EditCommand5();
+                request.Number1 = bgColor;
+                request.Number2 = bgColorView;
+                request.Number3 = bgColorView2;
+                request.Number5 = gridColor;
+                request.Number4 = chromaColor;
+                request.Number6 = frameColor;
+                request.Number7 = textColor;
+                request.Number8 = focusColor;
+                request.Number9 = alertColor;
+                request.Flag1 = bgTexture;
+                request.Flag2 = bggTexture;
+                request.Number10 = textureMax;
+                request.Number11 = fontCount;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -556,7 +556,7 @@ namespace RENMETEC
             }
         }
 
-        private int jjji(jiij request)
+        private int jjji(EditCommand5 request)
         {
             int result = 0;
             bool bLockWasTaken = false;
@@ -565,7 +565,7 @@ namespace RENMETEC
                 System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
                 if (!this.br)
                     return 0;
-                this.bi.BGSetting(request.iiji, request.ijji, request.ijjj, request.iijj, request.ijii, request.jiji, request.jiii, request.jp, request.jjii, request.iiii, request.iiij, request.ijij, request.jijj);
+                this.bi.BGSetting(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Flag1, request.Flag2, request.Number10, request.Number11);
             }
             finally
             {
@@ -577,14 +577,14 @@ namespace RENMETEC
 
         public void ijijijii(String text)
         {
-            jiji request;
+            EditCommand6 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jiji();
-                request.iiii = (String)text.Clone();
-                this.bp.Enqueue((iijj)request);
+                request = new EditCommand6();
+                request.Text = (String)text.Clone();
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -593,14 +593,14 @@ namespace RENMETEC
             }
         }
 
-        private int iiijiiij(jiji request)
+        private int iiijiiij(EditCommand6 request)
         {
-            if ((this.bu != new a(jjjiiiij)))
+            if ((this.bu != new StateHandler(jjjiiiij)))
                 return 0;
 
-            this.cn = new ijjjiiii();
-            this.cn.com = request;
-            this.bu = new a(this.iiijiiji);
+            this.m_CommandHolder7 = new CommandHolder7();
+            this.m_CommandHolder7.com = request;
+            this.bu = new StateHandler(this.iiijiiji);
 
             return 0;
         }
@@ -608,21 +608,21 @@ namespace RENMETEC
 
         public void jiijjiji(bool mouseDragging, bool keyFrameLock, bool cursorLock, bool shiftLock, bool textEdit, uint keyCode, bool numLock)
         {
-            jijj request;
+            EditCommand7 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jijj();
-                request.iiji = mouseDragging;
-                request.ijii = keyFrameLock;
-                request.iijj = cursorLock;
-                request.iiij = shiftLock;
-                request.ijji = textEdit;
-                request.iiii = keyCode;
-                request.ijij = numLock;
+                request = new EditCommand7();
+                request.Flag1 = mouseDragging;
+                request.Flag2 = keyFrameLock;
+                request.Flag3 = cursorLock;
+                request.Flag4 = shiftLock;
+                request.Flag5 = textEdit;
+                request.Number = keyCode;
+                request.Flag6 = numLock;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -631,27 +631,27 @@ namespace RENMETEC
             }
         }
 
-        private int jjjijjij(jijj request)
+        private int jjjijjij(EditCommand7 request)
         {
-            if ((this.bu != new a(jjjiiiij)))
+            if ((this.bu != new StateHandler(jjjiiiij)))
                 return 0;
 
-            this.bi.UpdateEditLock(request.iiji, request.ijii, request.iijj, request.iiij, request.ijji, request.iiii, request.ijij);
+            this.bi.UpdateEditLock(request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5, request.Number, request.Flag6);
             return 0;
         }
 
 
         public void ijjiijjj(bool value)
         {
-            jjii request;
+            EditCommand8 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jjii();
-                request.iiii = value;
+                request = new EditCommand8();
+                request.Flag = value;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally
@@ -660,14 +660,14 @@ namespace RENMETEC
             }
         }
 
-        private int iijjijij(jjii request)
+        private int iijjijij(EditCommand8 request)
         {
-            if ((this.bu != new a(jjjiiiij)))
+            if ((this.bu != new StateHandler(jjjiiiij)))
             {
                 return 0;
             }
 
-            this.bi.PlayMotion(request.iiii);
+            this.bi.PlayMotion(request.Flag);
 
             App app;
             app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
@@ -679,15 +679,15 @@ namespace RENMETEC
 
         public void ijjiijji(bool value)
         {
-            jjij request;
+            EditCommand9 request;
             bool bLockWasTaken = false;
             try
             {
                 System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
-                request = new jjij();
-                request.iiii = value;
+                request = new EditCommand9();
+                request.Flag = value;
 
-                this.bp.Enqueue((iijj)request);
+                this.bp.Enqueue((EditCommand)request);
                 this.bk.Set();
             }
             finally

@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace RENMETEC
 {
-	internal partial class iiii
+	internal partial class GMCMTInterface
 	{
 		private bool iiijijji()
 		{
@@ -15,13 +15,13 @@ namespace RENMETEC
 			if (bq.Count > 0)
 			{
 				result = true;
-				iijj message = bq.Dequeue();
-				switch (message.jc)
+				EditCommand message = bq.Dequeue();
+				switch (message.CommandType)
 				{
-				case iijj.iiii.iiijiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_0:
 				{
 					App app = (App)Application.Current.Properties["APP_INSTANCE"];
-					ijii request = (ijii)message;
+					EditCommand0 request = (EditCommand0)message;
 					int initResult = iijijijj(request);
 					if (initResult == -2)
 					{
@@ -38,12 +38,12 @@ namespace RENMETEC
 					app.Send__AppEngineInitialized();
 					break;
 				}
-				case iijj.iiii.iijiijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_1:
 				{
 					float ratio = 0f;
 					bi.GetSavingProperties(ref ratio);
 					Application.Current.Properties["TT_SLIDER_RATIO"] = ratio;
-					ijij request = (ijij)message;
+					EditCommand1 request = (EditCommand1)message;
 					jijijjjj();
 					App app = (App)Application.Current.Properties["APP_INSTANCE"];
 					app.Send__AppEngineReleased();
@@ -51,251 +51,251 @@ namespace RENMETEC
 					bs = true;
 					return false;
 				}
-				case iijj.iiii.jjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_4:
 				{
-					ijji request = (ijji)message;
+					EditCommand4 request = (EditCommand4)message;
 					break;
 				}
-				case iijj.iiii.iijjiiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_2:
 				{
-					ijjj request = (ijjj)message;
+					EditCommand2 request = (EditCommand2)message;
 					jijjjiii(request);
 					break;
 				}
-				case iijj.iiii.iiijiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_3:
 				{
-					jiii request = (jiii)message;
+					EditCommand3 request = (EditCommand3)message;
 					iijijiji(request);
 					break;
 				}
-				case iijj.iiii.ijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_5:
 				{
-					jiij request = (jiij)message;
+					EditCommand5 request = (EditCommand5)message;
 					jjji(request);
 					break;
 				}
-				case iijj.iiii.jiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_6:
 				{
-					jiji request = (jiji)message;
+					EditCommand6 request = (EditCommand6)message;
 					iiijiiij(request);
 					break;
 				}
-				case iijj.iiii.ijijjjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_7:
 				{
-					jijj request = (jijj)message;
+					EditCommand7 request = (EditCommand7)message;
 					jjjijjij(request);
 					break;
 				}
-				case iijj.iiii.iiijjjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_8:
 				{
-					jjii request = (jjii)message;
+					EditCommand8 request = (EditCommand8)message;
 					iijjijij(request);
 					break;
 				}
-				case iijj.iiii.iiijjijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_9:
 				{
-					jjij request = (jjij)message;
+					EditCommand9 request = (EditCommand9)message;
 					iijjijii(request);
 					break;
 				}
-				case iijj.iiii.iijjjiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_17:
 				{
-					iiijijij request = (iiijijij)message;
+					EditCommand17 request = (EditCommand17)message;
 					jjiiijij(request);
 					break;
 				}
-				case iijj.iiii.iiijijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_10:
 				{
-					jjji request = (jjji)message;
+					EditCommand10 request = (EditCommand10)message;
 					iijijjji(request);
 					break;
 				}
-				case iijj.iiii.iijjjjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_11:
 				{
-					jjjj request = (jjjj)message;
+					EditCommand11 request = (EditCommand11)message;
 					jjiijiii(request);
 					break;
 				}
-				case iijj.iiii.ijiijjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_12:
 				{
-					iiijiiii request = (iiijiiii)message;
+					EditCommand12 request = (EditCommand12)message;
 					jjijjiji(request);
 					break;
 				}
-				case iijj.iiii.iijjjiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_13:
 				{
-					iiijiiij request = (iiijiiij)message;
+					EditCommand13 request = (EditCommand13)message;
 					jjiiijji(request);
 					break;
 				}
-				case iijj.iiii.iijjiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_14:
 				{
-					iiijiiji request = (iiijiiji)message;
+					EditCommand14 request = (EditCommand14)message;
 					jijjjiji(request);
 					break;
 				}
-				case iijj.iiii.iijjiiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_15:
 				{
-					iiijiijj request = (iiijiijj)message;
+					EditCommand15 request = (EditCommand15)message;
 					jijjjiij(request);
 					break;
 				}
-				case iijj.iiii.iijijjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_16:
 				{
-					iiijijii request = (iiijijii)message;
+					EditCommand16 request = (EditCommand16)message;
 					jijjijji(request);
 					break;
 				}
-				case iijj.iiii.iijijjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_18:
 				{
-					iiijijji request = (iiijijji)message;
+					EditCommand18 request = (EditCommand18)message;
 					jijjijjj(request);
 					break;
 				}
-				case iijj.iiii.iijijiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_21:
 				{
-					iiijijjj request = (iiijijjj)message;
+					EditCommand21 request = (EditCommand21)message;
 					jijjiiij(request);
 					break;
 				}
-				case iijj.iiii.iiijjjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_44:
 				{
-					iijijjii request = (iijijjii)message;
+					EditCommand44 request = (EditCommand44)message;
 					iijjijji(request);
 					break;
 				}
-				case iijj.iiii.iiijjjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_45:
 				{
-					iijijjij request = (iijijjij)message;
+					EditCommand45 request = (EditCommand45)message;
 					iijjjiii(request);
 					break;
 				}
-				case iijj.iiii.iijjiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_46:
 				{
-					iijijjji request = (iijijjji)message;
+					EditCommand46 request = (EditCommand46)message;
 					jijjjijj(request);
 					break;
 				}
-				case iijj.iiii.jiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_47:
 				{
-					iijijjjj request = (iijijjjj)message;
+					EditCommand47 request = (EditCommand47)message;
 					iiijijii(request);
 					break;
 				}
-				case iijj.iiii.ijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_48:
 				{
-					iijjiiii request = (iijjiiii)message;
+					EditCommand48 request = (EditCommand48)message;
 					jjjj(request);
 					break;
 				}
-				case iijj.iiii.iijjjiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_49:
 				{
-					iijjiiij request = (iijjiiij)message;
+					EditCommand49 request = (EditCommand49)message;
 					jjiiijii(request);
 					break;
 				}
-				case iijj.iiii.ijijiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_22:
 				{
-					iiijjiii request = (iiijjiii)message;
+					EditCommand22 request = (EditCommand22)message;
 					jjijjjji(request);
 					break;
 				}
-				case iijj.iiii.jjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_23:
 				{
-					iiijjiij request = (iiijjiij)message;
+					EditCommand23 request = (EditCommand23)message;
 					iijiijjj(request);
 					break;
 				}
-				case iijj.iiii.iiijjiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_24:
 				{
-					iiijjiji request = (iiijjiji)message;
+					EditCommand24 request = (EditCommand24)message;
 					iijjiiji(request);
 					break;
 				}
-				case iijj.iiii.iiijijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_25:
 				{
-					iiijjijj request = (iiijjijj)message;
+					EditCommand25 request = (EditCommand25)message;
 					iijjiiii(request);
 					break;
 				}
-				case iijj.iiii.iiijjiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_26:
 				{
-					iiijjjii request = (iiijjjii)message;
+					EditCommand26 request = (EditCommand26)message;
 					iijijjjj(request);
 					break;
 				}
-				case iijj.iiii.iiijjiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_27:
 				{
 					SetBoneParams request = (SetBoneParams)message;
 					Do_SetBoneView(request);
 					break;
 				}
-				case iijj.iiii.iijjijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_28:
 				{
 					SelectPartsTreeParams request = (SelectPartsTreeParams)message;
 					Do_SelectPartsTree(request);
 					break;
 				}
-				case iijj.iiii.iijijiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_29:
 				{
 					ReloadAllImagesParams request = (ReloadAllImagesParams)message;
 					Do_ReloadAllImages(request);
 					break;
 				}
-				case iijj.iiii.iijjijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_30:
 				{
 					SelectMotionParams request = (SelectMotionParams)message;
 					Do_SelectMotion(request);
 					break;
 				}
-				case iijj.iiii.iijjijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_31:
 				{
 					SelectMotionPartsParams request = (SelectMotionPartsParams)message;
 					Do_SelectMotionParts(request);
 					break;
 				}
-				case iijj.iiii.iijjijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_32:
 				{
 					SelectMotionFrameParams request = (SelectMotionFrameParams)message;
 					Do_SelectMotionFrame(request);
 					break;
 				}
-				case iijj.iiii.ijijjjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_33:
 				{
 					UpdateTimeTableFrameParams request = (UpdateTimeTableFrameParams)message;
 					Do_UpdateTimeTable(request);
 					break;
 				}
-				case iijj.iiii.iijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_36:
 				{
 					AddKeyFrameParams request = (AddKeyFrameParams)message;
 					Do_AddKeyFrame(request);
 					break;
 				}
-				case iijj.iiii.jjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_37:
 				{
 					DeleteKeyFrameParams request = (DeleteKeyFrameParams)message;
 					Do_DeleteKeyFrame(request);
 					break;
 				}
-				case iijj.iiii.ijijiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_38:
 				{
-					iijiijji request = (iijiijji)message;
+					AddColorKeyFrameParams request = (AddColorKeyFrameParams)message;
 					jjijjjij(request);
 					break;
 				}
-				case iijj.iiii.iiijijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_43:
 				{
-					iijijijj request = (iijijijj)message;
+					EditCommand43 request = (EditCommand43)message;
 					App app2 = (App)Application.Current.Properties["APP_INSTANCE"];
 					iijijjij(request);
 					break;
 				}
-				case iijj.iiii.iiijijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_42:
 				{
-					iijijiji request = (iijijiji)message;
+					EditCommand42 request = (EditCommand42)message;
 					App app3 = (App)Application.Current.Properties["APP_INSTANCE"];
-					bool lockWindows = request.iiii == 38 || request.iiii == 39 || request.iiii == 43;
+					bool lockWindows = request.Number == 38 || request.Number == 39 || request.Number == 43;
 					int currentHistoryType = bi.GetCurrentHistoryType();
 					lockWindows = lockWindows && (currentHistoryType == 3 || currentHistoryType == 4);
 					if (lockWindows)
@@ -355,357 +355,357 @@ namespace RENMETEC
 					}
 					break;
 				}
-				case iijj.iiii.iiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_39:
 				{
-					iijiijjj request = (iijiijjj)message;
+					EditCommand39 request = (EditCommand39)message;
 					jiij(request);
 					break;
 				}
-				case iijj.iiii.jiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_40:
 				{
-					iijijiii request = (iijijiii)message;
+					EditCommand40 request = (EditCommand40)message;
 					iijiiijj(request);
 					break;
 				}
-				case iijj.iiii.iijijiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_41:
 				{
-					iijijiij request = (iijijiij)message;
+					EditCommand41 request = (EditCommand41)message;
 					jijjiiji(request);
 					break;
 				}
-				case iijj.iiii.iijjjijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_50:
 				{
-					iijjiiji request = (iijjiiji)message;
+					EditCommand50 request = (EditCommand50)message;
 					jjiiijjj(request);
 					break;
 				}
-				case iijj.iiii.ijiijjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_51:
 				{
-					iijjiijj request = (iijjiijj)message;
+					EditCommand51 request = (EditCommand51)message;
 					jjijjiii(request);
 					break;
 				}
-				case iijj.iiii.ijiijjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_52:
 				{
-					iijjijii request = (iijjijii)message;
+					EditCommand52 request = (EditCommand52)message;
 					jjijijjj(request);
 					break;
 				}
-				case iijj.iiii.ijiiiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_53:
 				{
-					iijjijij request = (iijjijij)message;
+					EditCommand53 request = (EditCommand53)message;
 					jjiijjij(request);
 					break;
 				}
-				case iijj.iiii.ijiiiiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_54:
 				{
-					iijjijji request = (iijjijji)message;
+					EditCommand54 request = (EditCommand54)message;
 					jjiijjii(request);
 					break;
 				}
-				case iijj.iiii.ijiiiiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_55:
 				{
-					iijjijjj request = (iijjijjj)message;
+					EditCommand55 request = (EditCommand55)message;
 					jjiijijj(request);
 					break;
 				}
-				case iijj.iiii.ijiiijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_58:
 				{
-					iijjjiji request = (iijjjiji)message;
+					EditCommand58 request = (EditCommand58)message;
 					jjijiiii(request);
 					break;
 				}
-				case iijj.iiii.ijiiijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_59:
 				{
-					iijjjijj request = (iijjjijj)message;
+					EditCommand59 request = (EditCommand59)message;
 					jjiijjji(request);
 					break;
 				}
-				case iijj.iiii.ijiiijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_60:
 				{
-					iijjjjii request = (iijjjjii)message;
+					EditCommand60 request = (EditCommand60)message;
 					jjiijjjj(request);
 					break;
 				}
-				case iijj.iiii.ijiijiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_61:
 				{
-					iijjjjij request = (iijjjjij)message;
+					EditCommand61 request = (EditCommand61)message;
 					jjijiiji(request);
 					break;
 				}
-				case iijj.iiii.ijiiijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_62:
 				{
-					iijjjjji request = (iijjjjji)message;
+					EditCommand62 request = (EditCommand62)message;
 					jjijiiij(request);
 					break;
 				}
-				case iijj.iiii.ijiijiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_56:
 				{
-					iijjjiii request = (iijjjiii)message;
+					EditCommand56 request = (EditCommand56)message;
 					jjijijii(request);
 					break;
 				}
-				case iijj.iiii.ijiijiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_57:
 				{
-					iijjjiij request = (iijjjiij)message;
+					EditCommand57 request = (EditCommand57)message;
 					jjijiijj(request);
 					break;
 				}
-				case iijj.iiii.ijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_64:
 				{
-					ijiiiiii request = (ijiiiiii)message;
+					EditCommand64 request = (EditCommand64)message;
 					jiji(request);
 					break;
 				}
-				case iijj.iiii.iijijijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_65:
 				{
-					ijiiiiij request = (ijiiiiij)message;
+					EditCommand65 request = (EditCommand65)message;
 					jijjiijj(request);
 					break;
 				}
-				case iijj.iiii.ijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_66:
 				{
-					ijiiiiji request = (ijiiiiji)message;
+					EditCommand66 request = (EditCommand66)message;
 					jijj(request);
 					break;
 				}
-				case iijj.iiii.iiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_67:
 				{
-					ijiiiijj request = (ijiiiijj)message;
+					EditCommand67 request = (EditCommand67)message;
 					ijji(request);
 					break;
 				}
-				case iijj.iiii.jijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_68:
 				{
-					ijiiijii request = (ijiiijii)message;
+					EditCommand68 request = (EditCommand68)message;
 					iijiijii(request);
 					break;
 				}
-				case iijj.iiii.iijjjjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_69:
 				{
-					ijiiijij request = (ijiiijij)message;
+					EditCommand69 request = (EditCommand69)message;
 					jjiijiij(request);
 					break;
 				}
-				case iijj.iiii.iiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_70:
 				{
-					ijiiijji request = (ijiiijji)message;
+					EditCommand70 request = (EditCommand70)message;
 					jiii(request);
 					break;
 				}
-				case iijj.iiii.ijiijijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_71:
 				{
-					ijiiijjj request = (ijiiijjj)message;
+					EditCommand71 request = (EditCommand71)message;
 					jjijijji(request);
 					break;
 				}
-				case iijj.iiii.ijiijjji:
+				case EditCommand.COMMAND_TYPE.COMMAND_72:
 				{
-					ijiijiii request = (ijiijiii)message;
+					EditCommand72 request = (EditCommand72)message;
 					jjijjiij(request);
 					break;
 				}
-				case iijj.iiii.ijijiiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_73:
 				{
-					ijiijiij request = (ijiijiij)message;
+					EditCommand73 request = (EditCommand73)message;
 					jjijjijj(request);
 					break;
 				}
-				case iijj.iiii.jjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_74:
 				{
-					ijiijiji request = (ijiijiji)message;
+					EditCommand74 request = (EditCommand74)message;
 					iijijiij(request);
 					break;
 				}
-				case iijj.iiii.iijiiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_75:
 				{
-					ijiijijj request = (ijiijijj)message;
+					EditCommand75 request = (EditCommand75)message;
 					jijiijii(request);
 					break;
 				}
-				case iijj.iiii.iijjjjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_79:
 				{
-					ijiijjjj request = (ijiijjjj)message;
+					EditCommand79 request = (EditCommand79)message;
 					jjiiiiij(request);
 					break;
 				}
-				case iijj.iiii.iijiijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_76:
 				{
-					ijiijjii request = (ijiijjii)message;
+					EditCommand76 request = (EditCommand76)message;
 					jijiijji(request);
 					break;
 				}
-				case iijj.iiii.ijijiiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_19:
 				{
-					ijijiiii request = (ijijiiii)message;
+					EditCommand19 request = (EditCommand19)message;
 					jjiiiijj(request);
 					break;
 				}
-				case iijj.iiii.iijiijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_77:
 				{
-					ijiijjij request = (ijiijjij)message;
+					EditCommand77 request = (EditCommand77)message;
 					jijiijij(request);
 					break;
 				}
-				case iijj.iiii.ijiiiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_78:
 				{
-					ijiijjji request = (ijiijjji)message;
+					EditCommand78 request = (EditCommand78)message;
 					jjiiiiji(request);
 					break;
 				}
-				case iijj.iiii.iijiijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_20:
 				{
-					ijijiiij request = (ijijiiij)message;
+					EditCommand20 request = (EditCommand20)message;
 					jijijjji(request);
 					break;
 				}
-				case iijj.iiii.ijjiiijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_34:
 				{
-					ijijiiji request = (ijijiiji)message;
+					EditCommand34 request = (EditCommand34)message;
 					jjjjjiii(request);
 					break;
 				}
-				case iijj.iiii.ijijjjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_80:
 				{
-					ijijiijj request = (ijijiijj)message;
+					EditCommand80 request = (EditCommand80)message;
 					jjjjjiij(request);
 					break;
 				}
-				case iijj.iiii.ijjiijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_81:
 				{
-					ijijijii request = (ijijijii)message;
+					EditCommand81 request = (EditCommand81)message;
 					jjjjijii(request);
 					break;
 				}
-				case iijj.iiii.ijjiiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_82:
 				{
-					ijijijij request = (ijijijij)message;
+					EditCommand82 request = (EditCommand82)message;
 					jjjjiiji(request);
 					break;
 				}
-				case iijj.iiii.ijjiijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_87:
 				{
-					ijijjiji request = (ijijjiji)message;
+					EditCommand87 request = (EditCommand87)message;
 					jjjjiijj(request);
 					break;
 				}
-				case iijj.iiii.ijjiijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_88:
 				{
-					ijijjijj request = (ijijjijj)message;
+					EditCommand88 request = (EditCommand88)message;
 					jjjjijji(request);
 					break;
 				}
-				case iijj.iiii.ijjiijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_89:
 				{
-					ijijjjii request = (ijijjjii)message;
+					EditCommand89 request = (EditCommand89)message;
 					jjjjijij(request);
 					break;
 				}
-				case iijj.iiii.iijjjjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_90:
 				{
-					ijijjjij request = (ijijjjij)message;
+					EditCommand90 request = (EditCommand90)message;
 					jjiijiji(request);
 					break;
 				}
-				case iijj.iiii.iijijjij:
+				case EditCommand.COMMAND_TYPE.COMMAND_85:
 				{
-					ijijjiii request = (ijijjiii)message;
+					EditCommand85 request = (EditCommand85)message;
 					jijjijij(request);
 					break;
 				}
-				case iijj.iiii.iijijjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_86:
 				{
-					ijijjiij request = (ijijjiij)message;
+					EditCommand86 request = (EditCommand86)message;
 					jijjijii(request);
 					break;
 				}
-				case iijj.iiii.ijjiiiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_83:
 				{
-					ijijijji request = (ijijijji)message;
+					EditCommand83 request = (EditCommand83)message;
 					jjjjijjj(request);
 					break;
 				}
-				case iijj.iiii.ijjiiiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_84:
 				{
-					ijijijjj request = (ijijijjj)message;
+					EditCommand84 request = (EditCommand84)message;
 					jjii(request);
 					break;
 				}
-				case iijj.iiii.iijiiiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_91:
 				{
-					ijijjjji request = (ijijjjji)message;
+					EditCommand91 request = (EditCommand91)message;
 					iijjjijj(request);
 					break;
 				}
-				case iijj.iiii.iijiiiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_92:
 				{
-					ijijjjjj request = (ijijjjjj)message;
+					EditCommand92 request = (EditCommand92)message;
 					iijjjjii(request);
 					break;
 				}
-				case iijj.iiii.iijiiiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_93:
 				{
-					ijjiiiii request = (ijjiiiii)message;
+					EditCommand93 request = (EditCommand93)message;
 					iijjjjij(request);
 					break;
 				}
-				case iijj.iiii.iiijjjjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_63:
 				{
-					iijjjjjj request = (iijjjjjj)message;
+					EditCommand63 request = (EditCommand63)message;
 					jijijjii(request);
 					break;
 				}
-				case iijj.iiii.ijijijjj:
+				case EditCommand.COMMAND_TYPE.COMMAND_94:
 				{
-					ijjiiiij request = (ijjiiiij)message;
+					EditCommand94 request = (EditCommand94)message;
 					jjjiijij(request);
 					break;
 				}
-				case iijj.iiii.ijijjijj:
+				case EditCommand.COMMAND_TYPE.COMMAND_95:
 				{
-					ijjiiiji request = (ijjiiiji)message;
+					EditCommand95 request = (EditCommand95)message;
 					jjjijiij(request);
 					break;
 				}
-				case iijj.iiii.ijijjiii:
+				case EditCommand.COMMAND_TYPE.COMMAND_96:
 				{
-					ijjiiijj request = (ijjiiijj)message;
+					EditCommand96 request = (EditCommand96)message;
 					jjjiijji(request);
 					break;
 				}
-				case iijj.iiii.ijijjiji:
+				case EditCommand.COMMAND_TYPE.COMMAND_97:
 				{
-					ijjiijii request = (ijjiijii)message;
+					EditCommand97 request = (EditCommand97)message;
 					jjjijiii(request);
 					break;
 				}
-				case iijj.iiii.ijijjiij:
+				case EditCommand.COMMAND_TYPE.COMMAND_103:
 				{
-					ijjijiii request = (ijjijiii)message;
+					EditCommand103 request = (EditCommand103)message;
 					jjjiijjj(request);
 					break;
 				}
-				case iijj.iiii.ijijijii:
+				case EditCommand.COMMAND_TYPE.COMMAND_35:
 				{
-					ijjijiij request = (ijjijiij)message;
+					EditCommand35 request = (EditCommand35)message;
 					jjjiiiji(request);
 					break;
 				}
-				case iijj.iiii.ijijijji:
+				case EditCommand.COMMAND_TYPE.COMMAND_98:
 				{
-					ijjiijij request = (ijjiijij)message;
+					EditCommand98 request = (EditCommand98)message;
 					jjjiijii(request);
 					break;
 				}
-				case iijj.iiii.ijijjjii:
+				case EditCommand.COMMAND_TYPE.COMMAND_99:
 				{
-					ijjiijji request = (ijjiijji)message;
+					EditCommand99 request = (EditCommand99)message;
 					jjjijiji(request);
 					break;
 				}
-				case iijj.iiii.ijijijij:
+				case EditCommand.COMMAND_TYPE.COMMAND_102:
 				{
-					ijjiijjj request = (ijjiijjj)message;
+					EditCommand102 request = (EditCommand102)message;
 					jjjiiijj(request);
 					break;
 				}
@@ -735,7 +735,7 @@ namespace RENMETEC
 					{
 						break;
 					}
-					if (bu == new a(jjjiiiij))
+					if (bu == new StateHandler(jjjiiiij))
 					{
 						app.ProcShortCutKey();
 						lock (bn)
@@ -875,14 +875,14 @@ namespace RENMETEC
 		private unsafe void iiijiiii()
 		{
 			App app = (App)Application.Current.Properties["APP_INSTANCE"];
-			ijjijiji settings = cg;
+			CommandHolder1 settings = m_CommandHolder1;
 			app.Send__AllWindowLock(true, true, true, false);
 			app.refMainWindow.Dispatcher.Invoke((Action)cr);
 			AppPrepareProgBar progressCallback = jjjjiiii;
 			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(progressCallback);
 			GCHandle callbackHandle = GCHandle.Alloc(progressCallback);
 			bool succeeded = true;
-			if (settings.com.iiji)
+			if (settings.com.Flag4)
 			{
 				int currentGMSPMotionCount = bi.GetCurrentGMSPMotionCount();
 				for (uint index = 0u; index < currentGMSPMotionCount; index++)
@@ -890,7 +890,7 @@ namespace RENMETEC
 					string motionName = "";
 					if (bi.GetCurrentGMSPMotionName(ref motionName, index) != 0)
 					{
-						succeeded = bi.BMPExport_Mot(motionName, settings.com.iiij, settings.com.jiii, settings.com.ijij, settings.com.ijjj, settings.com.ijji, settings.com.iiii, settings.com.iijj, settings.com.ijii, functionPointerForDelegate.ToPointer()) != 0;
+						succeeded = bi.BMPExport_Mot(motionName, settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
 						if (!succeeded)
 						{
 							app.refMainWindow.Dispatcher.Invoke((Action)delegate
@@ -907,7 +907,7 @@ namespace RENMETEC
 			}
 			else
 			{
-				succeeded = bi.BMPExport(settings.com.iiij, settings.com.jiii, settings.com.ijij, settings.com.ijjj, settings.com.ijji, settings.com.iiii, settings.com.iijj, settings.com.ijii, functionPointerForDelegate.ToPointer()) != 0;
+				succeeded = bi.BMPExport(settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
 			}
 			callbackHandle.Free();
 			app.refMainWindow.Dispatcher.Invoke((Action)this.iiij);
@@ -916,7 +916,7 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog("Error", "保存中にエラーが発生しました");
 			}
-			Application.Current.Properties["BMPExport_Path"] = settings.com.ijii;
+			Application.Current.Properties["BMPExport_Path"] = settings.com.Text;
 			bu = jjjiiiij;
 		}
 	}

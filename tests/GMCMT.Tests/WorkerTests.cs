@@ -8,27 +8,27 @@ using Xunit;
 
 namespace GMCMT.Tests
 {
-    // The engine worker iiii between App and the engine: App's event procs call its senders, the loop moves the
+    // The engine worker GMCMTInterface between App and the engine: App's event procs call its senders, the loop moves the
     // posted requests to its work queue and the dispatcher hands each one to its handler, which calls the engine.
     // The dispatcher and the loop also talk to App (WPF), so the tests take those steps as they do.
     public class WorkerTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        readonly iiii worker = new iiii();
+        readonly GMCMTInterface worker = new GMCMTInterface();
         readonly CGMCMT_Interface engine = new CGMCMT_Interface();
 
         public WorkerTests()
         {
-            typeof(iiii).GetField("bi", Private).SetValue(worker, engine);
+            typeof(GMCMTInterface).GetField("bi", Private).SetValue(worker, engine);
             engine.NewProject("project", "test.gmp");
         }
 
         // The loop's step that moves what the UI posted to the worker's work queue.
-        Queue<iijj> TakePosted()
+        Queue<EditCommand> TakePosted()
         {
-            typeof(iiii).GetMethod("iiijijij", Private).Invoke(worker, null);
-            return (Queue<iijj>)typeof(iiii).GetField("bq", Private).GetValue(worker);
+            typeof(GMCMTInterface).GetMethod("iiijijij", Private).Invoke(worker, null);
+            return (Queue<EditCommand>)typeof(GMCMTInterface).GetField("bq", Private).GetValue(worker);
         }
 
         string SelectedParts()
@@ -87,21 +87,21 @@ namespace GMCMT.Tests
             worker.Post_SelectMotionFrame(12);
             worker.Post_DeleteKeyFrame("Walk", "arm", 12, true, false, true, false);
 
-            iijj[] taken = TakePosted().ToArray();
+            EditCommand[] taken = TakePosted().ToArray();
 
             Assert.Equal("Walk", Assert.IsType<SelectMotionParams>(taken[0]).m_strName);
             Assert.Equal(12, Assert.IsType<SelectMotionFrameParams>(taken[1]).m_nFrame);
             DeleteKeyFrameParams delete = Assert.IsType<DeleteKeyFrameParams>(taken[2]);
             Assert.Equal(new object[] { "Walk", "arm", 12, true, false, true, false },
                 new object[] { delete.m_MotionName, delete.m_PartsName, delete.m_Frame, delete.m_bScale, delete.m_bRotation, delete.m_bMove, delete.m_bColor });
-            Assert.Empty((Queue<iijj>)typeof(iiii).GetField("bp", Private).GetValue(worker));
+            Assert.Empty((Queue<EditCommand>)typeof(GMCMTInterface).GetField("bp", Private).GetValue(worker));
         }
 
         [Fact]
         public void A_request_is_not_run_while_the_worker_is_in_another_step()
         {
             string arm = AddParts("arm");
-            FieldInfo state = typeof(iiii).GetField("bu", Private);
+            FieldInfo state = typeof(GMCMTInterface).GetField("bu", Private);
             // Any step other than the idle one, as when a dialog step such as the parent selection runs.
             state.SetValue(worker, Delegate.CreateDelegate(state.FieldType, worker, "iiijiijj"));
 
@@ -115,12 +115,12 @@ namespace GMCMT.Tests
         [Fact]
         public void Every_request_type_has_its_own_routing_label()
         {
-            Dictionary<iijj.iiii, Type> seen = new Dictionary<iijj.iiii, Type>();
+            Dictionary<EditCommand.COMMAND_TYPE, Type> seen = new Dictionary<EditCommand.COMMAND_TYPE, Type>();
             int loaded = 0;
             Type[] types;
             try
             {
-                types = typeof(iijj).Assembly.GetTypes();
+                types = typeof(EditCommand).Assembly.GetTypes();
             }
             catch (ReflectionTypeLoadException e)
             {
@@ -128,22 +128,22 @@ namespace GMCMT.Tests
             }
             foreach (Type type in types)
             {
-                if (type == null || type == typeof(iijj) || !typeof(iijj).IsAssignableFrom(type))
+                if (type == null || type == typeof(EditCommand) || !typeof(EditCommand).IsAssignableFrom(type))
                 {
                     continue;
                 }
-                iijj request;
+                EditCommand request;
                 try
                 {
-                    request = (iijj)Activator.CreateInstance(type, true);
+                    request = (EditCommand)Activator.CreateInstance(type, true);
                 }
                 catch (Exception e) when (e is TypeLoadException || e is System.IO.FileNotFoundException || e is TargetInvocationException)
                 {
                     continue;  // a field of a WPF type: its class does not load here
                 }
                 loaded++;
-                Assert.False(seen.ContainsKey(request.jc), type.Name + " and " + (seen.ContainsKey(request.jc) ? seen[request.jc].Name : "") + " share " + request.jc);
-                seen.Add(request.jc, type);
+                Assert.False(seen.ContainsKey(request.CommandType), type.Name + " and " + (seen.ContainsKey(request.CommandType) ? seen[request.CommandType].Name : "") + " share " + request.CommandType);
+                seen.Add(request.CommandType, type);
             }
             Assert.True(loaded > 90, loaded + " request types loaded");
         }
@@ -152,7 +152,7 @@ namespace GMCMT.Tests
         [Fact]
         public void A_parts_is_put_under_its_parent_at_any_depth_and_left_out_when_the_parent_is_missing()
         {
-            MethodInfo putUnder = typeof(iiii).GetMethod("CheckParentElement", Private);
+            MethodInfo putUnder = typeof(GMCMTInterface).GetMethod("CheckParentElement", Private);
             PARTS_TREE_PARAMS_ELEMENT body = new PARTS_TREE_PARAMS_ELEMENT { Name = "body" };
             PARTS_TREE_PARAMS_ELEMENT arm = new PARTS_TREE_PARAMS_ELEMENT { Name = "arm" };
             body.aChildPrarts.Add(arm);

@@ -6,16 +6,16 @@ using System.Threading;
 using System.Windows.Forms;
 
 namespace RENMETEC {
-    partial class iiii {
+    partial class GMCMTInterface {
 
         #region Command queue
 
-        int iijjijii(jjij command) {
-            if(bu != new a(jjjiiiij)) {
+        int iijjijii(EditCommand9 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.PauseMotion(command.iiii);
+            bi.PauseMotion(command.Flag);
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__RequestInformAppDAta(false, false);
 
@@ -25,8 +25,8 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                jjji command = new jjji();
-                command.iiii = iiii;
+                EditCommand10 command = new EditCommand10();
+                command.Flag = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -37,12 +37,12 @@ namespace RENMETEC {
         }
 
 
-        int iijijjji(jjji command) {
-            if(bu != new a(jjjiiiij)) {
+        int iijijjji(EditCommand10 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.LockEditUnderMotionPlay(command.iiii);
+            bi.LockEditUnderMotionPlay(command.Flag);
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__RequestInformAppDAta(false, false);
 
@@ -52,8 +52,8 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                jjjj command = new jjjj();
-                command.iiii = iiii;
+                EditCommand11 command = new EditCommand11();
+                command.Flag = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -64,12 +64,12 @@ namespace RENMETEC {
         }
 
 
-        int jjiijiii(jjjj command) {
-            if(bu != new a(jjjiiiij)) {
+        int jjiijiii(EditCommand11 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.SetIKMode(command.iiii);
+            bi.SetIKMode(command.Flag);
 
             return 0;
         }
@@ -77,8 +77,8 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijiiii command = new iiijiiii();
-                command.iiii = iiii;
+                EditCommand12 command = new EditCommand12();
+                command.Flag = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -89,12 +89,12 @@ namespace RENMETEC {
         }
 
 
-        int jjijjiji(iiijiiii command) {
-            if(bu != new a(jjjiiiij)) {
+        int jjijjiji(EditCommand12 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.SetSoundOnOff(command.iiii);
+            bi.SetSoundOnOff(command.Flag);
 
             return 0;
         }
@@ -102,8 +102,8 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijiiij command = new iiijiiij();
-                command.iiii = iiii;
+                EditCommand13 command = new EditCommand13();
+                command.Flag = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -114,12 +114,12 @@ namespace RENMETEC {
         }
 
 
-        int jjiiijji(iiijiiij command) {
-            if(bu != new a(jjjiiiij)) {
+        int jjiiijji(EditCommand13 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.SetCompColorMode(command.iiii);
+            bi.SetCompColorMode(command.Flag);
 
             return 0;
         }
@@ -127,7 +127,7 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijiiji command = new iiijiiji();
+                EditCommand14 command = new EditCommand14();
 
                 bp.Enqueue(command);
                 bk.Set();
@@ -139,8 +139,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjjiji(iiijiiji command) {
-            if(bu != new a(jjjiiiij)) {
+        int jijjjiji(EditCommand14 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
@@ -152,7 +152,7 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijiijj command = new iiijiijj();
+                EditCommand15 command = new EditCommand15();
 
                 bp.Enqueue(command);
                 bk.Set();
@@ -164,8 +164,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjjiij(iiijiijj command) {
-            if(bu != new a(jjjiiiij)) {
+        int jijjjiij(EditCommand15 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
@@ -178,9 +178,9 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijijii command = new iiijijii();
-                command.iiii = iiii;
-                command.iiij = iiij;
+                EditCommand16 command = new EditCommand16();
+                command.Value1 = iiii;
+                command.Value2 = iiij;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -191,10 +191,10 @@ namespace RENMETEC {
         }
 
 
-        int jijjijji(iiijijii command) {
+        int jijjijji(EditCommand16 command) {
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
 
-            if(bu != new a(jjjiiiij)) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
@@ -208,7 +208,7 @@ namespace RENMETEC {
             bool menuOption = false;
 
             uint returnedCount = bi.RequestMainContextMenu(ref menuOption, ref buffer, bufferSize,
-                (float)command.iiii, (float)command.iiij);
+                (float)command.Value1, (float)command.Value2);
             System.Collections.Generic.List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT> menuItems = new System.Collections.Generic.List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT>();
 
             menuItems.Clear();
@@ -232,8 +232,8 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijijij command = new iiijijij();
-                command.iiii = iiii;
+                EditCommand17 command = new EditCommand17();
+                command.Flag = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -245,12 +245,12 @@ namespace RENMETEC {
 
 
 
-        int jjiiijij(iiijijij command) {
-            if(bu != new a(jjjiiiij)) {
+        int jjiiijij(EditCommand17 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            bi.SetComboMotionPlay(command.iiii);
+            bi.SetComboMotionPlay(command.Flag);
 
             return 0;
         }
@@ -260,7 +260,7 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijijji command = new iiijijji();
+                EditCommand18 command = new EditCommand18();
 
                 bp.Enqueue(command);
                 bk.Set();
@@ -272,8 +272,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjijjj(iiijijji command) {
-            if(bu != new a(jjjiiiij)) {
+        int jijjijjj(EditCommand18 command) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
@@ -288,9 +288,9 @@ namespace RENMETEC {
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
 
-                iiijijjj command = new iiijijjj();
-                command.iiij = iiij;
-                command.iiii = iiii;
+                EditCommand21 command = new EditCommand21();
+                command.Text2 = iiij;
+                command.Text1 = iiii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -301,13 +301,13 @@ namespace RENMETEC {
         }
 
 
-        public int jijjiiij(iiijijjj iiii) {
-            if(bu != new a(jjjiiiij)) {
+        public int jijjiiij(EditCommand21 iiii) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
-            co = new ijjjiiij();
-            co.com = iiii;
-            bu = new a(jjjiiiii);
+            m_CommandHolder8 = new CommandHolder8();
+            m_CommandHolder8.com = iiii;
+            bu = new StateHandler(jjjiiiii);
 
             return 0;
         }
@@ -318,18 +318,18 @@ namespace RENMETEC {
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
 
-                iiijjiii command = new iiijjiii();
-                command.iiij = iiii;
-                command.ijjj = iiij;
-                command.jiij = iiji;
-                command.jiji = iijj;
-                command.ijij = ijii;
-                command.iiii = ijij;
-                command.iijj = ijji;
-                command.ijii = ijjj;
-                command.ijji = jiii;
-                command.iiji = jiij;
-                command.jiii = jiji;
+                EditCommand22 command = new EditCommand22();
+                command.Flag1 = iiii;
+                command.Number1 = iiij;
+                command.Number2 = iiji;
+                command.Number3 = iijj;
+                command.Flag2 = ijii;
+                command.Flag3 = ijij;
+                command.Flag4 = ijji;
+                command.Flag5 = ijjj;
+                command.Value = jiii;
+                command.Flag6 = jiij;
+                command.Number4 = jiji;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -339,14 +339,14 @@ namespace RENMETEC {
             }
         }
 
-        public int jjijjjji(iiijjiii iiii) {
-            if(bu != new a(jjjiiiij)) {
+        public int jjijjjji(EditCommand22 iiii) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
-            cm = new ijjijjjj();
-            cm.com = iiii;
-            bu = new a(jjijjjjj);
+            m_CommandHolder6 = new CommandHolder6();
+            m_CommandHolder6.com = iiii;
+            bu = new StateHandler(jjijjjjj);
 
             return 0;
         }
@@ -355,12 +355,12 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijjiij command = new iiijjiij();
-                command.iiij = iiii;
-                command.ijii = iiij;
-                command.iiji = iiji;
-                command.iijj = iijj;
-                command.iiii = ijii;
+                EditCommand23 command = new EditCommand23();
+                command.Flag1 = iiii;
+                command.Number1 = iiij;
+                command.Number2 = iiji;
+                command.Text = iijj;
+                command.Flag2 = ijii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -370,15 +370,15 @@ namespace RENMETEC {
             }
         }
 
-        public int iijiijjj(iiijjiij iiii) {
-            if(bu != new a(jjjiiiij)) {
+        public int iijiijjj(EditCommand23 iiii) {
+            if(bu != new StateHandler(jjjiiiij)) {
                 return 0;
             }
 
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__AllWindowLock(true, true, false, false);
 
-            bi.EditMotion(iiii.iiij, iiii.ijii, iiii.iiji, iiii.iijj, iiii.iiii);
+            bi.EditMotion(iiii.Flag1, iiii.Number1, iiii.Number2, iiii.Text, iiii.Flag2);
 
             // 모션 리스트를 업데이트해준다
             System.Collections.Generic.List<string> motionNames = new System.Collections.Generic.List<string>();
@@ -390,7 +390,7 @@ namespace RENMETEC {
                 motionNames.Add(motionName);
             }
 
-            app.Send__UpdateTimeTableMotionList(motionNames, iiii.iijj);
+            app.Send__UpdateTimeTableMotionList(motionNames, iiii.Text);
 
             // 윈도우에서 선택하고 있어야할 모션 이름을 가져온다.
             int infoSize = Marshal.SizeOf(typeof(MOTION_INFO_BRIDGE));
@@ -414,12 +414,12 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijjiji command = new iiijjiji();
-                command.ijii = iiii;
-                command.iiji = iiij;
-                command.iijj = iiji;
-                command.iiij = iijj;
-                command.iiii = ijii;
+                EditCommand24 command = new EditCommand24();
+                command.Value1 = iiii;
+                command.Value2 = iiij;
+                command.Value3 = iiji;
+                command.Flag1 = iijj;
+                command.Flag2 = ijii;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -429,7 +429,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijjiiji(iiijjiji iiii) {
+        public int iijjiiji(EditCommand24 iiii) {
             bv = iiii;
             return 0;
         }
@@ -441,9 +441,9 @@ namespace RENMETEC {
                         return 0;
                     }
 
-                    iiijjiji zoom = bv;
+                    EditCommand24 zoom = bv;
 
-                    bi.ZoomSetting(zoom.ijii, zoom.iiji, zoom.iijj, zoom.iiij, zoom.iiii);
+                    bi.ZoomSetting(zoom.Value1, zoom.Value2, zoom.Value3, zoom.Flag1, zoom.Flag2);
                 }
                 bv = null;
             }
@@ -457,16 +457,16 @@ namespace RENMETEC {
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
 
-                iiijjijj command = new iiijjijj();
-                command.iiji = iiii;
-                command.ijjj = iiij;
-                command.jiii = iiji;
-                command.ijij = iijj;
-                command.ijji = ijii;
-                command.ijii = ijjj;
-                command.iiii = jiii;
-                command.iijj = ijij;
-                command.iiij = ijji;
+                EditCommand25 command = new EditCommand25();
+                command.Flag1 = iiii;
+                command.Number1 = iiij;
+                command.Number2 = iiji;
+                command.Number3 = iijj;
+                command.Number4 = ijii;
+                command.Flag4 = ijjj;
+                command.Flag5 = jiii;
+                command.Flag2 = ijij;
+                command.Flag3 = ijji;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -476,7 +476,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijjiiii(iiijjijj iiii) {
+        public int iijjiiii(EditCommand25 iiii) {
             bw = iiii;
             return 0;
         }
@@ -487,10 +487,10 @@ namespace RENMETEC {
                         return 0;
                     }
 
-                    iiijjijj mouseMove = bw;
+                    EditCommand25 mouseMove = bw;
 
-                    bi.MainMouseMove(mouseMove.iiji, mouseMove.ijjj, mouseMove.jiii,
-                            mouseMove.ijij, mouseMove.ijji, mouseMove.iijj, mouseMove.iiij, mouseMove.ijii, mouseMove.iiii);
+                    bi.MainMouseMove(mouseMove.Flag1, mouseMove.Number1, mouseMove.Number2,
+                            mouseMove.Number3, mouseMove.Number4, mouseMove.Flag2, mouseMove.Flag3, mouseMove.Flag4, mouseMove.Flag5);
                 }
                 bw = null;
             }
@@ -506,9 +506,9 @@ namespace RENMETEC {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
-                iiijjjii command = new iiijjjii();
+                EditCommand26 command = new EditCommand26();
                 command.IsForceUpdate = iiii;
-                command.iiij = iiij;
+                command.Is_描画カウンタ = iiij;
                 bp.Enqueue(command);
                 bk.Set();
             } finally {
@@ -518,7 +518,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijijjjj(iiijjjii iiii) {
+        public int iijijjjj(EditCommand26 iiii) {
             bz = iiii;
             return 0;
         }

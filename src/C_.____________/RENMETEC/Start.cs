@@ -650,7 +650,7 @@ namespace RENMETEC
                 }
             }
 
-            dd = new iiii();
+            dd = new GMCMTInterface();
             dd.jjij();
         }
 

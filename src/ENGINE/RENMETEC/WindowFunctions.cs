@@ -12,22 +12,22 @@ namespace RENMETEC
     //-----------------------------------------------------------------------------
     // [Helper] スレッド管理クラス
     //-----------------------------------------------------------------------------
-    partial class iiii
+    partial class GMCMTInterface
     {
-        public int jjjjijji(ijijjijj iiii)
+        public int jjjjijji(EditCommand88 iiii)
         {
             int result = 0;
             lock (bo)
             {
                 if (!br) { return 0; }
                 
-                if (iiii.iiij == 2)
+                if (iiii.Number == 2)
                 {
-                    bi.UVE_SetTextValue_FD(iiii.iiij, (int) iiii.iiii);
+                    bi.UVE_SetTextValue_FD(iiii.Number, (int) iiii.Value);
                 }
                 else
                 {
-                    bi.UVE_SetTextValue(iiii.iiij, (float) iiii.iiii);
+                    bi.UVE_SetTextValue(iiii.Number, (float) iiii.Value);
                 }
                 result = 0;
             }
@@ -39,21 +39,21 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjjii command = new ijijjjii();
-                command.iiii = iiii;
+                EditCommand89 command = new EditCommand89();
+                command.Number = iiii;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjjjijij(ijijjjii iiii)
+        public int jjjjijij(EditCommand89 iiii)
         {
             int result = 0;
             lock (bo)
             {
                 if (!this.br) { return 0; }
 
-                this.bi.UVE_SetValue_SubMeshIPType(iiii.iiii);
+                this.bi.UVE_SetValue_SubMeshIPType(iiii.Number);
                 result = 0;
             }
 
@@ -64,13 +64,13 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijijii command = new ijijijii();
+                EditCommand81 command = new EditCommand81();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjjjijii(ijijijii iiii)
+        public int jjjjijii(EditCommand81 iiii)
         {
             int result = 0;
             lock (bo)
@@ -88,17 +88,17 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijijij command = new ijijijij();
-                command.iiii = iiii;
-                command.iiij = iiij;
-                command.iiji = iiji;
-                command.iijj = iijj;
+                EditCommand82 command = new EditCommand82();
+                command.Number1 = iiii;
+                command.Number2 = iiij;
+                command.Number3 = iiji;
+                command.Number4 = iijj;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjjjiiji(ijijijij iiii)
+        public int jjjjiiji(EditCommand82 iiii)
         {
             int result = 0;
 
@@ -106,7 +106,7 @@ namespace RENMETEC
             {
                 if (!this.br) { return 0; }
 
-                this.bi.UVE_ChangeMeshDivCount(iiii.iiii, iiii.iiij, iiii.iiji, iiii.iijj);
+                this.bi.UVE_ChangeMeshDivCount(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4);
                 App app = (App)Application.Current.Properties["APP_INSTANCE"];
                 app.Send__RequestInformAppDAta(true, false);
                 result = 0;
@@ -119,15 +119,15 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjiii command = new ijijjiii();
+                EditCommand85 command = new EditCommand85();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jijjijij(ijijjiii iiii)
+        public int jijjijij(EditCommand85 iiii)
         {
-            bool notActive = this.bu != new a(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
             int result = 0;
             if (notActive)
             {
@@ -147,15 +147,15 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjiij command = new ijijjiij();
+                EditCommand86 command = new EditCommand86();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jijjijii(ijijjiij iiii)
+        public int jijjijii(EditCommand86 iiii)
         {
-            bool notActive = this.bu != new a(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
             int result = 0;
             if (notActive)
             {
@@ -179,16 +179,16 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijijji command = new ijijijji();
-                command.iiii = iiii;
+                EditCommand83 command = new EditCommand83();
+                command.Text = iiii;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjjjijjj(ijijijji iiii)
+        public int jjjjijjj(EditCommand83 iiii)
         {
-            bool notActive = this.bu != new a(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
             int result = 0;
             if (notActive)
             {
@@ -200,7 +200,7 @@ namespace RENMETEC
                 {
                     if (!this.br) { return 0; }
 
-                    this.bi.UVEBoneCellFocus(iiii.iiii);
+                    this.bi.UVEBoneCellFocus(iiii.Text);
                     result = 0;
                 }
                 return result;
@@ -211,17 +211,17 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijijjj command = new ijijijjj();
-                command.iiij = iiii;
-                command.iiii = iiij;
+                EditCommand84 command = new EditCommand84();
+                command.List1 = iiii;
+                command.List2 = iiij;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjii(ijijijjj iiii)
+        public int jjii(EditCommand84 iiii)
         {
-            bool notActive = this.bu != new a(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
             int result = 0;
             if (notActive)
             {
@@ -240,26 +240,26 @@ namespace RENMETEC
                     writePtr = weightHandle.AddrOfPinnedObject();
                     for (int index = 0; index < 16; index = index + 1)
                     {
-                        Marshal.StructureToPtr(iiii.iiij[index], writePtr, false);
+                        Marshal.StructureToPtr(iiii.List1[index], writePtr, false);
                         writePtr += elementSize;
                     }
                     UVEFocusElement_BoneNames boneNames = default(UVEFocusElement_BoneNames);
-                    boneNames.BoneName_0 = iiii.iiii[0];
-                    boneNames.BoneName_1 = iiii.iiii[1];
-                    boneNames.BoneName_2 = iiii.iiii[2];
-                    boneNames.BoneName_3 = iiii.iiii[3];
-                    boneNames.BoneName_4 = iiii.iiii[4];
-                    boneNames.BoneName_5 = iiii.iiii[5];
-                    boneNames.BoneName_6 = iiii.iiii[6];
-                    boneNames.BoneName_7 = iiii.iiii[7];
-                    boneNames.BoneName_8 = iiii.iiii[8];
-                    boneNames.BoneName_9 = iiii.iiii[9];
-                    boneNames.BoneName_10 = iiii.iiii[10];
-                    boneNames.BoneName_11 = iiii.iiii[11];
-                    boneNames.BoneName_12 = iiii.iiii[12];
-                    boneNames.BoneName_13 = iiii.iiii[13];
-                    boneNames.BoneName_14 = iiii.iiii[14];
-                    boneNames.BoneName_15 = iiii.iiii[15];
+                    boneNames.BoneName_0 = iiii.List2[0];
+                    boneNames.BoneName_1 = iiii.List2[1];
+                    boneNames.BoneName_2 = iiii.List2[2];
+                    boneNames.BoneName_3 = iiii.List2[3];
+                    boneNames.BoneName_4 = iiii.List2[4];
+                    boneNames.BoneName_5 = iiii.List2[5];
+                    boneNames.BoneName_6 = iiii.List2[6];
+                    boneNames.BoneName_7 = iiii.List2[7];
+                    boneNames.BoneName_8 = iiii.List2[8];
+                    boneNames.BoneName_9 = iiii.List2[9];
+                    boneNames.BoneName_10 = iiii.List2[10];
+                    boneNames.BoneName_11 = iiii.List2[11];
+                    boneNames.BoneName_12 = iiii.List2[12];
+                    boneNames.BoneName_13 = iiii.List2[13];
+                    boneNames.BoneName_14 = iiii.List2[14];
+                    boneNames.BoneName_15 = iiii.List2[15];
 
                     int nameSize = Marshal.SizeOf(typeof(UVEFocusElement_BoneNames));
                     byte[] nameBuffer = new byte[nameSize];
@@ -280,16 +280,16 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjjij command = new ijijjjij();
-                command.iiii = iiii;
+                EditCommand90 command = new EditCommand90();
+                command.Text = iiii;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        public int jjiijiji(ijijjjij iiii)
+        public int jjiijiji(EditCommand90 iiii)
         {
-            if (this.bu != new a(this.jjjiiiij)) { return 0; }
+            if (this.bu != new StateHandler(this.jjjiiiij)) { return 0; }
 
             int result = 0;
             lock (bo)
@@ -325,7 +325,7 @@ namespace RENMETEC
                     handle.Free();
                     foreach (PartsListElement part in parts)
                     {
-                        if (part.Name == iiii.iiii) { isNameFree = false; break; }
+                        if (part.Name == iiii.Text) { isNameFree = false; break; }
                     }
                 }
 
@@ -357,7 +357,7 @@ namespace RENMETEC
                         meshedHandle.Free();
                         foreach (MeshedImageElement meshedImage in meshedImages)
                         {
-                            if (meshedImage.Name == iiii.iiii) { isNameFree = false; break; }
+                            if (meshedImage.Name == iiii.Text) { isNameFree = false; break; }
                         }
                     }
                 }
@@ -369,10 +369,10 @@ namespace RENMETEC
                 else
                 {
                     string registeredName = "";
-                    result = (int) this.bi.SetMeshedImageName(ref registeredName, iiii.iiii);
+                    result = (int) this.bi.SetMeshedImageName(ref registeredName, iiii.Text);
                     if (result == 1)
                     {
-                        this.jjjijjjj(registeredName, iiii.iiii);
+                        this.jjjijjjj(registeredName, iiii.Text);
                     }
                     else if (result == -1)
                     {
@@ -427,24 +427,24 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjjji command = new ijijjjji();
-                command.ijij = iiii;
-                command.ijji = iiij;
-                command.iiij = iiji;
-                command.iijj = iijj;
-                command.ijii = ijii;
-                command.iiii = ijij;
-                command.iiji = ijji;
+                EditCommand91 command = new EditCommand91();
+                command.Number1 = iiii;
+                command.Number2 = iiij;
+                command.Flag1 = iiji;
+                command.Flag2 = iijj;
+                command.Flag3 = ijii;
+                command.Flag4 = ijij;
+                command.Flag5 = ijji;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void iijjjijj(ijijjjji iiii)
+        private void iijjjijj(EditCommand91 iiii)
         {
             if (this.br)
             {
-                this.bi.PartsTreeMouseClick(iiii.ijij, iiii.ijji, iiii.iiij, iiii.iijj, iiii.ijii, iiii.iiii, iiii.iiji);
+                this.bi.PartsTreeMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
             }
         }
 
@@ -452,25 +452,25 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijijjjjj command = new ijijjjjj();
-                command.ijji = iiii;
-                command.ijjj = iiij;
-                command.ijii = iiji;
-                command.ijij = iijj;
-                command.iiji = ijii;
-                command.iiij = ijij;
-                command.iijj = ijji;
-                command.iiii = ijjj;
+                EditCommand92 command = new EditCommand92();
+                command.Number1 = iiii;
+                command.Number2 = iiij;
+                command.Number3 = iiji;
+                command.Number4 = iijj;
+                command.Flag1 = ijii;
+                command.Flag2 = ijij;
+                command.Flag3 = ijji;
+                command.Flag4 = ijjj;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void iijjjjii(ijijjjjj iiii)
+        private void iijjjjii(EditCommand92 iiii)
         {
             if (this.br)
             {
-                this.bi.PartsTreeMouseMove(iiii.ijji, iiii.ijjj, iiii.ijii, iiii.ijij, iiii.iiji, iiii.iiij, iiii.iijj, iiii.iiii);
+                this.bi.PartsTreeMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
             }
         }
 
@@ -479,18 +479,18 @@ namespace RENMETEC
             float direction = (iiii ? 1f : -1f);
             lock (bn)
             {
-                ijjiiiii command = new ijjiiiii();
-                command.iiii = direction;
+                EditCommand93 command = new EditCommand93();
+                command.Value = direction;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void iijjjjij(ijjiiiii iiii)
+        private void iijjjjij(EditCommand93 iiii)
         {
             if (this.br)
             {
-                this.bi.PartsTree_Scroll(iiii.iiii);
+                this.bi.PartsTree_Scroll(iiii.Value);
             }
         }
 
@@ -498,24 +498,24 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiiiij command = new ijjiiiij();
-                command.ijij = iiii;
-                command.ijji = iiij;
-                command.iiij = iiji;
-                command.iijj = iijj;
-                command.iiji = ijii;
-                command.ijii = ijij;
-                command.iiii = ijji;
+                EditCommand94 command = new EditCommand94();
+                command.Number1 = iiii;
+                command.Number2 = iiij;
+                command.Flag1 = iiji;
+                command.Flag2 = iijj;
+                command.Flag3 = ijii;
+                command.Flag4 = ijij;
+                command.Flag5 = ijji;
                 bp.Enqueue(command);
                 bk.Set();
             }
         }
 
-        private void jjjiijij(ijjiiiij iiii)
+        private void jjjiijij(EditCommand94 iiii)
         {
             if (br)
             {
-                bi.TimeTableMouseClick(iiii.ijij, iiii.ijji, iiii.iiij, iiii.iijj, iiii.iiji, iiii.ijii, iiii.iiii);
+                bi.TimeTableMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
             }
         }
 
@@ -523,12 +523,12 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiiiji command = new ijjiiiji();
+                EditCommand95 command = new EditCommand95();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
-        private void jjjijiij(ijjiiiji iiii)
+        private void jjjijiij(EditCommand95 iiii)
         {
             if (this.br)
             {
@@ -540,25 +540,25 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiiijj command = new ijjiiijj();
-                command.ijji = iiii;
-                command.ijjj = iiij;
-                command.ijii = iiji;
-                command.ijij = iijj;
-                command.iiji = ijii;
-                command.iiij = ijij;
-                command.iijj = ijji;
-                command.iiii = ijjj;
+                EditCommand96 command = new EditCommand96();
+                command.Number1 = iiii;
+                command.Number2 = iiij;
+                command.Number3 = iiji;
+                command.Number4 = iijj;
+                command.Flag1 = ijii;
+                command.Flag2 = ijij;
+                command.Flag3 = ijji;
+                command.Flag4 = ijjj;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjiijji(ijjiiijj iiii)
+        private void jjjiijji(EditCommand96 iiii)
         {
             if (this.br)
             {
-                this.bi.TimeTableMouseMove(iiii.ijji, iiii.ijjj, iiii.ijii, iiii.ijij, iiii.iiji, iiii.iiij, iiii.iijj, iiii.iiii);
+                this.bi.TimeTableMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
             }
         }
 
@@ -567,21 +567,21 @@ namespace RENMETEC
             float direction = (iiii ? 1f : -1f);
             lock (bn)
             {
-                ijjiijii command = new ijjiijii();
-                command.iijj = direction;
-                command.iiji = iiij;
-                command.iiij = iiji;
-                command.iiii = iijj;
+                EditCommand97 command = new EditCommand97();
+                command.Value = direction;
+                command.Position = iiij;
+                command.Flag1 = iiji;
+                command.Flag2 = iijj;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjijiii(ijjiijii iiii)
+        private void jjjijiii(EditCommand97 iiii)
         {
             if (this.br)
             {
-                this.bi.TimeTable_Scroll(iiii.iijj, (uint)iiii.iiji.X, (uint)iiii.iiji.Y, iiii.iiij, iiii.iiii);
+                this.bi.TimeTable_Scroll(iiii.Value, (uint)iiii.Position.X, (uint)iiii.Position.Y, iiii.Flag1, iiii.Flag2);
             }
         }
 
@@ -589,18 +589,18 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiijij command = new ijjiijij();
-                command.iiii = iiii;
+                EditCommand98 command = new EditCommand98();
+                command.Number = iiii;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjiijii(ijjiijij iiii)
+        private void jjjiijii(EditCommand98 iiii)
         {
             if (this.br)
             {
-                this.bi.TimeTable_GridStep(iiii.iiii);
+                this.bi.TimeTable_GridStep(iiii.Number);
             }
         }
 
@@ -608,18 +608,18 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiijji command = new ijjiijji();
-                command.iiii = iiii;
+                EditCommand99 command = new EditCommand99();
+                command.Flag = iiii;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjijiji(ijjiijji iiii)
+        private void jjjijiji(EditCommand99 iiii)
         {
             if (this.br)
             {
-                this.bi.TimeTable_SetVolume(iiii.iiii);
+                this.bi.TimeTable_SetVolume(iiii.Flag);
             }
         }
 
@@ -627,40 +627,40 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjiijjj command = new ijjiijjj();
-                command.iiii = iiii;
-                command.iiji = iiij;
-                command.iiij = iiji;
+                EditCommand102 command = new EditCommand102();
+                command.MenuCommand = iiii;
+                command.Text = iiij;
+                command.Number = iiji;
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjiiijj(ijjiijjj iiii)
+        private void jjjiiijj(EditCommand102 iiii)
         {
             if (this.br)
             {
-                if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
+                if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
                     app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventUpdate_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_UpdateEvent));
                 }
-                else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
+                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
                 {
-                    this.bi.SetCurrentMotionEvent(iiii.iiji, iiii.iiij, "");
+                    this.bi.SetCurrentMotionEvent(iiii.Text, iiii.Number, "");
                 }
-                else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
+                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
                     app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventAdd_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_AddEvents));
                 }
-                else if (iiii.iiii == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
+                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
                 {
-                    bi.DeleteCurrentMotionMultiEvents(iiii.iiji, iiii.iiij);
+                    bi.DeleteCurrentMotionMultiEvents(iiii.Text, iiii.Number);
                 }
                 else
                 {
-                    bi.TimeTable_ContextMenu((uint)iiii.iiii, iiii.iiji, (uint)iiii.iiij);
+                    bi.TimeTable_ContextMenu((uint)iiii.MenuCommand, iiii.Text, (uint)iiii.Number);
                 }
             }
         }
@@ -669,13 +669,13 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjijiij command = new ijjijiij();
+                EditCommand35 command = new EditCommand35();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
 
-        private void jjjiiiji(ijjijiij iiii)
+        private void jjjiiiji(EditCommand35 iiii)
         {
             if (this.br)
             {
@@ -689,12 +689,12 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                ijjijiii command = new ijjijiii();
+                EditCommand103 command = new EditCommand103();
                 this.bp.Enqueue(command);
                 this.bk.Set();
             }
         }
-        private void jjjiijjj(ijjijiii iiii)
+        private void jjjiijjj(EditCommand103 iiii)
         {
             if (br)
             {
@@ -706,7 +706,7 @@ namespace RENMETEC
             bool hasCommands = this.bp.Count > 0;
             if (hasCommands)
             {
-                this.bq = new Queue<iijj>(this.bp.ToArray<iijj>());
+                this.bq = new Queue<EditCommand>(this.bp.ToArray<EditCommand>());
                 this.bp.Clear();
             }
             return true;

@@ -7,13 +7,13 @@ using System.Runtime.InteropServices;
 
 namespace RENMETEC
 {
-    partial class iiii
+    partial class GMCMTInterface
     {
         public int On_Render()
         {
             if (bz != null)
             {
-                if (bz.iiij)
+                if (bz.Is_描画カウンタ)
                 {
                     ca++;
                     if (ca > 10)
@@ -91,7 +91,7 @@ namespace RENMETEC
                         current_motion_info = new MOTION_INFO_BRIDGE();
                     }
 
-                    iiijjjii render_handler = bz;
+                    EditCommand26 render_handler = bz;
                     {
                         item_count = Marshal.SizeOf(typeof(FOCUS_INFO));
                         byte[] t_data1 = new byte[item_count];
@@ -455,7 +455,7 @@ namespace RENMETEC
         }
         public int Do_SetBoneView(SetBoneParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -490,7 +490,7 @@ namespace RENMETEC
 
         public int Do_SelectPartsTree(SelectPartsTreeParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -516,7 +516,7 @@ namespace RENMETEC
 
         public int Do_ReloadAllImages(ReloadAllImagesParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -543,7 +543,7 @@ namespace RENMETEC
 
         public int Do_SelectMotion(SelectMotionParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -685,7 +685,7 @@ namespace RENMETEC
 
         public int Do_SelectMotionParts(SelectMotionPartsParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -712,7 +712,7 @@ namespace RENMETEC
 
         public int Do_SelectMotionFrame(SelectMotionFrameParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -745,7 +745,7 @@ namespace RENMETEC
 
         public int Do_UpdateTimeTable(UpdateTimeTableFrameParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -775,7 +775,7 @@ namespace RENMETEC
 
         public int Do_AddKeyFrame(AddKeyFrameParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -808,7 +808,7 @@ namespace RENMETEC
 
         public int Do_DeleteKeyFrame(DeleteKeyFrameParams param)
         {
-            if (this.bu != new a(jjjiiiij))
+            if (this.bu != new StateHandler(jjjiiiij))
             {
                 return 0;
             }
@@ -826,7 +826,7 @@ namespace RENMETEC
         {
             lock (bn)
             {
-                iijiijji m_Params = new iijiijji();
+                AddColorKeyFrameParams m_Params = new AddColorKeyFrameParams();
                 m_Params.m_MotionName = motion_name;
                 m_Params.m_PartsName = parts_name;
                 m_Params.m_Frame = frame;

@@ -2,362 +2,362 @@ using System;
 
 namespace RENMETEC
 {
-	internal class iiijjiji : iijj
+	internal class EditCommand24 : EditCommand
 	{
-		public float ijii;
-		public float iiji;
-		public float iijj;
-		public bool iiij;
-		public bool iiii;
+		public float Value1;
+		public float Value2;
+		public float Value3;
+		public bool Flag1;
+		public bool Flag2;
 
-		public iiijjiji()
+		public EditCommand24()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijjiij;
+			CommandType = COMMAND_TYPE.COMMAND_24;
 		}
 	}
 
-	internal class iiijjijj : iijj
+	internal class EditCommand25 : EditCommand
 	{
-		public bool iiji;
-		public uint ijjj;
-		public uint jiii;
-		public uint ijij;
-		public uint ijji;
-		public bool iijj;
-		public bool iiij;
-		public bool ijii;
-		public bool iiii;
+		public bool Flag1;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public uint Number4;
+		public bool Flag2;
+		public bool Flag3;
+		public bool Flag4;
+		public bool Flag5;
 
-		public iiijjijj()
+		public EditCommand25()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijijjj;
+			CommandType = COMMAND_TYPE.COMMAND_25;
 		}
 	}
 
-	internal class iiijjjii : iijj
+	internal class EditCommand26 : EditCommand
 	{
 		public bool IsForceUpdate;
-		public bool iiij;
+		public bool Is_描画カウンタ;
 
-		public iiijjjii()
+		public EditCommand26()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijjiii;
+			CommandType = COMMAND_TYPE.COMMAND_26;
 		}
 	}
 
-	internal class ijijiijj : iijj
+	internal class EditCommand80 : EditCommand
 	{
-		public float iiji;
-		public float iiii;
-		public float iiij;
+		public float Value1;
+		public float Value2;
+		public float Value3;
 
-		public ijijiijj()
+		public EditCommand80()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijijjjjj;
+			CommandType = COMMAND_TYPE.COMMAND_80;
 		}
 	}
 
-	internal class ijijjiji : iijj
+	internal class EditCommand87 : EditCommand
 	{
-		public bool iiji;
-		public uint ijjj;
-		public uint jiii;
-		public uint ijij;
-		public uint ijji;
-		public bool iijj;
-		public bool iiij;
-		public bool ijii;
-		public bool iiii;
+		public bool Flag1;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public uint Number4;
+		public bool Flag2;
+		public bool Flag3;
+		public bool Flag4;
+		public bool Flag5;
 
-		public ijijjiji()
+		public EditCommand87()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijjiijii;
+			CommandType = COMMAND_TYPE.COMMAND_87;
 		}
 	}
 
-	internal class ijii : iijj
+	internal class EditCommand0 : EditCommand
 	{
-		public IntPtr iijj;
-		public IntPtr ijij;
-		public IntPtr ijjj;
-		public IntPtr ijji;
-		public IntPtr jn;
-		public uint jiij;
-		public uint jiji;
-		public uint jijj;
-		public uint jiii;
-		public uint iiijiiij;
-		public uint iiijiiji;
-		public uint iiijiijj;
-		public uint iiijiiii;
-		public uint iiijjiij;
-		public uint iiijjiji;
-		public uint iiijjijj;
-		public uint iiijjiii;
-		public uint iiijijij;
-		public uint iiijijji;
-		public uint iiijijjj;
-		public uint iiijijii;
-		public uint jjij;
-		public uint jjji;
-		public uint jjjj;
-		public uint jjii;
-		public bool iiij;
-		public bool iiii;
-		public uint iiji;
+		public IntPtr Handle1;
+		public IntPtr Handle2;
+		public IntPtr Handle3;
+		public IntPtr Handle4;
+		public IntPtr Handle5;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public uint Number4;
+		public uint Number5;
+		public uint Number6;
+		public uint Number7;
+		public uint Number8;
+		public uint Number9;
+		public uint Number10;
+		public uint Number11;
+		public uint Number12;
+		public uint Number13;
+		public uint Number14;
+		public uint Number15;
+		public uint Number16;
+		public uint Number17;
+		public uint Number18;
+		public uint Number19;
+		public uint Number20;
+		public bool Flag1;
+		public bool Flag2;
+		public uint Number21;
 
-		public ijii()
+		public EditCommand0()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijiiji;
+			CommandType = COMMAND_TYPE.COMMAND_0;
 		}
 	}
 
-	internal class ijij : iijj
+	internal class EditCommand1 : EditCommand
 	{
-		public ijij()
+		public EditCommand1()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijiijjj;
+			CommandType = COMMAND_TYPE.COMMAND_1;
 		}
 	}
 
-	internal class ijjj : iijj
+	internal class EditCommand2 : EditCommand
 	{
-		public uint iijj;
-		public uint iiii;
-		public uint iiij;
-		public uint iiji;
-		public uint jijj;
-		public uint jiii;
-		public uint jiij;
-		public uint jiji;
-		public uint iiijiijj;
-		public uint iiijiiii;
-		public uint iiijiiij;
-		public uint iiijiiji;
-		public uint jjjj;
-		public uint jjii;
-		public uint jjij;
-		public uint jjji;
-		public uint jo;
-		public uint ijii;
-		public uint ijij;
-		public uint ijji;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public uint Number4;
+		public uint Number5;
+		public uint Number6;
+		public uint Number7;
+		public uint Number8;
+		public uint Number9;
+		public uint Number10;
+		public uint Number11;
+		public uint Number12;
+		public uint Number13;
+		public uint Number14;
+		public uint Number15;
+		public uint Number16;
+		public uint Number17;
+		public uint Number18;
+		public uint Number19;
+		public uint Number20;
 
-		public ijjj()
+		public EditCommand2()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjiiii;
+			CommandType = COMMAND_TYPE.COMMAND_2;
 		}
 	}
 
-	internal class jiii : iijj
+	internal class EditCommand3 : EditCommand
 	{
-		public jiii()
+		public EditCommand3()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijiijj;
+			CommandType = COMMAND_TYPE.COMMAND_3;
 		}
 	}
 
-	internal class jiij : iijj
+	internal class EditCommand5 : EditCommand
 	{
-		public uint iiji;
-		public uint ijji;
-		public uint ijjj;
-		public uint iijj;
-		public uint ijii;
-		public uint jiji;
-		public uint jiii;
-		public uint jp;
-		public uint jjii;
-		public bool iiii;
-		public bool iiij;
-		public uint ijij;
-		public uint jijj;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public uint Number4;
+		public uint Number5;
+		public uint Number6;
+		public uint Number7;
+		public uint Number8;
+		public uint Number9;
+		public bool Flag1;
+		public bool Flag2;
+		public uint Number10;
+		public uint Number11;
 
-		public jiij()
+		public EditCommand5()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijji;
+			CommandType = COMMAND_TYPE.COMMAND_5;
 		}
 	}
 
-	internal class jiji : iijj
+	internal class EditCommand6 : EditCommand
 	{
-		public string iiii;
+		public string Text;
 
-		public jiji()
+		public EditCommand6()
 		{
-			jc = global::RENMETEC.iijj.iiii.jiii;
+			CommandType = COMMAND_TYPE.COMMAND_6;
 		}
 	}
 
-	internal class jijj : iijj
+	internal class EditCommand7 : EditCommand
 	{
-		public bool iiji;
-		public bool ijii;
-		public bool iijj;
-		public bool iiij;
-		public bool ijji;
-		public uint iiii;
-		public bool ijij;
+		public bool Flag1;
+		public bool Flag2;
+		public bool Flag3;
+		public bool Flag4;
+		public bool Flag5;
+		public uint Number;
+		public bool Flag6;
 
-		public jijj()
+		public EditCommand7()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijijjjij;
+			CommandType = COMMAND_TYPE.COMMAND_7;
 		}
 	}
 
-	internal class jjii : iijj
-	{
-		public bool iiii;
-
-		public jjii()
-		{
-			jc = global::RENMETEC.iijj.iiii.iiijjjii;
-		}
-	}
-
-	internal class jjij : iijj
-	{
-		public bool iiii;
-
-		public jjij()
-		{
-			jc = global::RENMETEC.iijj.iiii.iiijjijj;
-		}
-	}
-
-	internal class jjji : iijj
-	{
-		public bool iiii;
-
-		public jjji()
-		{
-			jc = global::RENMETEC.iijj.iiii.iiijijji;
-		}
-	}
-
-	internal class jjjj : iijj
-	{
-		public bool iiii;
-
-		public jjjj()
-		{
-			jc = global::RENMETEC.iijj.iiii.iijjjjij;
-		}
-	}
-
-	internal class iiijiiii : iijj
-	{
-		public bool iiii;
-
-		public iiijiiii()
-		{
-			jc = global::RENMETEC.iijj.iiii.ijiijjjj;
-		}
-	}
-
-	internal class iiijiiij : iijj
-	{
-		public bool iiii;
-
-		public iiijiiij()
-		{
-			jc = global::RENMETEC.iijj.iiii.iijjjiji;
-		}
-	}
-
-	internal class iiijiiji : iijj
+	internal class EditCommand8 : EditCommand
 	{
 		public bool Flag;
 
-		public iiijiiji()
+		public EditCommand8()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjiiji;
+			CommandType = COMMAND_TYPE.COMMAND_8;
 		}
 	}
 
-	internal class iiijiijj : iijj
+	internal class EditCommand9 : EditCommand
 	{
-		public iiijiijj()
+		public bool Flag;
+
+		public EditCommand9()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjiiij;
+			CommandType = COMMAND_TYPE.COMMAND_9;
 		}
 	}
 
-	internal class iiijijii : iijj
+	internal class EditCommand10 : EditCommand
 	{
-		public double iiii;
-		public double iiij;
+		public bool Flag;
 
-		public iiijijii()
+		public EditCommand10()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijijjji;
+			CommandType = COMMAND_TYPE.COMMAND_10;
 		}
 	}
 
-	internal class iiijijij : iijj
+	internal class EditCommand11 : EditCommand
 	{
-		public bool iiii;
+		public bool Flag;
 
-		public iiijijij()
+		public EditCommand11()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjjiij;
+			CommandType = COMMAND_TYPE.COMMAND_11;
 		}
 	}
 
-	internal class iiijijji : iijj
+	internal class EditCommand12 : EditCommand
 	{
-		public iiijijji()
+		public bool Flag;
+
+		public EditCommand12()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijijjjj;
+			CommandType = COMMAND_TYPE.COMMAND_12;
 		}
 	}
 
-	internal class iiijijjj : iijj
+	internal class EditCommand13 : EditCommand
 	{
-		public string iiii;
-		public string iiij;
+		public bool Flag;
 
-		public iiijijjj()
+		public EditCommand13()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijijiij;
+			CommandType = COMMAND_TYPE.COMMAND_13;
 		}
 	}
 
-	internal class iiijjiii : iijj
+	internal class EditCommand14 : EditCommand
 	{
-		public bool iiij;
-		public uint ijjj;
-		public uint jiij;
-		public uint jiji;
-		public bool ijij;
-		public bool iiii;
-		public bool iijj;
-		public bool ijii;
-		public double ijji;
-		public bool iiji;
-		public uint jiii;
+		public bool Flag;
 
-		public iiijjiii()
+		public EditCommand14()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijijiijj;
+			CommandType = COMMAND_TYPE.COMMAND_14;
 		}
 	}
 
-	internal class iiijjiij : iijj
+	internal class EditCommand15 : EditCommand
 	{
-		public bool iiij;
-		public uint ijii;
-		public uint iiji;
-		public string iijj;
-		public bool iiii;
-
-		public iiijjiij()
+		public EditCommand15()
 		{
-			jc = global::RENMETEC.iijj.iiii.jjji;
+			CommandType = COMMAND_TYPE.COMMAND_15;
 		}
 	}
 
-	internal class SetBoneParams : iijj
+	internal class EditCommand16 : EditCommand
+	{
+		public double Value1;
+		public double Value2;
+
+		public EditCommand16()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_16;
+		}
+	}
+
+	internal class EditCommand17 : EditCommand
+	{
+		public bool Flag;
+
+		public EditCommand17()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_17;
+		}
+	}
+
+	internal class EditCommand18 : EditCommand
+	{
+		public EditCommand18()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_18;
+		}
+	}
+
+	internal class EditCommand21 : EditCommand
+	{
+		public string Text1;
+		public string Text2;
+
+		public EditCommand21()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_21;
+		}
+	}
+
+	internal class EditCommand22 : EditCommand
+	{
+		public bool Flag1;
+		public uint Number1;
+		public uint Number2;
+		public uint Number3;
+		public bool Flag2;
+		public bool Flag3;
+		public bool Flag4;
+		public bool Flag5;
+		public double Value;
+		public bool Flag6;
+		public uint Number4;
+
+		public EditCommand22()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_22;
+		}
+	}
+
+	internal class EditCommand23 : EditCommand
+	{
+		public bool Flag1;
+		public uint Number1;
+		public uint Number2;
+		public string Text;
+		public bool Flag2;
+
+		public EditCommand23()
+		{
+			CommandType = COMMAND_TYPE.COMMAND_23;
+		}
+	}
+
+	internal class SetBoneParams : EditCommand
 	{
 		public bool m_bIsVisibleBone;
 		public bool m_bIsXReverse;
@@ -368,11 +368,11 @@ namespace RENMETEC
 
 		public SetBoneParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iiijjiji;
+			CommandType = COMMAND_TYPE.COMMAND_27;
 		}
 	}
 
-	internal class SelectPartsTreeParams : iijj
+	internal class SelectPartsTreeParams : EditCommand
 	{
 		public string m_strName;
 		public uint m_nType;
@@ -380,25 +380,25 @@ namespace RENMETEC
 
 		public SelectPartsTreeParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjijjj;
+			CommandType = COMMAND_TYPE.COMMAND_28;
 		}
 	}
 
-	internal class ReloadAllImagesParams : iijj
+	internal class ReloadAllImagesParams : EditCommand
 	{
 		public ReloadAllImagesParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijijiii;
+			CommandType = COMMAND_TYPE.COMMAND_29;
 		}
 	}
 
-	internal class SelectMotionParams : iijj
+	internal class SelectMotionParams : EditCommand
 	{
 		public string m_strName;
 
 		public SelectMotionParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjijii;
+			CommandType = COMMAND_TYPE.COMMAND_30;
 		}
 	}
 }

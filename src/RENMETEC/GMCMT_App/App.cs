@@ -5,7 +5,7 @@ using MotionRead;
 
 namespace RENMETEC
 {
-    partial class iiii
+    partial class GMCMTInterface
     {
 		private delegate void
 			AppPrepareProgBar(int level);
@@ -13,6 +13,6 @@ namespace RENMETEC
 			AppExit();
 		// 状態関数（bu）の型
 		private delegate void
-			a();
+			StateHandler();
 	};
 }

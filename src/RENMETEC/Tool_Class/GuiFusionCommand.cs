@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace RENMETEC
 {
-    class DeleteKeyFrameParams : iijj
+    class DeleteKeyFrameParams : EditCommand
     {
         // ペイン移動
         public string m_MotionName;
@@ -16,11 +16,11 @@ namespace RENMETEC
 
         public DeleteKeyFrameParams()
         {
-            jc = global::RENMETEC.iijj.iiii.jjii;
+            CommandType = COMMAND_TYPE.COMMAND_37;
         }
     }
 
-    class iijiijji : iijj
+    class AddColorKeyFrameParams : EditCommand
     {
         // 動的 Scene グラフ クラスタのクリエイション。
         public string m_MotionName;
@@ -28,409 +28,409 @@ namespace RENMETEC
         public int m_Frame;
         public bool m_bAsFrom;
 
-        public iijiijji()
+        public AddColorKeyFrameParams()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijiiji;
+            CommandType = COMMAND_TYPE.COMMAND_38;
         }
     }
 
-    class iijiijjj : iijj
+    class EditCommand39 : EditCommand
     {
         // 動的 Scene グラフ クラスタのデリーション。
-        public iijiijjj()
+        public EditCommand39()
         {
-            jc = global::RENMETEC.iijj.iiii.iiji;
+            CommandType = COMMAND_TYPE.COMMAND_39;
         }
 
     }
 
-    class iijijiii : iijj
+    class EditCommand40 : EditCommand
     {
         // 動的 Scene グラフ クラスタのオン／オフ非表示／表示。
-        public iijijiii()
+        public EditCommand40()
         {
-            jc = global::RENMETEC.iijj.iiii.jiji;
+            CommandType = COMMAND_TYPE.COMMAND_40;
         }
     }
 
-    class iijijiij : iijj
+    class EditCommand41 : EditCommand
     {
         // 動的 Scene グラフ クラスタのオン／オフ非表示／表示  再起的。
-        public iijijiij()
+        public EditCommand41()
         {
-            jc = global::RENMETEC.iijj.iiii.iijijiji;
+            CommandType = COMMAND_TYPE.COMMAND_41;
         }
     }
 
-    class iijijiji : iijj
+    class EditCommand42 : EditCommand
     {
         // 動的 Scene グラフ クラスタのパーツモードへ切替。
-        public int iiii;
-        public iijijiji()
+        public int Number;
+        public EditCommand42()
         {
-            jc = global::RENMETEC.iijj.iiii.iiijijii;
+            CommandType = COMMAND_TYPE.COMMAND_42;
         }
     }
 
-    class iijijijj : iijj
+    class EditCommand43 : EditCommand
     {
         //動的Sceneグラフクラスタ↑
-        public int iiii;
+        public int Number;
 
-        public iijijijj()
+        public EditCommand43()
         {
-            jc = global::RENMETEC.iijj.iiii.iiijijij;
+            CommandType = COMMAND_TYPE.COMMAND_43;
         }
     }
 
-    class iijijjii : iijj
+    class EditCommand44 : EditCommand
     {
         //ビジュアルツリーのアイテムのドラッグ開始↓
-        public string iiij;
-        public string iiii;
-        public iijijjii()
+        public string Text1;
+        public string Text2;
+        public EditCommand44()
         {
-            jc = global::RENMETEC.iijj.iiii.iiijjjij;
+            CommandType = COMMAND_TYPE.COMMAND_44;
         }
     }
 
-    class iijijjij : iijj
+    class EditCommand45 : EditCommand
     {
         //ビジュアルツリーのアイテムのドラッグ終了↓
-        public string iiij;
-        public string iiii;
+        public string Text1;
+        public string Text2;
 
-        public iijijjij()
+        public EditCommand45()
         {
-            jc = global::RENMETEC.iijj.iiii.iiijjjji;
+            CommandType = COMMAND_TYPE.COMMAND_45;
         }
     }
 
-    class iijijjji : iijj
+    class EditCommand46 : EditCommand
     {
         //ビジュアルツリーのアイテムのドラッグ状態を変更↓
-        public string iijj;
-        public string iiji;
-        public bool iiii;
-        public bool iiij;
+        public string Text1;
+        public string Text2;
+        public bool Flag1;
+        public bool Flag2;
 
-        public iijijjji()
+        public EditCommand46()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjiijj;
+            CommandType = COMMAND_TYPE.COMMAND_46;
         }
     }
 
-    class iijijjjj : iijj
+    class EditCommand47 : EditCommand
     {
-        public iijijjjj()
+        public EditCommand47()
         {
-            jc = global::RENMETEC.iijj.iiii.jiij;
+            CommandType = COMMAND_TYPE.COMMAND_47;
         }
     }
 
-    class iijjiiii : iijj
+    class EditCommand48 : EditCommand
     {
-        public bool iiij;
-        public int jiii;
-        public int ijij;
-        public float ijjj;
-        public int ijji;
-        public bool iiii;
-        public bool iijj;
-        public string ijii;
-        public bool iiji;
-        public iijjiiii()
+        public bool Flag1;
+        public int Number1;
+        public int Number2;
+        public float Value;
+        public int Number3;
+        public bool Flag2;
+        public bool Flag3;
+        public string Text;
+        public bool Flag4;
+        public EditCommand48()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjj;
+            CommandType = COMMAND_TYPE.COMMAND_48;
         }
     }
 
-    class iijjiiij : iijj
+    class EditCommand49 : EditCommand
     {
         // アニメーション停止コマンド。
-        public bool iiii;
-        public uint iiji;
-        public uint iiij;
-        public iijjiiij()
+        public bool Flag;
+        public uint Number1;
+        public uint Number2;
+        public EditCommand49()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjjiii;
+            CommandType = COMMAND_TYPE.COMMAND_49;
         }
     }
 
-    class iijjiiji : iijj
+    class EditCommand50 : EditCommand
     {
-        public string iiii;
-        public iijjiiji()
+        public string Text;
+        public EditCommand50()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjjijj;
+            CommandType = COMMAND_TYPE.COMMAND_50;
         }
     }
 
-    class iijjiijj : iijj
+    class EditCommand51 : EditCommand
     {
         // 再生ボタン。
-        public SELECT_OBJECT_INFO iiii;
-        public iijjiijj()
+        public SELECT_OBJECT_INFO ObjectInfo;
+        public EditCommand51()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijjij;
+            CommandType = COMMAND_TYPE.COMMAND_51;
         }
     }
 
-    class iijjijii : iijj
+    class EditCommand52 : EditCommand
     {
         // 選択モデル。
-        public SELECT_OBJECT_INFO iiii;
-        public iijjijii()
+        public SELECT_OBJECT_INFO ObjectInfo;
+        public EditCommand52()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijjii;
+            CommandType = COMMAND_TYPE.COMMAND_52;
         }
     }
 
-    class iijjijij : iijj
+    class EditCommand53 : EditCommand
     {
-        public bool iiii;
-        public bool ijii;
-        public bool ijij;
-        public float ijji;
-        public bool iiij;
-        public bool iiji;
-        public bool iijj;
+        public bool Flag1;
+        public bool Flag2;
+        public bool Flag3;
+        public float Value;
+        public bool Flag4;
+        public bool Flag5;
+        public bool Flag6;
 
-        public iijjijij()
+        public EditCommand53()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiiiji;
+            CommandType = COMMAND_TYPE.COMMAND_53;
         }
     }
 
-    class iijjijji : iijj
+    class EditCommand54 : EditCommand
     {
-        public string iiii;
-        public iijjijji()
+        public string Text;
+        public EditCommand54()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiiiij;
+            CommandType = COMMAND_TYPE.COMMAND_54;
         }
     }
 
-    class iijjijjj : iijj
+    class EditCommand55 : EditCommand
     {
-        public uint iiij;
-        public uint iiii;
-        public iijjijjj()
+        public uint Number1;
+        public uint Number2;
+        public EditCommand55()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiiiii;
+            CommandType = COMMAND_TYPE.COMMAND_55;
         }
     }
 
-    class iijjjiii : iijj
+    class EditCommand56 : EditCommand
     {
-        public iijjjiii()
+        public EditCommand56()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijiji;
+            CommandType = COMMAND_TYPE.COMMAND_56;
         }
     }
 
-    class iijjjiij : iijj
+    class EditCommand57 : EditCommand
     {
-        public string iiii;
-        public iijjjiij()
+        public string Text;
+        public EditCommand57()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijiij;
+            CommandType = COMMAND_TYPE.COMMAND_57;
         }
     }
 
-    class iijjjiji : iijj
+    class EditCommand58 : EditCommand
     {
-        public SELECT_BONE_INFO iiii;
+        public SELECT_BONE_INFO BoneInfo;
 
-        public iijjjiji()
+        public EditCommand58()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiijji;
+            CommandType = COMMAND_TYPE.COMMAND_58;
         }
     }
 
-    class iijjjijj : iijj
+    class EditCommand59 : EditCommand
     {
-        public SELECT_BONE_INFO iiii;
+        public SELECT_BONE_INFO BoneInfo;
 
-        public iijjjijj()
+        public EditCommand59()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiijii;
+            CommandType = COMMAND_TYPE.COMMAND_59;
         }
     }
 
-    class iijjjjii : iijj
+    class EditCommand60 : EditCommand
     {
-        public SELECT_BONE_INFO iiii;
+        public SELECT_BONE_INFO BoneInfo;
 
-        public iijjjjii()
+        public EditCommand60()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiijij;
+            CommandType = COMMAND_TYPE.COMMAND_60;
         }
     }
 
-    class iijjjjij : iijj
+    class EditCommand61 : EditCommand
     {
-        public SELECT_IMAGE_INFO iiii;
+        public SELECT_IMAGE_INFO ImageInfo;
 
         //選択イメージ。
-        public iijjjjij()
+        public EditCommand61()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijiii;
+            CommandType = COMMAND_TYPE.COMMAND_61;
         }
     }
 
-    class iijjjjji : iijj
+    class EditCommand62 : EditCommand
     {
-        public SELECT_COLLISION_INFO iiii;
+        public SELECT_COLLISION_INFO CollisionInfo;
 
         //選択あたり判定。
-        public iijjjjji()
+        public EditCommand62()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiijjj;
+            CommandType = COMMAND_TYPE.COMMAND_62;
         }
     }
 
-    class iijjjjjj : iijj
+    class EditCommand63 : EditCommand
     {
         //再起見え/見えない。
-        public PARTS_TREE_TOOL_BUTTON_TYPE iiii;
+        public PARTS_TREE_TOOL_BUTTON_TYPE ButtonType;
 
-        public iijjjjjj()
+        public EditCommand63()
         {
-            jc = global::RENMETEC.iijj.iiii.iiijjjjj;
+            CommandType = COMMAND_TYPE.COMMAND_63;
         }
     }
 
-    class ijiiiiii : iijj
+    class EditCommand64 : EditCommand
     {
         //対称性。
-        public bool iiii;
-        public string iiij;
-        public ijiiiiii()
+        public bool Flag;
+        public string Text;
+        public EditCommand64()
         {
-            jc = global::RENMETEC.iijj.iiii.ijii;
+            CommandType = COMMAND_TYPE.COMMAND_64;
         }
     }
 
-    class ijiiiiij : iijj
+    class EditCommand65 : EditCommand
     {
-        public bool iiii;
-        public ijiiiiij()
+        public bool Flag;
+        public EditCommand65()
         {
-            jc = global::RENMETEC.iijj.iiii.iijijijj;
+            CommandType = COMMAND_TYPE.COMMAND_65;
         }
     }
 
-    class ijiiiiji : iijj
+    class EditCommand66 : EditCommand
     {
-        public ijiiiiji()
+        public EditCommand66()
         {
-            jc = global::RENMETEC.iijj.iiii.ijij;
+            CommandType = COMMAND_TYPE.COMMAND_66;
         }
     }
 
-    class ijiiiijj : iijj
+    class EditCommand67 : EditCommand
     {
-        public bool iiii;
-        public ijiiiijj()
+        public bool Flag;
+        public EditCommand67()
         {
-            jc = global::RENMETEC.iijj.iiii.iiii;
+            CommandType = COMMAND_TYPE.COMMAND_67;
         }
     }
 
-    class ijiiijii : iijj
+    class EditCommand68 : EditCommand
     {
         // プロパティ変更。
-        public bool iiii;
-        public bool iiij;
-        public string iijj;
-        public string iiji;
-        public ijiiijii()
+        public bool Flag1;
+        public bool Flag2;
+        public string Text1;
+        public string Text2;
+        public EditCommand68()
         {
-            jc = global::RENMETEC.iijj.iiii.jijj;
+            CommandType = COMMAND_TYPE.COMMAND_68;
         }
     }
 
-    class ijiiijij : iijj
+    class EditCommand69 : EditCommand
     {
-        public uint iiii;
-        public ijiiijij()
+        public uint Number;
+        public EditCommand69()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjjjji;
+            CommandType = COMMAND_TYPE.COMMAND_69;
         }
     }
 
-    class ijiiijji : iijj
+    class EditCommand70 : EditCommand
     {
-        public uint iiii;
-        public uint iiij;
-        public string iiji;
+        public uint Number1;
+        public uint Number2;
+        public string Text;
 
         //ボーンアタッチメントイメージ変更。
-        public ijiiijji()
+        public EditCommand70()
         {
-            jc = global::RENMETEC.iijj.iiii.iiij;
+            CommandType = COMMAND_TYPE.COMMAND_70;
         }
     }
 
-    class ijiiijjj : iijj
+    class EditCommand71 : EditCommand
     {
-        public bool iiii;
+        public bool Flag;
         //例外エラー。
-        public ijiiijjj()
+        public EditCommand71()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijijj;
+            CommandType = COMMAND_TYPE.COMMAND_71;
         }
     }
 
-    class ijiijiii : iijj
+    class EditCommand72 : EditCommand
     {
-        public bool iiii;
-        public ijiijiii()
+        public bool Flag;
+        public EditCommand72()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiijjji;
+            CommandType = COMMAND_TYPE.COMMAND_72;
         }
     }
 
-    class ijiijiij : iijj
+    class EditCommand73 : EditCommand
     {
         // ボーンサイズの操作。
-        public float iiii;
-        public ijiijiij()
+        public float Value;
+        public EditCommand73()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijiiij;
+            CommandType = COMMAND_TYPE.COMMAND_73;
         }
     }
 
-    class ijiijiji : iijj
+    class EditCommand74 : EditCommand
     {
-        public ijiijiji()
+        public EditCommand74()
         {
-            jc = global::RENMETEC.iijj.iiii.jjjj;
+            CommandType = COMMAND_TYPE.COMMAND_74;
         }
     }
 
-    class ijiijijj : iijj
+    class EditCommand75 : EditCommand
     {
-        public ijiijijj()
+        public EditCommand75()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiiijj;
+            CommandType = COMMAND_TYPE.COMMAND_75;
         }
     }
 
-    class ijiijjii : iijj
+    class EditCommand76 : EditCommand
     {
-        public ijiijjii()
+        public EditCommand76()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiijij;
+            CommandType = COMMAND_TYPE.COMMAND_76;
         }
     }
 
-    class ijiijjij : iijj
+    class EditCommand77 : EditCommand
     {
-        public ijiijjij()
+        public EditCommand77()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiijii;
+            CommandType = COMMAND_TYPE.COMMAND_77;
         }
     }
 
@@ -456,291 +456,291 @@ namespace RENMETEC
         public uint IPFrame;
     }
 
-    class ijiijjji : iijj
+    class EditCommand78 : EditCommand
     {
         // モデルカスタムキャラセットキーフレームキスト。
-        public List<COMBO_MOTION> iiii;
-        public string iiij;
-        public ijiijjji()
+        public List<COMBO_MOTION> Motions;
+        public string Text;
+        public EditCommand78()
         {
-            jc = global::RENMETEC.iijj.iiii.ijiiiijj;
+            CommandType = COMMAND_TYPE.COMMAND_78;
         }
     }
 
-    class ijiijjjj : iijj
+    class EditCommand79 : EditCommand
     {
         // モデルカスタムアタッチメントイメージクラスタのチェンジ。
-        public List<string> iiij;
-        public List<string> iiii;
-        public string iiji;
+        public List<string> List1;
+        public List<string> List2;
+        public string Text;
 
-        public ijiijjjj()
+        public EditCommand79()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjjjii;
+            CommandType = COMMAND_TYPE.COMMAND_79;
         }
     }
 
-    class ijijiiii : iijj
+    class EditCommand19 : EditCommand
     {
         // モデルカスタムウェアクラスタのチェンジ。
-        public List<string> iiij;
-        public List<string> iiii;
-        public string iiji;
-        public ijijiiii()
+        public List<string> List1;
+        public List<string> List2;
+        public string Text;
+        public EditCommand19()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijiiii;
+            CommandType = COMMAND_TYPE.COMMAND_19;
         }
     }
 
-    class ijijiiij : iijj
+    class EditCommand20 : EditCommand
     {
         // モデルカスタムスキンエフェクトテクスターのチェンジ。
-        public string iiij;
-        public string iiii;
-        public ijijiiij()
+        public string Text1;
+        public string Text2;
+        public EditCommand20()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiijji;
+            CommandType = COMMAND_TYPE.COMMAND_20;
         }
     }
 
-    class ijijiiji : iijj
+    class EditCommand34 : EditCommand
     {
         // モデルカスタムスキンカラーテクスターのチェンジ。
-        public string iiii;
-        public ijijiiji()
+        public string Text;
+        public EditCommand34()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiiijj;
+            CommandType = COMMAND_TYPE.COMMAND_34;
         }
     }
 
-    class ijijjijj : iijj
+    class EditCommand88 : EditCommand
     {
         //共通容量チェンジ。
-        public uint iiij;
-        public object iiii;
-        public ijijjijj()
+        public uint Number;
+        public object Value;
+        public EditCommand88()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiijjj;
+            CommandType = COMMAND_TYPE.COMMAND_88;
         }
     }
 
-    class ijijjjii : iijj
+    class EditCommand89 : EditCommand
     {
         // メモリイクスプローラーモデルリロード。
-        public int iiii;
-        public ijijjjii()
+        public int Number;
+        public EditCommand89()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiijji;
+            CommandType = COMMAND_TYPE.COMMAND_89;
         }
     }
 
-    class ijijijii : iijj
+    class EditCommand81 : EditCommand
     {
         // メモリイクスプローラーモデルリロード。
-        public ijijijii()
+        public EditCommand81()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiijij;
+            CommandType = COMMAND_TYPE.COMMAND_81;
         }
     }
 
-    class ijijijij : iijj
+    class EditCommand82 : EditCommand
     {
-        public uint iiii;
-        public uint iiij;
-        public uint iiji;
-        public uint iijj;
+        public uint Number1;
+        public uint Number2;
+        public uint Number3;
+        public uint Number4;
 
         //マイクロソフトゲームモードチェンジ。
-        public ijijijij()
+        public EditCommand82()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiiiji;
+            CommandType = COMMAND_TYPE.COMMAND_82;
         }
     }
 
-    class ijijjiii : iijj
+    class EditCommand85 : EditCommand
     {
-        public ijijjiii()
+        public EditCommand85()
         {
-            jc = global::RENMETEC.iijj.iiii.iijijjij;
+            CommandType = COMMAND_TYPE.COMMAND_85;
         }
     }
 
-    class ijijjiij : iijj
+    class EditCommand86 : EditCommand
     {
         // オプション再起キーフレームアニメーション自動リピート。
-        public ijijjiij()
+        public EditCommand86()
         {
-            jc = global::RENMETEC.iijj.iiii.iijijjii;
+            CommandType = COMMAND_TYPE.COMMAND_86;
         }
     }
 
-    class ijijijji : iijj
+    class EditCommand83 : EditCommand
     {
         // キーフレームアニメーションネームチェンジ。
-        public string iiii;
-        public ijijijji()
+        public string Text;
+        public EditCommand83()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiiiij;
+            CommandType = COMMAND_TYPE.COMMAND_83;
         }
     }
 
-    class ijijijjj : iijj
+    class EditCommand84 : EditCommand
     {
         // ボーンアタッチメントイメージクラスタのチェンジ。
-        public List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiij;
-        public List<string> iiii;
-        public ijijijjj()
+        public List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> List1;
+        public List<string> List2;
+        public EditCommand84()
         {
-            jc = global::RENMETEC.iijj.iiii.ijjiiiii;
+            CommandType = COMMAND_TYPE.COMMAND_84;
         }
     }
 
-    class ijijjjij : iijj
+    class EditCommand90 : EditCommand
     {
-        public string iiii;
-        public ijijjjij()
+        public string Text;
+        public EditCommand90()
         {
-            jc = global::RENMETEC.iijj.iiii.iijjjjjj;
+            CommandType = COMMAND_TYPE.COMMAND_90;
         }
     }
 
-    class ijijjjji : iijj
+    class EditCommand91 : EditCommand
     {
-        public uint ijij;
-        public uint ijji;
-        public bool iiij;
-        public bool iijj;
-        public bool ijii;
-        public bool iiii;
-        public bool iiji;
-        public ijijjjji()
+        public uint Number1;
+        public uint Number2;
+        public bool Flag1;
+        public bool Flag2;
+        public bool Flag3;
+        public bool Flag4;
+        public bool Flag5;
+        public EditCommand91()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiiiii;
+            CommandType = COMMAND_TYPE.COMMAND_91;
         }
     }
 
-    class ijijjjjj : iijj
+    class EditCommand92 : EditCommand
     {
-        public uint ijji;
-        public uint ijjj;
-        public uint ijii;
-        public uint ijij;
-        public bool iiji;
-        public bool iiij;
-        public bool iijj;
-        public bool iiii;
+        public uint Number1;
+        public uint Number2;
+        public uint Number3;
+        public uint Number4;
+        public bool Flag1;
+        public bool Flag2;
+        public bool Flag3;
+        public bool Flag4;
         //キーフレームアニメーションコマンド。
-        public ijijjjjj()
+        public EditCommand92()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiiiij;
+            CommandType = COMMAND_TYPE.COMMAND_92;
         }
     }
 
-    class ijjiiiii : iijj
+    class EditCommand93 : EditCommand
     {
         //キーフレームアニメーションフレームセット。
-        public float iiii;
-        public ijjiiiii()
+        public float Value;
+        public EditCommand93()
         {
-            jc = global::RENMETEC.iijj.iiii.iijiiiji;
+            CommandType = COMMAND_TYPE.COMMAND_93;
         }
     }
 
-    class ijjiiiij : iijj
+    class EditCommand94 : EditCommand
     {
-        public uint ijij;
-        public uint ijji;
-        public bool iiij;
-        public bool iijj;
-        public bool iiji;
-        public bool ijii;
-        public bool iiii;
-        public ijjiiiij()
+        public uint Number1;
+        public uint Number2;
+        public bool Flag1;
+        public bool Flag2;
+        public bool Flag3;
+        public bool Flag4;
+        public bool Flag5;
+        public EditCommand94()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijijjj;
+            CommandType = COMMAND_TYPE.COMMAND_94;
         }
     }
 
-    class ijjiiiji : iijj
+    class EditCommand95 : EditCommand
     {
         // 像フレーム再生ボタン。
-        public ijjiiiji()
+        public EditCommand95()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijjijj;
+            CommandType = COMMAND_TYPE.COMMAND_95;
         }
     }
 
-    class ijjiiijj : iijj
+    class EditCommand96 : EditCommand
     {
         //モーフィングイメージフレームカットカット。
-        public uint ijji;
-        public uint ijjj;
-        public uint ijii;
-        public uint ijij;
-        public bool iiji;
-        public bool iiij;
-        public bool iijj;
-        public bool iiii;
-        public ijjiiijj()
+        public uint Number1;
+        public uint Number2;
+        public uint Number3;
+        public uint Number4;
+        public bool Flag1;
+        public bool Flag2;
+        public bool Flag3;
+        public bool Flag4;
+        public EditCommand96()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijjiii;
+            CommandType = COMMAND_TYPE.COMMAND_96;
         }
     }
 
-    class ijjiijii : iijj
+    class EditCommand97 : EditCommand
     {
         // モーフィングイメージ透明度，ボーンウエイト係数変化値操作。
-        public float iijj;
-        public System.Windows.Point iiji;
-        public bool iiij;
-        public bool iiii;
-        public ijjiijii()
+        public float Value;
+        public System.Windows.Point Position;
+        public bool Flag1;
+        public bool Flag2;
+        public EditCommand97()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijjiji;
+            CommandType = COMMAND_TYPE.COMMAND_97;
         }
     }
 
-    class ijjiijij : iijj
+    class EditCommand98 : EditCommand
     {
-        public uint iiii;
-        public ijjiijij()
+        public uint Number;
+        public EditCommand98()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijijji;
+            CommandType = COMMAND_TYPE.COMMAND_98;
         }
     }
 
-    class ijjiijji : iijj
+    class EditCommand99 : EditCommand
     {
-        public bool iiii;
-        public ijjiijji()
+        public bool Flag;
+        public EditCommand99()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijjjii;
+            CommandType = COMMAND_TYPE.COMMAND_99;
         }
     }
 
-    class ijji : iijj
+    class EditCommand4 : EditCommand
     {
-        public ijji()
+        public EditCommand4()
         {
-            jc = global::RENMETEC.iijj.iiii.jjij;
+            CommandType = COMMAND_TYPE.COMMAND_4;
         }
     }
 
-    class ijjijiii : iijj
+    class EditCommand103 : EditCommand
     {
         // タイムテーブルからマウスが出た
-        public ijjijiii()
+        public EditCommand103()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijjiij;
+            CommandType = COMMAND_TYPE.COMMAND_103;
         }
     }
 
-    class ijjijiij : iijj
+    class EditCommand35 : EditCommand
     {
         // タイムテーブルの編集モードボタン
-        public ijjijiij()
+        public EditCommand35()
         {
-            jc = global::RENMETEC.iijj.iiii.ijijijii;
+            CommandType = COMMAND_TYPE.COMMAND_35;
         }
     }
 }

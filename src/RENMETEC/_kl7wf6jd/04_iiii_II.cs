@@ -9,7 +9,7 @@ using GMCMTI;
 
 namespace RENMETEC
 {
-	partial class iiii
+	partial class GMCMTInterface
 	{
 		private void jjijijij()
 		{
@@ -92,7 +92,7 @@ namespace RENMETEC
 			this.jjjijjjj( "", "" );
 
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void jjjijjii()
@@ -348,12 +348,12 @@ namespace RENMETEC
 		private void iijjijjj()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjijjii l_arg = this.cj;
+			CommandHolder3 l_arg = this.m_CommandHolder3;
 			app.Send__AllWindowLock( true, true, true, false );
 			bool errorDetected = false;
 			string errorDescripption = "";
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.iiij, ref spriteList );
+			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
 			if ( spriteList.Count <= 0 )
 			{
 				errorDetected = true;
@@ -377,7 +377,7 @@ namespace RENMETEC
 				uint height = 0;
 				this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
 				app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
-				if ( this.bi.NewProject( l_arg.com.iiij, l_arg.com.iiii ) == 0 )
+				if ( this.bi.NewProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
 				{
 					errorDetected = true;
 					this.bi.GetLastError( ref errorDescripption );
@@ -407,15 +407,15 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog( "ファイルオープンエラー", errorDescripption );
 			}
-			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.iiij;  // 最終使用パスをメインウィンドウに告示
+			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void iijjjiij()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjijjij l_arg = this.ck;
+			CommandHolder4 l_arg = this.m_CommandHolder4;
 			app.Send__AllWindowLock( true, true, true, false );
 			
 			// プロジェクト閉じる
@@ -426,7 +426,7 @@ namespace RENMETEC
 			bool errorDetected = false;
 			string errorDescripption = "";
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.iiij, ref spriteList );
+			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
 			if ( spriteList.Count <= 0 )
 			{
 				errorDetected = true;
@@ -450,7 +450,7 @@ namespace RENMETEC
 				uint height = 0;
 				this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
 				app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
-				if ( this.bi.OpenProject( l_arg.com.iiij, l_arg.com.iiii ) == 0 )
+				if ( this.bi.OpenProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
 				{
 					errorDetected = true;
 					this.bi.GetLastError( ref errorDescripption );
@@ -502,9 +502,9 @@ namespace RENMETEC
 				this.iiijiijj();
 				this.bi.CleanupProject();
 			}
-			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.iiij;  // 最終使用パスをメインウィンドウに告示
+			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private bool CheckParentElement( PARTS_TREE_PARAMS_ELEMENT element, string targetName, PARTS_TREE_PARAMS_ELEMENT me )
@@ -550,11 +550,11 @@ namespace RENMETEC
 		private void jijjjjii()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjijjji l_arg = this.cl;
+			CommandHolder5 l_arg = this.m_CommandHolder5;
 			app.Send__AllWindowLock( true, true, true, false );
 			bool errorDetected = false;
 			string errorDescripption = "";
-			if ( this.bi.SaveProject( l_arg.com.iijj, l_arg.com.iiji, false, l_arg.com.iiij ) == 0 )
+			if ( this.bi.SaveProject( l_arg.com.Text1, l_arg.com.Text2, false, l_arg.com.Flag2 ) == 0 )
 			{
 				errorDetected = true;
 				this.bi.GetLastError( ref errorDescripption );
@@ -564,16 +564,16 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog( "保存中のエラー", errorDescripption );
 			}
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void jjijjjjj()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjijjjj l_arg = this.cm;
+			CommandHolder6 l_arg = this.m_CommandHolder6;
 			app.Send__AllWindowLock( true, true, false, false );
-			this.bi.SPPCurrentSpriteAnimationSetting( l_arg.com.iiij, l_arg.com.ijjj, l_arg.com.jiij, l_arg.com.jiji, l_arg.com.ijij, l_arg.com.iiii, l_arg.com.iijj,
-				l_arg.com.ijii, l_arg.com.ijji, l_arg.com.iiji, l_arg.com.jiii );
+			this.bi.SPPCurrentSpriteAnimationSetting( l_arg.com.Flag1, l_arg.com.Number1, l_arg.com.Number2, l_arg.com.Number3, l_arg.com.Flag2, l_arg.com.Flag3, l_arg.com.Flag4,
+				l_arg.com.Flag5, l_arg.com.Value, l_arg.com.Flag6, l_arg.com.Number4 );
 			uint wantSpriteCutWidth = 0;
 			uint wantSpriteCutHeight = 0;
 			bool sppLoop = false;
@@ -593,17 +593,17 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 		
 		private void iiijiiji()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjjiiii l_arg = this.cn;
+			CommandHolder7 l_arg = this.m_CommandHolder7;
 			app.Send__AllWindowLock( true, true, false, false );
 			uint wantSpriteCutWidth = 0;
 			uint wantSpriteCutHeight = 0;
-			this.bi.ChangeSSPSelection( l_arg.com.iiii, ref wantSpriteCutWidth, ref wantSpriteCutHeight );
+			this.bi.ChangeSSPSelection( l_arg.com.Text, ref wantSpriteCutWidth, ref wantSpriteCutHeight );
 			bool sppLoop = false;
 			uint sppInFrame = 0;
 			uint sppOutFrame = 0;
@@ -621,17 +621,17 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void jjjiiiii()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
-			ijjjiiij l_arg = this.co;
+			CommandHolder8 l_arg = this.m_CommandHolder8;
 			app.Send__AllWindowLock( true, true, false, false );
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.iiii, ref spriteList );
-			string selectionName = l_arg.com.iiij;
+			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
+			string selectionName = l_arg.com.Text2;
 			if ( selectionName == "" && spriteList.Count > 0 )
 			{
 				selectionName = spriteList[ 0 ];
@@ -647,7 +647,7 @@ namespace RENMETEC
 			this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
 			app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new a( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
 		}
 		
 		private void cr()
@@ -671,50 +671,50 @@ namespace RENMETEC
 			return string.Compare( x.PartsName, y.PartsName );
 		}
 
-		private sealed class d
+		private sealed class DefinitionNameError_Closure
 		{
 			// Methods
-			public void iiii()
+			public void refreshPartsDefinition_DialogueCall()
 			{
 				string errorDescripption = @"内部的な問題で定義名が変更できませんでした、他の名前を見当して下さい。";
 				string errorTitle = @"定義名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.cs.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 
 			// Fields
-			public App cs;
+			public App app;
 		}
 
-		private sealed class f
+		private sealed class MotionNameError_Closure
 		{
-			public void iiii()
+			public void MotionNameExchange_DialogueCall()
 			{
 				string errorDescripption = @"名前が重複しています";
 				string errorTitle = @"モーション名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.hv.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 			
 			// Fields
-			public App hv;
+			public App app;
 		}
 
-		private sealed class g
+		private sealed class PartsNameError_Closure
 		{
-			public void iiii()
+			public void refreshPartsName_DialogueCall()
 			{
 				string errorDescripption = @"名前が重複しています";
 				string errorTitle = @"パーツ名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.hw.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
-			public void iiij()
+			public void refreshPartsName_DialogueCall2()
 			{
 				string errorDescripption = "内部処理上、他のパーツ名と重複と見なされるパーツ名（同一ハッシュの生成）が指定されました。別の名前を指定して下さい。";
 				string errorTitle = "パーツ名変更エラー";
-				System.Windows.Forms.MessageBox.Show( this.hw.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				System.Windows.Forms.MessageBox.Show( this.app.refMainWindow, errorDescripption, errorTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
 			}
 
 			// Fields
-			public App hw;
+			public App app;
 		}
 
 		private sealed class CopyPartsError_Closure
@@ -752,8 +752,8 @@ namespace RENMETEC
 		private sealed class MotionEvent_Closure
 		{
 			// Fields
-			public iiii owner;
-			public ijjiijjj args;
+			public GMCMTInterface owner;
+			public EditCommand102 args;
 		}
 
 		private sealed class MotionEventUpdate_Closure
@@ -771,7 +771,7 @@ namespace RENMETEC
 					dialog.ShowDialog();
 					if ( dialog.DialogResult == true )
 					{
-						this.motionEvent.owner.bi.SetCurrentMotionEvent( this.motionEvent.args.iiji, this.motionEvent.args.iiij, dialog.StringInputText.Text );
+						this.motionEvent.owner.bi.SetCurrentMotionEvent( this.motionEvent.args.Text, this.motionEvent.args.Number, dialog.StringInputText.Text );
 					}
 				}
 			}
@@ -839,7 +839,7 @@ namespace RENMETEC
 						loopEnd = 1;
 					}
 					// DLL呼び出し
-					this.motionEvent.owner.bi.AddCurrentMotionMultiEvents( this.motionEvent.args.iiji, this.motionEvent.args.iiij, eventName, frameCount,
+					this.motionEvent.owner.bi.AddCurrentMotionMultiEvents( this.motionEvent.args.Text, this.motionEvent.args.Number, eventName, frameCount,
 						loopPeriod, fillFrame, loopBegin, loopEnd );
 				}
 			}

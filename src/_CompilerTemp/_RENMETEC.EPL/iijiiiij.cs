@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class SelectMotionPartsParams : iijj
+	internal class SelectMotionPartsParams : EditCommand
 	{
 		public string m_strName;
 
 		public SelectMotionPartsParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjijji;
+			CommandType = COMMAND_TYPE.COMMAND_31;
 		}
 	}
 }

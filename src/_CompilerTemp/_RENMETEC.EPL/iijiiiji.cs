@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class SelectMotionFrameParams : iijj
+	internal class SelectMotionFrameParams : EditCommand
 	{
 		public int m_nFrame;
 
 		public SelectMotionFrameParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijjijij;
+			CommandType = COMMAND_TYPE.COMMAND_32;
 		}
 	}
 }

@@ -1,12 +1,12 @@
 namespace RENMETEC
 {
-	internal class UpdateTimeTableFrameParams : iijj
+	internal class UpdateTimeTableFrameParams : EditCommand
 	{
 		public UpdateTimeTableParams m_Info;
 
 		public UpdateTimeTableFrameParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.ijijjjji;
+			CommandType = COMMAND_TYPE.COMMAND_33;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 namespace RENMETEC
 {
-	internal class AddKeyFrameParams : iijj
+	internal class AddKeyFrameParams : EditCommand
 	{
 		public string m_MotionName;
 		public string m_PartsName;
@@ -8,7 +8,7 @@ namespace RENMETEC
 
 		public AddKeyFrameParams()
 		{
-			jc = global::RENMETEC.iijj.iiii.iijj;
+			CommandType = COMMAND_TYPE.COMMAND_36;
 		}
 	}
 }

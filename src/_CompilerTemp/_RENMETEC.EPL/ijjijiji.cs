@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijiji
+	internal class CommandHolder1
 	{
-		private iijjiiii m;
+		private EditCommand48 m;
 
-		public iijjiiii com
+		public EditCommand48 com
 		{
 			get { return m; }
 			set { m = value; }

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijijj
+	internal class CommandHolder2
 	{
-		private iijjjiii m;
+		private EditCommand56 m;
 
-		public iijjjiii com
+		public EditCommand56 com
 		{
 			get { return m; }
 			set { m = value; }

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijjii
+	internal class CommandHolder3
 	{
-		private iijijjii m;
+		private EditCommand44 m;
 
-		public iijijjii com
+		public EditCommand44 com
 		{
 			get { return m; }
 			set { m = value; }

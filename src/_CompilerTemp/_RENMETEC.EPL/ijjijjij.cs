@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijjij
+	internal class CommandHolder4
 	{
-		private iijijjij m;
+		private EditCommand45 m;
 
-		public iijijjij com
+		public EditCommand45 com
 		{
 			get { return m; }
 			set { m = value; }

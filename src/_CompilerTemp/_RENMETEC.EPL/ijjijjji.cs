@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijjji
+	internal class CommandHolder5
 	{
-		private iijijjji m;
+		private EditCommand46 m;
 
-		public iijijjji com
+		public EditCommand46 com
 		{
 			get { return m; }
 			set { m = value; }

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjijjjj
+	internal class CommandHolder6
 	{
-		private iiijjiii m;
+		private EditCommand22 m;
 
-		public iiijjiii com
+		public EditCommand22 com
 		{
 			get { return m; }
 			set { m = value; }

@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjjiiii
+	internal class CommandHolder7
 	{
-		private jiji m;
+		private EditCommand6 m;
 
-		public jiji com
+		public EditCommand6 com
 		{
 			get { return m; }
 			set { m = value; }

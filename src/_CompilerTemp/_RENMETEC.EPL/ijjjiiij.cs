@@ -1,10 +1,10 @@
 namespace RENMETEC
 {
-	internal class ijjjiiij
+	internal class CommandHolder8
 	{
-		private iiijijjj m;
+		private EditCommand21 m;
 
-		public iiijijjj com
+		public EditCommand21 com
 		{
 			get { return m; }
 			set { m = value; }

@@ -37,7 +37,7 @@ namespace RENMETEC
         private bool b_detected_ignore_temporary_shortcut_key = false;
 
         // アプリケーション本体
-        private iiii dd;
+        private GMCMTInterface dd;
 
         // メインウィンドウ
         public MainWindow refMainWindow = null;

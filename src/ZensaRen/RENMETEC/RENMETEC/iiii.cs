@@ -15,7 +15,7 @@ namespace RENMETEC
 	// 現在は、描画系、リソース開放系の命令でユーザーインタフェースが
 	// マルチスレッド処理になるのを防いでいます。
 	//**********************************************************************
-	partial class iiii
+	partial class GMCMTInterface
 	{
 		#region ユーザーインターフェース操作クラスが直呼してくる関数
 		/// <summary>
@@ -24,17 +24,17 @@ namespace RENMETEC
 		public void jiiijjjj ( SELECT_IMAGE_INFO imageInfo )
 		{
 			lock ( bn ) {
-				iijjjjij request = new iijjjjij( );
-				request.iiii = imageInfo;
+				EditCommand61 request = new EditCommand61( );
+				request.ImageInfo = imageInfo;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjijiiji ( iijjjjij request )
+		public void jjijiiji ( EditCommand61 request )
 		{
-			SELECT_IMAGE_INFO imageInfo = request.iiii;
+			SELECT_IMAGE_INFO imageInfo = request.ImageInfo;
 			App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 			app.Send__AllWindowLock ( true , true , false , false );
 
@@ -61,17 +61,17 @@ namespace RENMETEC
 		public void jiiijjji ( SELECT_COLLISION_INFO collisionInfo )
 		{
 			lock ( bn ) {
-				iijjjjji request = new iijjjjji( );
-				request.iiii = collisionInfo;
+				EditCommand62 request = new EditCommand62( );
+				request.CollisionInfo = collisionInfo;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjijiiij ( iijjjjji request )
+		public void jjijiiij ( EditCommand62 request )
 		{
-			SELECT_COLLISION_INFO collisionInfo = request.iiii;
+			SELECT_COLLISION_INFO collisionInfo = request.CollisionInfo;
 			App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 			app.Send__AllWindowLock ( true , true , false , false );
 
@@ -98,15 +98,15 @@ namespace RENMETEC
 		public void ijjijijj ( PARTS_TREE_TOOL_BUTTON_TYPE buttonType )
 		{
 			lock ( bn ) {
-				iijjjjjj request = new iijjjjjj( );
-				request.iiii = buttonType;
+				EditCommand63 request = new EditCommand63( );
+				request.ButtonType = buttonType;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijijjii ( iijjjjjj request )
+		public void jijijjii ( EditCommand63 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -116,7 +116,7 @@ namespace RENMETEC
 			app.Send__AllWindowLock ( true , true , false , false );
 
 
-			bi.PT_ToolButton ( ( uint ) request.iiii );
+			bi.PT_ToolButton ( ( uint ) request.ButtonType );
 
 			app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -128,16 +128,16 @@ namespace RENMETEC
 		public void ijiijjjj ( bool flag , String partsName)
 		{
 			lock ( bn ) {
-				ijiiiiii request = new ijiiiiii();
-				request.iiii = flag;
-				request.iiij = partsName;
+				EditCommand64 request = new EditCommand64();
+				request.Flag = flag;
+				request.Text = partsName;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jiji ( ijiiiiii request )
+		public void jiji ( EditCommand64 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -146,9 +146,9 @@ namespace RENMETEC
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
-				String partsName = request.iiij;
+				String partsName = request.Text;
 
-				bi.AddParts ( ref partsName , request.iiii );
+				bi.AddParts ( ref partsName , request.Flag );
 				bi.SelectMotionParts ( partsName );
 
 				jjjijjjj ( "" , "" );
@@ -165,15 +165,15 @@ namespace RENMETEC
 		public void ijjjiiij ( bool flag )
 		{
 			lock ( bn ) {
-				ijiiiiij request = new ijiiiiij( );
-				request.iiii = flag;
+				EditCommand65 request = new EditCommand65( );
+				request.Flag = flag;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijjiijj ( ijiiiiij request )
+		public void jijjiijj ( EditCommand65 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -183,7 +183,7 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.RemoveSelectItem ( request.iiii );
+				bi.RemoveSelectItem ( request.Flag );
 
 				jjjijjjj ( "" , "" );
 
@@ -197,14 +197,14 @@ namespace RENMETEC
 		public void ijijiiii ( )
 		{
 			lock ( bn ) {
-				ijiiiiji request = new ijiiiiji( );
+				EditCommand66 request = new EditCommand66( );
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijj ( ijiiiiji request )
+		public void jijj ( EditCommand66 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -228,15 +228,15 @@ namespace RENMETEC
 		public void ijiijijj ( bool flag )
 		{
 			lock ( bn ) {
-				ijiiiijj request = new ijiiiijj();
-				request.iiii = flag;
+				EditCommand67 request = new EditCommand67();
+				request.Flag = flag;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void ijji ( ijiiiijj request )
+		public void ijji ( EditCommand67 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -246,7 +246,7 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.AddCollision ( request.iiii );
+				bi.AddCollision ( request.Flag );
 
 				jjjijjjj ( "" , "" );
 
@@ -260,18 +260,18 @@ namespace RENMETEC
 		public void ijijijjj ( bool flag1 , bool flag2 , String source , String destination )
 		{
 			lock ( bn ) {
-				ijiiijii request = new ijiiijii();
-				request.iiii = flag1;
-				request.iiij = flag2;
-				request.iijj = source;
-				request.iiji = destination;
+				EditCommand68 request = new EditCommand68();
+				request.Flag1 = flag1;
+				request.Flag2 = flag2;
+				request.Text1 = source;
+				request.Text2 = destination;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void iijiijii ( ijiiijii request)
+		public void iijiijii ( EditCommand68 request)
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -285,7 +285,7 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				int nResult = bi.CopyParts ( request.iiii , request.iiij , request.iijj , request.iiji );
+				int nResult = bi.CopyParts ( request.Flag1 , request.Flag2 , request.Text1 , request.Text2 );
 
 				// エラー(スポットパーツ多すぎ)
 				if ( nResult == 0 ) {
@@ -305,15 +305,15 @@ namespace RENMETEC
 		public void jiiiijji ( uint itemId )
 		{
 			lock ( bn ) {
-				ijiiijij request = new ijiiijij();
-				request.iiii = itemId;
+				EditCommand69 request = new EditCommand69();
+				request.Number = itemId;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjiijiij ( ijiiijij request )
+		public void jjiijiij ( EditCommand69 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -323,7 +323,7 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.SetItemImageVisible ( request.iiii );
+				bi.SetItemImageVisible ( request.Number );
 
 
 
@@ -339,17 +339,17 @@ namespace RENMETEC
 		public void ijiijjij ( uint value1 , uint value2 , String imageName )
 		{
 			lock ( bn ) {
-				ijiiijji request = new ijiiijji();
-				request.iiii = value1;
-				request.iiij = value2;
-				request.iiji = imageName;
+				EditCommand70 request = new EditCommand70();
+				request.Number1 = value1;
+				request.Number2 = value2;
+				request.Text = imageName;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jiii ( ijiiijji request )
+		public void jiii ( EditCommand70 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -359,9 +359,9 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				String imageName = String.Copy(request.iiji);
+				String imageName = String.Copy(request.Text);
 
-				bi.AddMeshedImage ( ref imageName , request.iiii , request.iiij );
+				bi.AddMeshedImage ( ref imageName , request.Number1 , request.Number2 );
 				bi.SelectMotionParts ( imageName );
 
 				jjjijjjj ( "" , "" );
@@ -377,21 +377,21 @@ namespace RENMETEC
 		public void jiijiiji ( bool locked )
 		{
 			lock ( bn ) {
-				ijiiijjj request = new ijiiijjj();
-				request.iiii = locked;
+				EditCommand71 request = new EditCommand71();
+				request.Flag = locked;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjijijji ( ijiiijjj request )
+		public void jjijijji ( EditCommand71 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.SetPartsSelectionLock ( request.iiii );
+				bi.SetPartsSelectionLock ( request.Flag );
 			}
 		}
 
@@ -401,21 +401,21 @@ namespace RENMETEC
 		public void jiijijij ( bool saveHex )
 		{
 			lock ( bn ) {
-				ijiijiii request = new ijiijiii();
-				request.iiii = saveHex;
+				EditCommand72 request = new EditCommand72();
+				request.Flag = saveHex;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjijjiij ( ijiijiii request )
+		public void jjijjiij ( EditCommand72 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.SetSaveHexFlag ( request.iiii );
+				bi.SetSaveHexFlag ( request.Flag );
 			}
 		}
 
@@ -425,21 +425,21 @@ namespace RENMETEC
 		public void jiijijjj ( float volume )
 		{
 			lock ( bn ) {
-				ijiijiij request = new ijiijiij();
-				request.iiii = volume;
+				EditCommand73 request = new EditCommand73();
+				request.Value = volume;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjijjijj ( ijiijiij request )
+		public void jjijjijj ( EditCommand73 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.SetMasterVolume ( request.iiii );
+				bi.SetMasterVolume ( request.Value );
 			}
 		}
 
@@ -449,14 +449,14 @@ namespace RENMETEC
 		public void ijijjijj ( )
 		{
 			lock ( bn ) {
-				ijiijiji request = new ijiijiji( );
+				EditCommand74 request = new EditCommand74( );
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void iijijiij ( ijiijiji request )
+		public void iijijiij ( EditCommand74 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -477,14 +477,14 @@ namespace RENMETEC
 		public void ijjijiii ( )
 		{
 			lock ( bn ) {
-				ijiijijj request = new ijiijijj( );
+				EditCommand75 request = new EditCommand75( );
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijiijii ( ijiijijj request )
+		public void jijiijii ( EditCommand75 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -516,14 +516,14 @@ namespace RENMETEC
 		public void ijjijiji ( )
 		{
 			lock ( bn ) {
-				ijiijjii request = new ijiijjii( );
+				EditCommand76 request = new EditCommand76( );
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijiijji ( ijiijjii request )
+		public void jijiijji ( EditCommand76 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -553,14 +553,14 @@ namespace RENMETEC
 		public void ijjijiij ( )
 		{
 			lock ( bn ) {
-				ijiijjij request = new ijiijjij( );
+				EditCommand77 request = new EditCommand77( );
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijiijij ( ijiijjij request )
+		public void jijiijij ( EditCommand77 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -641,16 +641,16 @@ namespace RENMETEC
 		public void ijjjjjjj ( List<COMBO_MOTION> comboMotions , string currentComboMotion )
 		{
 			lock ( bn ) {
-				ijiijjji request = new ijiijjji();
-				request.iiii = comboMotions;
-				request.iiij = currentComboMotion;
+				EditCommand78 request = new EditCommand78();
+				request.Motions = comboMotions;
+				request.Text = currentComboMotion;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiiji ( ijiijjji request )
+		public void jjiiiiji ( EditCommand78 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -658,8 +658,8 @@ namespace RENMETEC
 			lock ( bo ) {
 
 				bool isFirst = true;
-				if ( request.iiii != null ) {
-					foreach ( COMBO_MOTION comboMotion in request.iiii ) {
+				if ( request.Motions != null ) {
+					foreach ( COMBO_MOTION comboMotion in request.Motions ) {
 						List<COMBO_MOTION_ELEMENT> elements = comboMotion.aMotions;
 						string comboName = comboMotion.strName;
 
@@ -695,7 +695,7 @@ namespace RENMETEC
 						isFirst = false;
 					}
 
-					bi.Write_ComboMotions ( request.iiij );
+					bi.Write_ComboMotions ( request.Text );
 				}
 
 
@@ -709,23 +709,23 @@ namespace RENMETEC
 		public void ijjjjjji ( string setName,List<String> list1, List<string> list2 )
 		{
 			lock ( bn ) {
-				ijiijjjj request = new ijiijjjj();
-				request.iiij = list1;
-				request.iiii = list2;
-				request.iiji = setName;
+				EditCommand79 request = new EditCommand79();
+				request.List1 = list1;
+				request.List2 = list2;
+				request.Text = setName;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiiij ( ijiijjjj request )
+		public void jjiiiiij ( EditCommand79 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.SetEffectSetParams ( request.iiji , ref request.iiij , ref request.iiii );
+				bi.SetEffectSetParams ( request.Text , ref request.List1 , ref request.List2 );
 			}
 		}
 
@@ -737,23 +737,23 @@ namespace RENMETEC
 		public void jiiiiiii ( string setName , List<String> list1 , List<string> list2 )
 		{
 			lock ( bn ) {
-				ijijiiii request = new ijijiiii( );
-				request.iiij = list1;
-				request.iiii = list2;
-				request.iiji = setName;
+				EditCommand19 request = new EditCommand19( );
+				request.List1 = list1;
+				request.List2 = list2;
+				request.Text = setName;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiijj ( ijijiiii request )
+		public void jjiiiijj ( EditCommand19 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.SetSoundSetParams ( request.iiji , ref request.iiij , ref request.iiii );
+				bi.SetSoundSetParams ( request.Text , ref request.List1 , ref request.List2 );
 			}
 		}
 
@@ -763,22 +763,22 @@ namespace RENMETEC
 		public void ijjijjii ( string value1 , string value2 )
 		{
 			lock ( bn ) {
-				ijijiiij request = new ijijiiij();
-				request.iiij = value1;
-				request.iiii = value2;
+				EditCommand20 request = new EditCommand20();
+				request.Text1 = value1;
+				request.Text2 = value2;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jijijjji ( ijijiiij request )
+		public void jijijjji ( EditCommand20 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
 			}
 			lock ( bo ) {
-				bi.Regedit ( request.iiij , request.iiii );
+				bi.Regedit ( request.Text1 , request.Text2 );
 			} 
 			System.Windows.Application.Current.Properties [ "AppInitialized" ] = 1;
 		}
@@ -791,15 +791,15 @@ namespace RENMETEC
 		public void jijiiiji ( string imageName )
 		{
 			lock ( bn ) {
-				ijijiiji request = new ijijiiji();
-				request.iiii = imageName;
+				EditCommand34 request = new EditCommand34();
+				request.Text = imageName;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
-		public void jjjjjiii ( ijijiiji request )
+		public void jjjjjiii ( EditCommand34 request )
 		{
 			if ( bu != jjjiiiij ) {
 				return;
@@ -807,7 +807,7 @@ namespace RENMETEC
 			lock ( bo ) {
 				
 
-			if ( bi.InformChangedMeshedImageSelection ( request.iiii ) != 0 ) {
+			if ( bi.InformChangedMeshedImageSelection ( request.Text ) != 0 ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__RequestInformAppDAta ( true , false );
 			}
@@ -821,16 +821,16 @@ namespace RENMETEC
 		public void jijiiijj ( float x , float y , float z )
 		{
 			lock ( bn ) {
-				ijijiijj request = new ijijiijj();
-				request.iiji = x;
-				request.iiii = y;
-				request.iiij = z;
+				EditCommand80 request = new EditCommand80();
+				request.Value1 = x;
+				request.Value2 = y;
+				request.Value3 = z;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 		// 本スレッド操作関数
-		public int jjjjjiij ( ijijiijj request )
+		public int jjjjjiij ( EditCommand80 request )
 		{
 			cb = request;
 			return 0;
@@ -845,8 +845,8 @@ namespace RENMETEC
 						return 0;
 					}
 
-					ijijiijj zoom = cb;
-					bi.UVE_ZoomSetting ( zoom.iiji , zoom.iiii , zoom.iiij );
+					EditCommand80 zoom = cb;
+					bi.UVE_ZoomSetting ( zoom.Value1 , zoom.Value2 , zoom.Value3 );
 				}
 				cb = null;
 
@@ -862,22 +862,22 @@ namespace RENMETEC
 		public void jiijjjij ( bool buttonDown , uint param1 , uint param2 , uint param3 , uint param4 , bool option1 , bool option2 , bool option3 , bool option4)
 		{
 			lock ( bn ) {
-				ijijjiji request = new ijijjiji();
-				request.iiji = buttonDown;
-				request.ijjj = param1;
-				request.jiii = param2;
-				request.ijij = param3;
-				request.ijji = param4;
-				request.ijii = option3;
-				request.iiii = option4;
-				request.iijj = option1;
-				request.iiij = option2;
+				EditCommand87 request = new EditCommand87();
+				request.Flag1 = buttonDown;
+				request.Number1 = param1;
+				request.Number2 = param2;
+				request.Number3 = param3;
+				request.Number4 = param4;
+				request.Flag4 = option3;
+				request.Flag5 = option4;
+				request.Flag2 = option1;
+				request.Flag3 = option2;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}
 		}
 		// 本スレッド操作関数
-		public int jjjjiijj ( ijijjiji request )
+		public int jjjjiijj ( EditCommand87 request )
 		{
 			cc = request;
 			return 0;
@@ -892,8 +892,8 @@ namespace RENMETEC
 						return 0;
 					}
 
-					ijijjiji move = cc;
-					bi.UVEMouseMove ( move.iiji , move.ijjj , move.jiii , move.ijij , move.ijji , move.iijj , move.iiij , move.ijii , move.iiii );
+					EditCommand87 move = cc;
+					bi.UVEMouseMove ( move.Flag1 , move.Number1 , move.Number2 , move.Number3 , move.Number4 , move.Flag2 , move.Flag3 , move.Flag4 , move.Flag5 );
 				}
 				cc = null;
 
@@ -909,9 +909,9 @@ namespace RENMETEC
 		public void jijiiiii ( UInt32 id , object value )
 		{
 			lock ( bn ) {
-				ijijjijj request = new ijijjijj();
-				request.iiij = id;
-				request.iiii = value;
+				EditCommand88 request = new EditCommand88();
+				request.Number = id;
+				request.Value = value;
 				bp.Enqueue ( request );
 				bk.Set ( );
 			}

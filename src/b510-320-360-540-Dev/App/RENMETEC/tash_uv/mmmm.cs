@@ -8,11 +8,11 @@ using GMCMTI;
 
 namespace RENMETEC
 {
-    partial class iiii
+    partial class GMCMTInterface
     {
-        public int jjijjjij(iijiijji command)
+        public int jjijjjij(AddColorKeyFrameParams command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             uint frame;
@@ -31,20 +31,20 @@ namespace RENMETEC
 
         public void ijiijjji()  // モーション追加用
         {
-            iijj cgc;
+            EditCommand cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijiijjj();
+                cgc = new EditCommand39();
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jiij(iijiijjj command)
+        public int jiij(EditCommand39 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -78,21 +78,21 @@ namespace RENMETEC
 
         public void ijijijji()  // モーションコピー用
         {
-            iijj cgc;
+            EditCommand cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijiii();
+                cgc = new EditCommand40();
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
 
         }
-        public int iijiiijj(iijijiii command)
+        public int iijiiijj(EditCommand40 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -126,20 +126,20 @@ namespace RENMETEC
 
         public void ijjjiiii()  // モーション削除用
         {
-            iijj cgc;
+            EditCommand cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijiij();
+                cgc = new EditCommand41();
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jijjiiji(iijijiij command)
+        public int jijjiiji(EditCommand41 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -169,43 +169,43 @@ namespace RENMETEC
 
         public void ijijjjji(int k)
         {
-            iijijiji cgc;
+            EditCommand42 cgc;
             lock (bn)
             {
-                cgc = new iijijiji();
-                cgc.iiii = k;
+                cgc = new EditCommand42();
+                cgc.Number = k;
                 bp.Enqueue(cgc);
                 bk.Set();
             }
         }
-        public int iijijjii(iijijiji command)
+        public int iijijjii(EditCommand42 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
 
             lock (bo)
             {
-                int result = bi.KeyboardShortCut(command.iiii);
-                if (command.iiii == 38//Left     カメラ移動　左
-                 || command.iiii == 39//Right    カメラ移動　右
-                 || command.iiii == 81//and '1'  フロント視点
-                 || command.iiii == 82//and '2'  サイド視点（右）
-                 || command.iiii == 83//and '3'  トップ視点
-                 || command.iiii == 84//and '4'  バック視点
-                 || command.iiii == 85//and '5'  サイド視点（左）
-                 || command.iiii == 86//and '6'  ボトム視点
-                 || command.iiii == 87//and '7'  カメラ垂直移動（上）
-                 || command.iiii == 88//and '8'  カメラ垂直移動（下）
-                 || command.iiii == 89
-                 || command.iiii == 90//and '-'  ズームアウト
-                 || command.iiii == 91//and '='  ズームイン
-                 || command.iiii == 12//Control  視点移動モードとキー操作モードの切り替え
-                 || command.iiii == 43//Shift
-                 || command.iiii == 44//Z 
-                 || command.iiii == 45//X 
-                 || command.iiii == 46//C 
-                 || command.iiii == 47//"/" 
+                int result = bi.KeyboardShortCut(command.Number);
+                if (command.Number == 38//Left     カメラ移動　左
+                 || command.Number == 39//Right    カメラ移動　右
+                 || command.Number == 81//and '1'  フロント視点
+                 || command.Number == 82//and '2'  サイド視点（右）
+                 || command.Number == 83//and '3'  トップ視点
+                 || command.Number == 84//and '4'  バック視点
+                 || command.Number == 85//and '5'  サイド視点（左）
+                 || command.Number == 86//and '6'  ボトム視点
+                 || command.Number == 87//and '7'  カメラ垂直移動（上）
+                 || command.Number == 88//and '8'  カメラ垂直移動（下）
+                 || command.Number == 89
+                 || command.Number == 90//and '-'  ズームアウト
+                 || command.Number == 91//and '='  ズームイン
+                 || command.Number == 12//Control  視点移動モードとキー操作モードの切り替え
+                 || command.Number == 43//Shift
+                 || command.Number == 44//Z 
+                 || command.Number == 45//X 
+                 || command.Number == 46//C 
+                 || command.Number == 47//"/" 
                      )
                 {
                     ret = result;
@@ -218,24 +218,24 @@ namespace RENMETEC
 
         public void ijijjjjj(int k)
         {
-            iijijijj cgc;
+            EditCommand43 cgc;
             lock (bn)
             {
-                cgc = new iijijijj();
-                cgc.iiii = k;
+                cgc = new EditCommand43();
+                cgc.Number = k;
                 bp.Enqueue(cgc);
                 bk.Set();
             }
         }
         
-        public int iijijjij(iijijijj command)
+        public int iijijjij(EditCommand43 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
             {
-                bi.KeyboardShortCut_ForUVE(command.iiii);
+                bi.KeyboardShortCut_ForUVE(command.Number);
 
                 App app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__RequestInformAppDAta(false, false);
@@ -248,101 +248,101 @@ namespace RENMETEC
         /// <param name="code">setUVName:UV , setEVName:UE</param>
         public void Send_RequestProjectDBNewContinue(string code,string name)
         {
-            iijijjii cgc;
+            EditCommand44 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijjii();
-                cgc.iiij = code;
-                cgc.iiii = name;
+                cgc = new EditCommand44();
+                cgc.Text1 = code;
+                cgc.Text2 = name;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int iijjijji(iijijjii command)
+        public int iijjijji(EditCommand44 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            cj = new ijjijjii();
-            cj.com = command;
-            bu = new a(this.iijjijjj);
+            m_CommandHolder3 = new CommandHolder3();
+            m_CommandHolder3.com = command;
+            bu = new StateHandler(this.iijjijjj);
             return 0;
 
         }
 
         public void Send_RequestProjectDBOpenContinue(string first, string second)
         {
-            iijijjij cgc;
+            EditCommand45 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijjij();
-                cgc.iiij = first;
-                cgc.iiii = second;
+                cgc = new EditCommand45();
+                cgc.Text1 = first;
+                cgc.Text2 = second;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int iijjjiii(iijijjij command)
+        public int iijjjiii(EditCommand45 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            ck = new ijjijjij();
-            ck.com = command;
-            bu = new a(this.iijjjiij);
+            m_CommandHolder4 = new CommandHolder4();
+            m_CommandHolder4.com = command;
+            bu = new StateHandler(this.iijjjiij);
             return 0;
         }
 
         public void App2App__SaveProjectAs__StartSaveProjectAs(string first, string second, bool flag1, bool flag2)
         {
-            iijijjji cgc;
+            EditCommand46 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijjji();
-                cgc.iijj = first;
-                cgc.iiji = second;
-                cgc.iiii = flag1;
-                cgc.iiij = flag2;
+                cgc = new EditCommand46();
+                cgc.Text1 = first;
+                cgc.Text2 = second;
+                cgc.Flag1 = flag1;
+                cgc.Flag2 = flag2;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jijjjijj(iijijjji command)
+        public int jijjjijj(EditCommand46 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            cl = new ijjijjji();
-            cl.com = command;
-            bu = new a(jijjjjii);
+            m_CommandHolder5 = new CommandHolder5();
+            m_CommandHolder5.com = command;
+            bu = new StateHandler(jijjjjii);
             return 0;
         }
 
         public void ijijijij()
         {
-            iijj cgc;
+            EditCommand cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijijjjj();
+                cgc = new EditCommand47();
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int iiijijii(iijijjjj command)
+        public int iiijijii(EditCommand47 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
             this.iiijiijj();
@@ -356,31 +356,31 @@ namespace RENMETEC
 
         public void Send_RequestExport(bool enable, int tmDefaultFadeNoneToDefault, int tmDefaultFadeDefaultToNone, float fStayBeforeSeek, int value, bool flag1, bool flag2, string regularity, bool tmDefaultRootMode)
         {
-            iijjiiii cgc;
+            EditCommand48 cgc;
             lock (bn)
             {
-                cgc = new iijjiiii();
-                cgc.iiij = enable;
-                cgc.jiii = tmDefaultFadeNoneToDefault;
-                cgc.ijij = tmDefaultFadeDefaultToNone;
-                cgc.ijjj = fStayBeforeSeek;
-                cgc.ijji = value;
-                cgc.iiii = flag1;
-                cgc.iijj = flag2;
-                cgc.ijii = regularity;
-                cgc.iiji = tmDefaultRootMode;
+                cgc = new EditCommand48();
+                cgc.Flag1 = enable;
+                cgc.Number1 = tmDefaultFadeNoneToDefault;
+                cgc.Number2 = tmDefaultFadeDefaultToNone;
+                cgc.Value = fStayBeforeSeek;
+                cgc.Number3 = value;
+                cgc.Flag2 = flag1;
+                cgc.Flag3 = flag2;
+                cgc.Text = regularity;
+                cgc.Flag4 = tmDefaultRootMode;
                 bp.Enqueue(cgc);
                 bk.Set();
             }
         }
-        public int jjjj(iijjiiii info)
+        public int jjjj(EditCommand48 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            cg = new ijjijiji();
-            cg.com = info;
-            bu = new a(this.iiijiiii);
+            m_CommandHolder1 = new CommandHolder1();
+            m_CommandHolder1.com = info;
+            bu = new StateHandler(this.iiijiiii);
             return 0;
         }
 
@@ -389,26 +389,26 @@ namespace RENMETEC
         {
             bool enable;
             uint step, keepcount;
-            iijjiiij cgc;
+            EditCommand49 cgc;
             lock (bn)
             {
                 enable = (bool)App.Current.Properties["AUTO_SAVE"];
                 step = (uint)App.Current.Properties["AUTO_SAVE_STEP"];
                 keepcount = (uint)App.Current.Properties["AUTO_SAVE_KEEP_COUNT"];
-                cgc = new iijjiiij();
-                cgc.iiii = enable;
-                cgc.iiji = step;
-                cgc.iiij = keepcount;
+                cgc = new EditCommand49();
+                cgc.Flag = enable;
+                cgc.Number1 = step;
+                cgc.Number2 = keepcount;
                 bp.Enqueue(cgc);
                 bk.Set();
             }
         }
-        public int jjiiijii(iijjiiij info)
+        public int jjiiijii(EditCommand49 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            bi.SetAutoSaveState(info.iiii, info.iiji, info.iiij);
+            bi.SetAutoSaveState(info.Flag, info.Number1, info.Number2);
             return 0;
         }
         #endregion
@@ -416,35 +416,35 @@ namespace RENMETEC
         #region ProjectDefineNameChange
         public void jiiiijii(string name)
         {
-            iijjiiji cgc;
+            EditCommand50 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjiiji();
-                cgc.iiii = name;
+                cgc = new EditCommand50();
+                cgc.Text = name;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjiiijjj(iijjiiji info)
+        public int jjiiijjj(EditCommand50 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
             {
-                d notifier = new d();
-                notifier.cs = (App)(App.Current.Properties["APP_INSTANCE"]);
-                notifier.cs.Send__AllWindowLock(true, true, false, false);
+                DefinitionNameError_Closure notifier = new DefinitionNameError_Closure();
+                notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
+                notifier.app.Send__AllWindowLock(true, true, false, false);
 
-                ret = (int)bi.SetProjectDefineName(info.iiii);
+                ret = (int)bi.SetProjectDefineName(info.Text);
                 if (ret == 0)
                 {
-                    notifier.cs.refMainWindow.Dispatcher.Invoke(new Action(notifier.iiii));
+                    notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.refreshPartsDefinition_DialogueCall));
                 }
-                notifier.cs.Send__AllWindowLock(false, true, false, false);
+                notifier.app.Send__AllWindowLock(false, true, false, false);
             }
             return ret;
         }
@@ -453,21 +453,21 @@ namespace RENMETEC
         #region ProjectSetting
         public void jiijijii(SELECT_OBJECT_INFO info)
         {
-            iijjiijj cgc;
+            EditCommand51 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjiijj();
-                cgc.iiii = info;
+                cgc = new EditCommand51();
+                cgc.ObjectInfo = info;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjijjiii(iijjiijj info)
+        public int jjijjiii(EditCommand51 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -480,7 +480,7 @@ namespace RENMETEC
                 byte[] array = new byte[size];
                 GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr packet = pinnedPacket.AddrOfPinnedObject();
-                Marshal.StructureToPtr(info.iiii, packet, false);
+                Marshal.StructureToPtr(info.ObjectInfo, packet, false);
                 ret = (int)bi.SetProjectSetting(ref array, size);
                 pinnedPacket.Free();
                 app.Send__AllWindowLock(false, true, false, false);
@@ -492,21 +492,21 @@ namespace RENMETEC
         #region ProjectMetaData
         public void jiijiijj(SELECT_OBJECT_INFO info)
         {
-            iijjijii cgc;
+            EditCommand52 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjijii();
-                cgc.iiii = info;
+                cgc = new EditCommand52();
+                cgc.ObjectInfo = info;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjijijjj(iijjijii info)
+        public int jjijijjj(EditCommand52 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -519,7 +519,7 @@ namespace RENMETEC
                 byte[] array = new byte[size];
                 GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr packet = pinnedPacket.AddrOfPinnedObject();
-                Marshal.StructureToPtr(info.iiii, packet, false);
+                Marshal.StructureToPtr(info.ObjectInfo, packet, false);
                 ret = (int)bi.SetProjectMetaData(ref array, size);
                 pinnedPacket.Free();
                 app.Send__AllWindowLock(false, true, false, false);
@@ -531,27 +531,27 @@ namespace RENMETEC
         #region MotionParams
         public void jiiijiji(bool is_repeat, bool physics_trace, bool physics_collision, float physics_slowdown, bool is_longlong, bool key_use_rotate, bool key_use_scale)
         {
-            iijjijij cgc;
+            EditCommand53 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjijij();
-                cgc.iiii = is_repeat;
-                cgc.ijii = physics_trace;
-                cgc.ijij = physics_collision;
-                cgc.ijji = physics_slowdown;
-                cgc.iiij = is_longlong;
-                cgc.iiji = key_use_rotate;
-                cgc.iijj = key_use_scale;
+                cgc = new EditCommand53();
+                cgc.Flag1 = is_repeat;
+                cgc.Flag2 = physics_trace;
+                cgc.Flag3 = physics_collision;
+                cgc.Value = physics_slowdown;
+                cgc.Flag4 = is_longlong;
+                cgc.Flag5 = key_use_rotate;
+                cgc.Flag6 = key_use_scale;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjiijjij(iijjijij command)
+        public int jjiijjij(EditCommand53 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
             int ret = 0;
@@ -561,7 +561,7 @@ namespace RENMETEC
 
                 app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
-                ret = bi.SetMotionParams(command.iiii ? 1 : 0, command.ijii ? 1 : 0, command.ijij ? 1 : 0, command.ijji, command.iiij, command.iiji, command.iijj);
+                ret = bi.SetMotionParams(command.Flag1 ? 1 : 0, command.Flag2 ? 1 : 0, command.Flag3 ? 1 : 0, command.Value, command.Flag4, command.Flag5, command.Flag6);
                 app.Send__AllWindowLock(false, true, false, false);
             }
             return ret;
@@ -571,33 +571,33 @@ namespace RENMETEC
         #region MotionName
         public void jiiijiij(string name)
         {
-            iijjijji cgc;
+            EditCommand54 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjijji();
-                cgc.iiii = name;
+                cgc = new EditCommand54();
+                cgc.Text = name;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjiijjii(iijjijji name)
+        public int jjiijjii(EditCommand54 name)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
             {
-                f notifier = new f();
-                notifier.hv = (App)(App.Current.Properties["APP_INSTANCE"]);
-                notifier.hv.Send__AllWindowLock(true, true, false, false);
+                MotionNameError_Closure notifier = new MotionNameError_Closure();
+                notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
+                notifier.app.Send__AllWindowLock(true, true, false, false);
 
-                ret = bi.SetMotionName(name.iiii);
+                ret = bi.SetMotionName(name.Text);
                 if (ret == -1)
                 {
-                    notifier.hv.refMainWindow.Dispatcher.Invoke(new Action(notifier.iiii));
+                    notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.MotionNameExchange_DialogueCall));
                 }
 
                 List<String> motionlist = new List<String>();
@@ -608,10 +608,10 @@ namespace RENMETEC
                     bi.GetCurrentGMSPMotionName(ref tmp, i);
                     motionlist.Add(tmp);
                 }
-                notifier.hv.Send__UpdateTimeTableMotionList(motionlist, "Default");
-                notifier.hv.Send__RequestChangeMotionSelection(name.iiii, false);
+                notifier.app.Send__UpdateTimeTableMotionList(motionlist, "Default");
+                notifier.app.Send__RequestChangeMotionSelection(name.Text, false);
 
-                notifier.hv.Send__AllWindowLock(false, true, false, false);
+                notifier.app.Send__AllWindowLock(false, true, false, false);
             }
             return 0;
         }
@@ -620,22 +620,22 @@ namespace RENMETEC
         #region FrameCount
         public void jiiijiii(uint count, uint new_motion_index)
         {
-            iijjijjj cgc;
+            EditCommand55 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjijjj();
-                cgc.iiij = count;
-                cgc.iiii = new_motion_index;
+                cgc = new EditCommand55();
+                cgc.Number1 = count;
+                cgc.Number2 = new_motion_index;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjiijijj(iijjijjj command)
+        public int jjiijijj(EditCommand55 command)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
             lock (bo)
@@ -643,7 +643,7 @@ namespace RENMETEC
                 App app;
                 app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
-                bi.SetMotionFrameCount(command.iiij, command.iiii);
+                bi.SetMotionFrameCount(command.Number1, command.Number2);
                 app.Send__RequestInformAppDAta(false, false);
                 app.Send__AllWindowLock(false, true, false, false);
             }
@@ -653,54 +653,54 @@ namespace RENMETEC
 
         public void jiijiiij()
         {
-            iijj cgc;
+            EditCommand cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjjiii();
+                cgc = new EditCommand56();
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjijijii(iijjjiii info)
+        public int jjijijii(EditCommand56 info)
         {
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
 
-            ci = new ijjijijj();
-            ci.com = info;
-            bu = new a(jjijijij);
+            m_CommandHolder2 = new CommandHolder2();
+            m_CommandHolder2.com = info;
+            bu = new StateHandler(jjijijij);
             return 0;
         }
 
         #region PartsName
         public void jiijiiii(string name)
         {
-            iijjjiij cgc;
+            EditCommand57 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjjiij();
-                cgc.iiii = name;
+                cgc = new EditCommand57();
+                cgc.Text = name;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public int jjijiijj(iijjjiij command)
+        public int jjijiijj(EditCommand57 command)
         {
 
-            if (bu != new a(jjjiiiij))
+            if (bu != new StateHandler(jjjiiiij))
                 return 0;
             int ret = 0;
             lock (bo)
             {
-                g notifier = new g();
-                notifier.hw = (App)(App.Current.Properties["APP_INSTANCE"]);
-                notifier.hw.Send__AllWindowLock(true, true, false, false);
+                PartsNameError_Closure notifier = new PartsNameError_Closure();
+                notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
+                notifier.app.Send__AllWindowLock(true, true, false, false);
 
                 bool is_unique_name = true;
 
@@ -724,7 +724,7 @@ namespace RENMETEC
                     handle.Free();
                     foreach (var element in parts_names_list)
                     {
-                        if (element.Name == command.iiii)
+                        if (element.Name == command.Text)
                         {
                             is_unique_name = false;
                             break;
@@ -754,7 +754,7 @@ namespace RENMETEC
                         handle.Free();
                         foreach (var element in image_list)
                         {
-                            if (element.Name == command.iiii)
+                            if (element.Name == command.Text)
                             {
                                 is_unique_name = false;
                                 break;
@@ -765,23 +765,23 @@ namespace RENMETEC
 
                 if (!is_unique_name)
                 {
-                    notifier.hw.refMainWindow.Dispatcher.Invoke(new Action(notifier.iiii));
+                    notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.refreshPartsName_DialogueCall));
                 }
                 else
                 {
                     string tochange = "";
-                    ret = (int)bi.SetPartsName(ref tochange, command.iiii);
+                    ret = (int)bi.SetPartsName(ref tochange, command.Text);
                     if (ret == 1)
                     {
-                        jjjijjjj(tochange, command.iiii);
+                        jjjijjjj(tochange, command.Text);
                     }
                     else if (ret == -1)
                     {
-                        notifier.hw.refMainWindow.Dispatcher.Invoke(new Action(notifier.iiij));
+                        notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.refreshPartsName_DialogueCall2));
                     }
                 }
 
-                notifier.hw.Send__AllWindowLock(false, true, false, false);
+                notifier.app.Send__AllWindowLock(false, true, false, false);
             }
 
             return ret;
@@ -792,19 +792,19 @@ namespace RENMETEC
 
         public void jiiijjij(SELECT_BONE_INFO info)
         {
-            iijjjiji cgc;
+            EditCommand58 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjjiji();
-                cgc.iiii = info;
+                cgc = new EditCommand58();
+                cgc.BoneInfo = info;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public void jjijiiii(iijjjiji command)
+        public void jjijiiii(EditCommand58 command)
         {
             App app = (App)(App.Current.Properties["APP_INSTANCE"]);
             app.Send__AllWindowLock(true, true, false, false);
@@ -813,7 +813,7 @@ namespace RENMETEC
             byte[] array = new byte[size];
             GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr packet = pinnedPacket.AddrOfPinnedObject();
-            Marshal.StructureToPtr(command.iiii, packet, false);
+            Marshal.StructureToPtr(command.BoneInfo, packet, false);
             bi.SetPartsBoneParams(ref array, size);
             pinnedPacket.Free();
 
@@ -827,19 +827,19 @@ namespace RENMETEC
         #region PartsBoneIKParams
         public void jiiijijj(SELECT_BONE_INFO info)
         {
-            iijjjijj cgc;
+            EditCommand59 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjjijj();
-                cgc.iiii = info;
+                cgc = new EditCommand59();
+                cgc.BoneInfo = info;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public void jjiijjji(iijjjijj command)
+        public void jjiijjji(EditCommand59 command)
         {
             App app = (App)(App.Current.Properties["APP_INSTANCE"]);
             app.Send__AllWindowLock(true, true, false, false);
@@ -848,7 +848,7 @@ namespace RENMETEC
             byte[] array = new byte[size];
             GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr packet = pinnedPacket.AddrOfPinnedObject();
-            Marshal.StructureToPtr(command.iiii, packet, false);
+            Marshal.StructureToPtr(command.BoneInfo, packet, false);
             bi.SetPartsBoneIKParams(ref array, size);
             pinnedPacket.Free();
             this.jjjijjjj("", "");
@@ -862,19 +862,19 @@ namespace RENMETEC
         #region PartsMetaData
         public void jiiijjii(SELECT_BONE_INFO info)
         {
-            iijjjjii cgc;
+            EditCommand60 cgc;
 
             lock (bn)
             {
                 //Enqueue
-                cgc = new iijjjjii();
-                cgc.iiii = info;
+                cgc = new EditCommand60();
+                cgc.BoneInfo = info;
                 bp.Enqueue(cgc);
 
                 bk.Set(); // wake up
             }
         }
-        public void jjiijjjj(iijjjjii command)
+        public void jjiijjjj(EditCommand60 command)
         {
             App app;
             app = (App)(App.Current.Properties["APP_INSTANCE"]);
@@ -887,7 +887,7 @@ namespace RENMETEC
             array = new byte[size];
             pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
             packet = pinnedPacket.AddrOfPinnedObject();
-            Marshal.StructureToPtr(command.iiii, packet, false);
+            Marshal.StructureToPtr(command.BoneInfo, packet, false);
 
             bi.SetPartsMetaData(ref array, size);
 
