@@ -19,7 +19,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__MouseMove(UI2App_EventArgs _e) {
             UI2App_EventArgs__MouseMove args = (UI2App_EventArgs__MouseMove)_e;
-            dd.ijjiiiij(args.bMove, (uint)args.MouseX, (uint)args.MouseY, (uint)args.DragBeginX, (uint)args.DragBeginY, args.bNowDrag, args.bLeftDown, args.bShift, args.bCtrl);
+            dd.Post_MouseMove(args.bMove, (uint)args.MouseX, (uint)args.MouseY, (uint)args.DragBeginX, (uint)args.DragBeginY, args.bNowDrag, args.bLeftDown, args.bShift, args.bCtrl);
         }
 
         public void Send__UpdateViewOptionSetting(bool b_bone_view_on, bool b_y_reverse, uint col_rect_view, bool all_col_view, uint bone_forcus_color, bool b_rot_reverse) {
@@ -54,7 +54,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__UpdateEditLock(UI2App_EventArgs _e) {
             UI2App_EventArgs__UpdateEditLock args = (UI2App_EventArgs__UpdateEditLock)_e;
-            dd.jiijjiji(args.bLockBone, args.bLockImage, args.bLockCollision, args.bHMirrorOn, args.bVMirrorOn, args.AxisMoveMode, args.bSCMoveModeIsParent);
+            dd.Post_UpdateEditLock(args.bLockBone, args.bLockImage, args.bLockCollision, args.bHMirrorOn, args.bVMirrorOn, args.AxisMoveMode, args.bSCMoveModeIsParent);
         }
 
         public void Send__PlayStopMotion(bool b_play) {
@@ -66,7 +66,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__PlayStopMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__PlayStopMotion args = (UI2App_EventArgs__PlayStopMotion)_e;
-            dd.ijjiijjj(args.bPlay);
+            dd.Post_PlayMotion(args.bPlay);
         }
 
         public void Send__PauseMotion(bool b_pause) {
@@ -78,7 +78,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__PauseMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__PauseMotion args = (UI2App_EventArgs__PauseMotion)_e;
-            dd.ijjiijji(args.bPause);
+            dd.Post_PauseMotion(args.bPause);
         }
 
         public void Send__SetLockEditUnderMotionPlay(bool b_lock) {
@@ -90,7 +90,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetLockEditUnderMotionPlay(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetLockEditUnderMotionPlay args = (UI2App_EventArgs__SetLockEditUnderMotionPlay)_e;
-            dd.ijjiiiii(args.bLockEditUnderMotionPlay);
+            dd.Post_LockEditUnderMotionPlay(args.bLockEditUnderMotionPlay);
         }
 
         public void Send__SetIKMode(bool b_mode) {
@@ -102,7 +102,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetIKMode(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetIKMode args = (UI2App_EventArgs__SetIKMode)_e;
-            dd.jiiiijij(args.bIKMode);
+            dd.Post_SetIKMode(args.bIKMode);
         }
 
         public void Send__SetSoundOnOff(bool b_on) {
@@ -114,7 +114,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetSoundOnOff(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSoundOnOff args = (UI2App_EventArgs__SetSoundOnOff)_e;
-            dd.jiijijji(args.bOn);
+            dd.Post_SetSoundOnOff(args.bOn);
         }
 
         public void Send__SetCompColorMode(bool b_mode) {
@@ -126,7 +126,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetCompColorMode(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetCompColorMode args = (UI2App_EventArgs__SetCompColorMode)_e;
-            dd.jiiiiijj(args.bCompColorMode);
+            dd.Post_SetCompColorMode(args.bCompColorMode);
         }
 
         public void Send__ReverseProjectYAxis() {
@@ -137,7 +137,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReverseProjectYAxis(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReverseProjectYAxis args = (UI2App_EventArgs__ReverseProjectYAxis)_e;
-            dd.ijjjjiii();
+            dd.Post_ReverseProjectYAxis();
         }
 
         public void Send__ReverseProjectRotation() {
@@ -148,7 +148,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReverseProjectRotation(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReverseProjectRotation args = (UI2App_EventArgs__ReverseProjectRotation)_e;
-            dd.ijjjijjj();
+            dd.Post_ReverseProjectRotation();
         }
 
         public void Send__RequestMainContextMenu(double pos_x, double pos_y) {
@@ -161,7 +161,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestMainContextMenu(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestMainContextMenu args = (UI2App_EventArgs__RequestMainContextMenu)_e;
-            dd.ijjjijii(args.PosX, args.PosY);
+            dd.Post_MainContextMenu(args.PosX, args.PosY);
         }
 
         public void Send__OpenMainContextMenu(List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT> a_items, bool b_top_is_selected_parts) {
@@ -190,7 +190,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetSetComboMotionPlay(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSetComboMotionPlay args = (UI2App_EventArgs__SetSetComboMotionPlay)_e;
-            dd.jiiiiiji(args.bSetComboMotionPlay);
+            dd.Post_SetComboMotionPlay(args.bSetComboMotionPlay);
         }
 
         public void Send__RequestSetCurrentFrame() {
@@ -201,7 +201,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestSetCurrentFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestSetCurrentFrame args = (UI2App_EventArgs__RequestSetCurrentFrame)_e;
-            dd.ijjjijij();
+            dd.Post_SetCurrentFrame();
         }
 
         public void Send__SelectPartsTreeItem(string parts_name, uint type, uint collision_index) {
@@ -227,7 +227,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ChangeSSPSpriteSelection(UI2App_EventArgs _e) {
             UI2App_EventArgs__ChangeSSPSpriteSelection args = (UI2App_EventArgs__ChangeSSPSpriteSelection)_e;
-            dd.ijijijii(args.SpriteName);
+            dd.Post_ChangeSpriteSelection(args.SpriteName);
         }
 
         public void Send__ReloadSpriteImage() {
@@ -251,7 +251,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestInformAppDAta(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestInformAppDAta args = (UI2App_EventArgs__RequestInformAppDAta)_e;
-            dd.ijjiiiji(args.bForceUpdatePJInfo, args.bMouseMoveEvent);
+            dd.Post_InformAppData(args.bForceUpdatePJInfo, args.bMouseMoveEvent);
         }
 
         public void Send__EditMotion(bool b_uniting, uint uniting_mode, uint edit_frame, string str_selected_motion_name, bool b_del_dest_mot) {
@@ -267,7 +267,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__EditMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__EditMotion args = (UI2App_EventArgs__EditMotion)_e;
-            dd.ijijjiji(args.bUniting, args.UnitingMode, args.EditFrame, args.strSelectedMotionName, args.bDeleteDestMotion);
+            dd.Post_EditMotion(args.bUniting, args.UnitingMode, args.EditFrame, args.strSelectedMotionName, args.bDeleteDestMotion);
         }
 
         public void Send__SSPCurrentSpriteAnimationSetting(bool b_animation, uint frame_count, uint x_step, uint y_step, bool b_animation_play, bool b_sat, bool b_aa, bool b_rev_h, bool b_rev_v, double f_frame_time, bool b_matrix_animation, uint matrix_animation_row) {
@@ -289,7 +289,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SSPCurrentSpriteAnimationSetting(UI2App_EventArgs _e) {
             UI2App_EventArgs__SSPCurrentSpriteAnimationSetting args = (UI2App_EventArgs__SSPCurrentSpriteAnimationSetting)_e;
-            dd.jiijjiij(args.bAnimation, args.FrameCT, args.XStep, args.YStep, args.bSat, args.bAA, args.bRevH, args.bRevV, args.fFrameTime, args.bMatrixAnimation, args.MatrixAnimationRow);
+            dd.Post_SpriteAnimationSetting(args.bAnimation, args.FrameCT, args.XStep, args.YStep, args.bSat, args.bAA, args.bRevH, args.bRevV, args.fFrameTime, args.bMatrixAnimation, args.MatrixAnimationRow);
         }
 
         public void Send__SelectMotionParts(string parts_name) {
@@ -383,7 +383,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__AddMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddMotion args = (UI2App_EventArgs__AddMotion)_e;
-            dd.ijiijjji();
+            dd.Post_AddMotion();
         }
 
         public void Send__CopyMotion() {
@@ -394,7 +394,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__CopyMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__CopyMotion args = (UI2App_EventArgs__CopyMotion)_e;
-            dd.ijijijji();
+            dd.Post_CopyMotion();
         }
 
         public void Send__RemoveMotion() {
@@ -405,7 +405,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RemoveMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__RemoveMotion args = (UI2App_EventArgs__RemoveMotion)_e;
-            dd.ijjjiiii();
+            dd.Post_RemoveMotion();
         }
 
         public void Send__NewProject() {

@@ -183,7 +183,7 @@ namespace RENMETEC
             target.bDisableLastFrame = source.bDisableLastFrame;
             target.PartsCount = source.PartsCount;
         }
-        private void jjjiiiij()
+        private void State_Running()
         {
 
         }
@@ -242,7 +242,7 @@ namespace RENMETEC
             this.bm.Reset();
             this.bv = null;
 
-            this.bu = new StateHandler(jjjiiiij);
+            this.bu = new StateHandler(State_Running);
 
             // 実行ファイルパス. 
             string exeFullName = Environment.GetCommandLineArgs()[0];
@@ -272,7 +272,7 @@ namespace RENMETEC
         }
 
         // Initialize
-        public void ijijjjij(
+        public void Post_Initialize(
         IntPtr value1, IntPtr value2, IntPtr value3, IntPtr value4, IntPtr value5, uint value6, uint value7, uint value8, uint value9, uint value10, uint value11, uint value12, uint value13, uint value14, uint value15, uint value16, uint value17, uint value18, uint value19, uint value20, uint value21, uint value22, uint value23, uint value24, uint value25, bool value26, bool value27, uint value28)
         {
             EditCommand0 request;
@@ -319,7 +319,7 @@ namespace RENMETEC
             }
         }
 
-        private int iijijijj(EditCommand0 request)
+        private int Do_Initialize(EditCommand0 request)
         {
             int result = 0;
             uint textureMaxSize;
@@ -376,7 +376,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void ijjijjij()
+        public void Post_Release()
         {
             EditCommand1 request;
             bool bLockWasTaken = false;
@@ -415,7 +415,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijjjijji(uint winX, uint winY, uint winW, uint winH, uint previewX, uint previewY, uint previewW, uint previewH, uint previewXBottom, uint previewYBottom, uint previewWBottom, uint previewHBottom, uint ctrlFontSize, uint partsFontSize, uint keyFontSize, uint paramFontSize, uint ctrlFontStyle, uint partsFontStyle, uint keyFontStyle, uint paramFontStyle)
+        public void Post_ResizeWindows(uint winX, uint winY, uint winW, uint winH, uint previewX, uint previewY, uint previewW, uint previewH, uint previewXBottom, uint previewYBottom, uint previewWBottom, uint previewHBottom, uint ctrlFontSize, uint partsFontSize, uint keyFontSize, uint paramFontSize, uint ctrlFontStyle, uint partsFontStyle, uint keyFontStyle, uint paramFontStyle)
         {
             EditCommand2 request;
             bool bLockWasTaken = false;
@@ -454,7 +454,7 @@ namespace RENMETEC
         }
 
 
-        private int jijjjiii(EditCommand2 request)
+        private int Do_ResizeWindows(EditCommand2 request)
         {
             int result = 0;
             bool bLockWasTaken = false;
@@ -473,7 +473,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void ijijjjii()
+        public void Post_InitializeLastPhase()
         {
             EditCommand3 request;
             bool bLockWasTaken = false;
@@ -490,7 +490,7 @@ namespace RENMETEC
             }
         }
 
-        public int iijijiji(EditCommand3 request)
+        public int Do_InitializeLastPhase(EditCommand3 request)
         {
             App app;
             app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
@@ -525,7 +525,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijijiiji(uint bgColor, uint bgColorView, uint bgColorView2, uint chromaColor, uint gridColor, uint frameColor, uint textColor, uint focusColor, uint alertColor, bool bgTexture, bool bggTexture, uint textureMax, uint fontCount)
+        public void Post_BGSetting(uint bgColor, uint bgColorView, uint bgColorView2, uint chromaColor, uint gridColor, uint frameColor, uint textColor, uint focusColor, uint alertColor, bool bgTexture, bool bggTexture, uint textureMax, uint fontCount)
         {
             EditCommand5 request;
             bool bLockWasTaken = false;
@@ -556,7 +556,7 @@ namespace RENMETEC
             }
         }
 
-        private int jjji(EditCommand5 request)
+        private int Do_BGSetting(EditCommand5 request)
         {
             int result = 0;
             bool bLockWasTaken = false;
@@ -575,7 +575,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void ijijijii(String text)
+        public void Post_ChangeSpriteSelection(String text)
         {
             EditCommand6 request;
             bool bLockWasTaken = false;
@@ -593,20 +593,20 @@ namespace RENMETEC
             }
         }
 
-        private int iiijiiij(EditCommand6 request)
+        private int Do_ChangeSpriteSelection(EditCommand6 request)
         {
-            if ((this.bu != new StateHandler(jjjiiiij)))
+            if ((this.bu != new StateHandler(State_Running)))
                 return 0;
 
             this.m_CommandHolder7 = new CommandHolder7();
             this.m_CommandHolder7.com = request;
-            this.bu = new StateHandler(this.iiijiiji);
+            this.bu = new StateHandler(this.ChangeSpriteSelectionProc);
 
             return 0;
         }
 
 
-        public void jiijjiji(bool mouseDragging, bool keyFrameLock, bool cursorLock, bool shiftLock, bool textEdit, uint keyCode, bool numLock)
+        public void Post_UpdateEditLock(bool mouseDragging, bool keyFrameLock, bool cursorLock, bool shiftLock, bool textEdit, uint keyCode, bool numLock)
         {
             EditCommand7 request;
             bool bLockWasTaken = false;
@@ -631,9 +631,9 @@ namespace RENMETEC
             }
         }
 
-        private int jjjijjij(EditCommand7 request)
+        private int Do_UpdateEditLock(EditCommand7 request)
         {
-            if ((this.bu != new StateHandler(jjjiiiij)))
+            if ((this.bu != new StateHandler(State_Running)))
                 return 0;
 
             this.bi.UpdateEditLock(request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5, request.Number, request.Flag6);
@@ -641,7 +641,7 @@ namespace RENMETEC
         }
 
 
-        public void ijjiijjj(bool value)
+        public void Post_PlayMotion(bool value)
         {
             EditCommand8 request;
             bool bLockWasTaken = false;
@@ -660,9 +660,9 @@ namespace RENMETEC
             }
         }
 
-        private int iijjijij(EditCommand8 request)
+        private int Do_PlayMotion(EditCommand8 request)
         {
-            if ((this.bu != new StateHandler(jjjiiiij)))
+            if ((this.bu != new StateHandler(State_Running)))
             {
                 return 0;
             }
@@ -677,7 +677,7 @@ namespace RENMETEC
         }
 
 
-        public void ijjiijji(bool value)
+        public void Post_PauseMotion(bool value)
         {
             EditCommand9 request;
             bool bLockWasTaken = false;

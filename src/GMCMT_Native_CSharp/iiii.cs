@@ -22,7 +22,7 @@ namespace RENMETEC
 				{
 					App app = (App)Application.Current.Properties["APP_INSTANCE"];
 					EditCommand0 request = (EditCommand0)message;
-					int initResult = iijijijj(request);
+					int initResult = Do_Initialize(request);
 					if (initResult == -2)
 					{
 						app.refMainWindow.Dispatcher.Invoke((Action)delegate
@@ -59,169 +59,169 @@ namespace RENMETEC
 				case EditCommand.COMMAND_TYPE.COMMAND_2:
 				{
 					EditCommand2 request = (EditCommand2)message;
-					jijjjiii(request);
+					Do_ResizeWindows(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_3:
 				{
 					EditCommand3 request = (EditCommand3)message;
-					iijijiji(request);
+					Do_InitializeLastPhase(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_5:
 				{
 					EditCommand5 request = (EditCommand5)message;
-					jjji(request);
+					Do_BGSetting(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_6:
 				{
 					EditCommand6 request = (EditCommand6)message;
-					iiijiiij(request);
+					Do_ChangeSpriteSelection(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_7:
 				{
 					EditCommand7 request = (EditCommand7)message;
-					jjjijjij(request);
+					Do_UpdateEditLock(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_8:
 				{
 					EditCommand8 request = (EditCommand8)message;
-					iijjijij(request);
+					Do_PlayMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_9:
 				{
 					EditCommand9 request = (EditCommand9)message;
-					iijjijii(request);
+					Do_PauseMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_17:
 				{
 					EditCommand17 request = (EditCommand17)message;
-					jjiiijij(request);
+					Do_SetComboMotionPlay(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_10:
 				{
 					EditCommand10 request = (EditCommand10)message;
-					iijijjji(request);
+					Do_LockEditUnderMotionPlay(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_11:
 				{
 					EditCommand11 request = (EditCommand11)message;
-					jjiijiii(request);
+					Do_SetIKMode(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_12:
 				{
 					EditCommand12 request = (EditCommand12)message;
-					jjijjiji(request);
+					Do_SetSoundOnOff(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_13:
 				{
 					EditCommand13 request = (EditCommand13)message;
-					jjiiijji(request);
+					Do_SetCompColorMode(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_14:
 				{
 					EditCommand14 request = (EditCommand14)message;
-					jijjjiji(request);
+					Do_ReverseProjectYAxis(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_15:
 				{
 					EditCommand15 request = (EditCommand15)message;
-					jijjjiij(request);
+					Do_ReverseProjectRotation(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_16:
 				{
 					EditCommand16 request = (EditCommand16)message;
-					jijjijji(request);
+					Do_MainContextMenu(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_18:
 				{
 					EditCommand18 request = (EditCommand18)message;
-					jijjijjj(request);
+					Do_SetCurrentFrame(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_21:
 				{
 					EditCommand21 request = (EditCommand21)message;
-					jijjiiij(request);
+					Do_ReloadSprite(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_44:
 				{
 					EditCommand44 request = (EditCommand44)message;
-					iijjijji(request);
+					Do_NewProject(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_45:
 				{
 					EditCommand45 request = (EditCommand45)message;
-					iijjjiii(request);
+					Do_OpenProject(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_46:
 				{
 					EditCommand46 request = (EditCommand46)message;
-					jijjjijj(request);
+					Do_SaveProject(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_47:
 				{
 					EditCommand47 request = (EditCommand47)message;
-					iiijijii(request);
+					Do_CleanupProject(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_48:
 				{
 					EditCommand48 request = (EditCommand48)message;
-					jjjj(request);
+					Do_BMPExport(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_49:
 				{
 					EditCommand49 request = (EditCommand49)message;
-					jjiiijii(request);
+					Do_SetAutoSaveState(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_22:
 				{
 					EditCommand22 request = (EditCommand22)message;
-					jjijjjji(request);
+					Do_SpriteAnimationSetting(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_23:
 				{
 					EditCommand23 request = (EditCommand23)message;
-					iijiijjj(request);
+					Do_EditMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_24:
 				{
 					EditCommand24 request = (EditCommand24)message;
-					iijjiiji(request);
+					Do_UpdateViewSetting(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_25:
 				{
 					EditCommand25 request = (EditCommand25)message;
-					iijjiiii(request);
+					Do_MouseMove(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_26:
 				{
 					EditCommand26 request = (EditCommand26)message;
-					iijijjjj(request);
+					Do_InformAppData(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_27:
@@ -281,14 +281,14 @@ namespace RENMETEC
 				case EditCommand.COMMAND_TYPE.COMMAND_38:
 				{
 					AddColorKeyFrameParams request = (AddColorKeyFrameParams)message;
-					jjijjjij(request);
+					Do_AddColorKeyFrame(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_43:
 				{
 					EditCommand43 request = (EditCommand43)message;
 					App app2 = (App)Application.Current.Properties["APP_INSTANCE"];
-					iijijjij(request);
+					Do_KeyboardShortCut_ForUVE(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_42:
@@ -302,12 +302,12 @@ namespace RENMETEC
 					{
 						app3.Send__AllWindowLock(true, true, false, false);
 					}
-					int updateKind = iijijjii(request);
+					int updateKind = Do_KeyboardShortCut(request);
 					switch (updateKind)
 					{
 					case 1:
-						jjjijjjj("", "");
-						jjjijjii();
+						UpdatePartsTree("", "");
+						UpdateComboMotionSelector();
 						break;
 					case 2:
 					{
@@ -323,7 +323,7 @@ namespace RENMETEC
 						string currentMotionName = "";
 						bi.GetCurrentGMSPCurrentMotionName(ref currentMotionName);
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__RequestChangeMotionSelection(currentMotionName, false);
-						jjjijjii();
+						UpdateComboMotionSelector();
 						break;
 					}
 					case 5:
@@ -358,355 +358,355 @@ namespace RENMETEC
 				case EditCommand.COMMAND_TYPE.COMMAND_39:
 				{
 					EditCommand39 request = (EditCommand39)message;
-					jiij(request);
+					Do_AddMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_40:
 				{
 					EditCommand40 request = (EditCommand40)message;
-					iijiiijj(request);
+					Do_CopyMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_41:
 				{
 					EditCommand41 request = (EditCommand41)message;
-					jijjiiji(request);
+					Do_RemoveMotion(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_50:
 				{
 					EditCommand50 request = (EditCommand50)message;
-					jjiiijjj(request);
+					Do_SetDefineName(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_51:
 				{
 					EditCommand51 request = (EditCommand51)message;
-					jjijjiii(request);
+					Do_SetProjectSetting(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_52:
 				{
 					EditCommand52 request = (EditCommand52)message;
-					jjijijjj(request);
+					Do_SetProjectMetaData(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_53:
 				{
 					EditCommand53 request = (EditCommand53)message;
-					jjiijjij(request);
+					Do_SetMotionParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_54:
 				{
 					EditCommand54 request = (EditCommand54)message;
-					jjiijjii(request);
+					Do_SetMotionName(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_55:
 				{
 					EditCommand55 request = (EditCommand55)message;
-					jjiijijj(request);
+					Do_SetMotionFrame(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_58:
 				{
 					EditCommand58 request = (EditCommand58)message;
-					jjijiiii(request);
+					Do_SetPartsBoneParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_59:
 				{
 					EditCommand59 request = (EditCommand59)message;
-					jjiijjji(request);
+					Do_SetPartsIKParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_60:
 				{
 					EditCommand60 request = (EditCommand60)message;
-					jjiijjjj(request);
+					Do_SetPartsBoneMetaData(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_61:
 				{
 					EditCommand61 request = (EditCommand61)message;
-					jjijiiji(request);
+					Do_SetPartsImageParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_62:
 				{
 					EditCommand62 request = (EditCommand62)message;
-					jjijiiij(request);
+					Do_SetPartsCollisionParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_56:
 				{
 					EditCommand56 request = (EditCommand56)message;
-					jjijijii(request);
+					Do_SetPartsParent(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_57:
 				{
 					EditCommand57 request = (EditCommand57)message;
-					jjijiijj(request);
+					Do_SetPartsName(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_64:
 				{
 					EditCommand64 request = (EditCommand64)message;
-					jiji(request);
+					Do_AddParts(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_65:
 				{
 					EditCommand65 request = (EditCommand65)message;
-					jijjiijj(request);
+					Do_RemoveSelectItem(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_66:
 				{
 					EditCommand66 request = (EditCommand66)message;
-					jijj(request);
+					Do_ApplyImage(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_67:
 				{
 					EditCommand67 request = (EditCommand67)message;
-					ijji(request);
+					Do_AddCollision(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_68:
 				{
 					EditCommand68 request = (EditCommand68)message;
-					iijiijii(request);
+					Do_CopyParts(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_69:
 				{
 					EditCommand69 request = (EditCommand69)message;
-					jjiijiij(request);
+					Do_SetItemImageVisible(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_70:
 				{
 					EditCommand70 request = (EditCommand70)message;
-					jiii(request);
+					Do_AddMeshedImage(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_71:
 				{
 					EditCommand71 request = (EditCommand71)message;
-					jjijijji(request);
+					Do_SetPartsSelectionLock(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_72:
 				{
 					EditCommand72 request = (EditCommand72)message;
-					jjijjiij(request);
+					Do_SetSaveHexFlag(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_73:
 				{
 					EditCommand73 request = (EditCommand73)message;
-					jjijjijj(request);
+					Do_SetSoundVolume(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_74:
 				{
 					EditCommand74 request = (EditCommand74)message;
-					iijijiij(request);
+					Do_FixPartsPriority(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_75:
 				{
 					EditCommand75 request = (EditCommand75)message;
-					jijiijii(request);
+					Do_PressEffectSetButton(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_79:
 				{
 					EditCommand79 request = (EditCommand79)message;
-					jjiiiiij(request);
+					Do_SetEffectParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_76:
 				{
 					EditCommand76 request = (EditCommand76)message;
-					jijiijji(request);
+					Do_PressSoundSetButton(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_19:
 				{
 					EditCommand19 request = (EditCommand19)message;
-					jjiiiijj(request);
+					Do_SetSoundParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_77:
 				{
 					EditCommand77 request = (EditCommand77)message;
-					jijiijij(request);
+					Do_PressMotionSetButton(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_78:
 				{
 					EditCommand78 request = (EditCommand78)message;
-					jjiiiiji(request);
+					Do_SetMotionSet(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_20:
 				{
 					EditCommand20 request = (EditCommand20)message;
-					jijijjji(request);
+					Do_Regedit(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_34:
 				{
 					EditCommand34 request = (EditCommand34)message;
-					jjjjjiii(request);
+					Do_UVEChangeMeshedImageSelection(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_80:
 				{
 					EditCommand80 request = (EditCommand80)message;
-					jjjjjiij(request);
+					Do_UVE_UpdateViewSetting(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_81:
 				{
 					EditCommand81 request = (EditCommand81)message;
-					jjjjijii(request);
+					Do_UVE_ResetUVVertices(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_82:
 				{
 					EditCommand82 request = (EditCommand82)message;
-					jjjjiiji(request);
+					Do_UVE_ChangeDivCount(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_87:
 				{
 					EditCommand87 request = (EditCommand87)message;
-					jjjjiijj(request);
+					Do_UVE_MouseMove(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_88:
 				{
 					EditCommand88 request = (EditCommand88)message;
-					jjjjijji(request);
+					Do_UVE_SetTextValue(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_89:
 				{
 					EditCommand89 request = (EditCommand89)message;
-					jjjjijij(request);
+					Do_UVE_SetSubMeshIPType(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_90:
 				{
 					EditCommand90 request = (EditCommand90)message;
-					jjiijiji(request);
+					Do_SetMeshedImageName(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_85:
 				{
 					EditCommand85 request = (EditCommand85)message;
-					jijjijij(request);
+					Do_InformMeshedImageParamsForUVE(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_86:
 				{
 					EditCommand86 request = (EditCommand86)message;
-					jijjijii(request);
+					Do_ReplaceUVEImage(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_83:
 				{
 					EditCommand83 request = (EditCommand83)message;
-					jjjjijjj(request);
+					Do_UVEBoneCellFocus(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_84:
 				{
 					EditCommand84 request = (EditCommand84)message;
-					jjii(request);
+					Do_ApplyMeshedImageWeightParams(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_91:
 				{
 					EditCommand91 request = (EditCommand91)message;
-					iijjjijj(request);
+					Do_PTMouseDown(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_92:
 				{
 					EditCommand92 request = (EditCommand92)message;
-					iijjjjii(request);
+					Do_PTMouseMove(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_93:
 				{
 					EditCommand93 request = (EditCommand93)message;
-					iijjjjij(request);
+					Do_PTMouseWheel(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_63:
 				{
 					EditCommand63 request = (EditCommand63)message;
-					jijijjii(request);
+					Do_PT_ToolButton(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_94:
 				{
 					EditCommand94 request = (EditCommand94)message;
-					jjjiijij(request);
+					Do_TTMouseDown(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_95:
 				{
 					EditCommand95 request = (EditCommand95)message;
-					jjjijiij(request);
+					Do_TTMouseUp(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_96:
 				{
 					EditCommand96 request = (EditCommand96)message;
-					jjjiijji(request);
+					Do_TTMouseMove(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_97:
 				{
 					EditCommand97 request = (EditCommand97)message;
-					jjjijiii(request);
+					Do_TTMouseWheel(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_103:
 				{
 					EditCommand103 request = (EditCommand103)message;
-					jjjiijjj(request);
+					Do_TTMouseOut(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_35:
 				{
 					EditCommand35 request = (EditCommand35)message;
-					jjjiiiji(request);
+					Do_TTEditModeButtonClick(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_98:
 				{
 					EditCommand98 request = (EditCommand98)message;
-					jjjiijii(request);
+					Do_TTGridStep(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_99:
 				{
 					EditCommand99 request = (EditCommand99)message;
-					jjjijiji(request);
+					Do_TTSetVolume(request);
 					break;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_102:
 				{
 					EditCommand102 request = (EditCommand102)message;
-					jjjiiijj(request);
+					Do_TTContextMenu(request);
 					break;
 				}
 				}
@@ -735,7 +735,7 @@ namespace RENMETEC
 					{
 						break;
 					}
-					if (bu == new StateHandler(jjjiiiij))
+					if (bu == new StateHandler(State_Running))
 					{
 						app.ProcShortCutKey();
 						lock (bn)
@@ -877,7 +877,7 @@ namespace RENMETEC
 			App app = (App)Application.Current.Properties["APP_INSTANCE"];
 			CommandHolder1 settings = m_CommandHolder1;
 			app.Send__AllWindowLock(true, true, true, false);
-			app.refMainWindow.Dispatcher.Invoke((Action)cr);
+			app.refMainWindow.Dispatcher.Invoke((Action)ShowBMPExportProgress);
 			AppPrepareProgBar progressCallback = jjjjiiii;
 			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(progressCallback);
 			GCHandle callbackHandle = GCHandle.Alloc(progressCallback);
@@ -910,14 +910,14 @@ namespace RENMETEC
 				succeeded = bi.BMPExport(settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
 			}
 			callbackHandle.Free();
-			app.refMainWindow.Dispatcher.Invoke((Action)this.iiij);
+			app.refMainWindow.Dispatcher.Invoke((Action)this.CloseBMPExportProgress);
 			app.Send__AllWindowLock(false, true, false, false);
 			if (!succeeded)
 			{
 				app.Send__ErrorDialog("Error", "保存中にエラーが発生しました");
 			}
 			Application.Current.Properties["BMPExport_Path"] = settings.com.Text;
-			bu = jjjiiiij;
+			bu = State_Running;
 		}
 	}
 }

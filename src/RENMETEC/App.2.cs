@@ -241,7 +241,7 @@ namespace RENMETEC
         {
             var e = (App2UI_EventArgs__RequestCloseByEngine)_e;
 
-            dd.ijijijij();
+            dd.Post_CleanupProject();
 
             if (this.refMainWindow != null)
             {

@@ -10,8 +10,8 @@ namespace RENMETEC {
 
         #region Command queue
 
-        int iijjijii(EditCommand9 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_PauseMotion(EditCommand9 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -21,7 +21,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void ijjiiiii(bool iiii) {
+        public void Post_LockEditUnderMotionPlay(bool iiii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -37,8 +37,8 @@ namespace RENMETEC {
         }
 
 
-        int iijijjji(EditCommand10 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_LockEditUnderMotionPlay(EditCommand10 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -48,7 +48,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void jiiiijij(bool iiii) {
+        public void Post_SetIKMode(bool iiii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -64,8 +64,8 @@ namespace RENMETEC {
         }
 
 
-        int jjiijiii(EditCommand11 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_SetIKMode(EditCommand11 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -73,7 +73,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void jiijijji(bool iiii) {
+        public void Post_SetSoundOnOff(bool iiii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -89,8 +89,8 @@ namespace RENMETEC {
         }
 
 
-        int jjijjiji(EditCommand12 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_SetSoundOnOff(EditCommand12 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -98,7 +98,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void jiiiiijj(bool iiii) {
+        public void Post_SetCompColorMode(bool iiii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -114,8 +114,8 @@ namespace RENMETEC {
         }
 
 
-        int jjiiijji(EditCommand13 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_SetCompColorMode(EditCommand13 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -123,7 +123,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void ijjjjiii() {
+        public void Post_ReverseProjectYAxis() {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -139,8 +139,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjjiji(EditCommand14 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_ReverseProjectYAxis(EditCommand14 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -148,7 +148,7 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void ijjjijjj() {
+        public void Post_ReverseProjectRotation() {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -164,8 +164,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjjiij(EditCommand15 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_ReverseProjectRotation(EditCommand15 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -174,7 +174,7 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void ijjjijii(double iiii, double iiij) {
+        public void Post_MainContextMenu(double iiii, double iiij) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -191,10 +191,10 @@ namespace RENMETEC {
         }
 
 
-        int jijjijji(EditCommand16 command) {
+        int Do_MainContextMenu(EditCommand16 command) {
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
 
-            if(bu != new StateHandler(jjjiiiij)) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -228,7 +228,7 @@ namespace RENMETEC {
         #endregion
 
         #region Handlers for inner request
-        public void jiiiiiji(bool iiii) {
+        public void Post_SetComboMotionPlay(bool iiii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -245,8 +245,8 @@ namespace RENMETEC {
 
 
 
-        int jjiiijij(EditCommand17 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_SetComboMotionPlay(EditCommand17 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -256,7 +256,7 @@ namespace RENMETEC {
         }
 
 
-        public void ijjjijij() {
+        public void Post_SetCurrentFrame() {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -272,8 +272,8 @@ namespace RENMETEC {
         }
 
 
-        int jijjijjj(EditCommand18 command) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        int Do_SetCurrentFrame(EditCommand18 command) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -283,7 +283,7 @@ namespace RENMETEC {
         }
 
 
-        public void ijjijjjj(string iiii, string iiij) {
+        public void Post_ReloadSprite(string iiii, string iiij) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -301,18 +301,18 @@ namespace RENMETEC {
         }
 
 
-        public int jijjiiij(EditCommand21 iiii) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        public int Do_ReloadSprite(EditCommand21 iiii) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
             m_CommandHolder8 = new CommandHolder8();
             m_CommandHolder8.com = iiii;
-            bu = new StateHandler(jjjiiiii);
+            bu = new StateHandler(ReloadSpriteProc);
 
             return 0;
         }
 
-        public void jiijjiij(bool iiii, uint iiij,
+        public void Post_SpriteAnimationSetting(bool iiii, uint iiij,
                 uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj, double jiii, bool jiij, uint jiji) {
             bool lockTaken = false;
             try {
@@ -339,19 +339,19 @@ namespace RENMETEC {
             }
         }
 
-        public int jjijjjji(EditCommand22 iiii) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        public int Do_SpriteAnimationSetting(EditCommand22 iiii) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
             m_CommandHolder6 = new CommandHolder6();
             m_CommandHolder6.com = iiii;
-            bu = new StateHandler(jjijjjjj);
+            bu = new StateHandler(SpriteAnimationSettingProc);
 
             return 0;
         }
 
-        public void ijijjiji(bool iiii, uint iiij, uint iiji, string iijj, bool ijii) {
+        public void Post_EditMotion(bool iiii, uint iiij, uint iiji, string iijj, bool ijii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -370,8 +370,8 @@ namespace RENMETEC {
             }
         }
 
-        public int iijiijjj(EditCommand23 iiii) {
-            if(bu != new StateHandler(jjjiiiij)) {
+        public int Do_EditMotion(EditCommand23 iiii) {
+            if(bu != new StateHandler(State_Running)) {
                 return 0;
             }
 
@@ -410,7 +410,7 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void ijjiiijj(float iiii, float iiij, float iiji, bool iijj, bool ijii) {
+        public void Post_UpdateViewSetting(float iiii, float iiij, float iiji, bool iijj, bool ijii) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -429,7 +429,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijjiiji(EditCommand24 iiii) {
+        public int Do_UpdateViewSetting(EditCommand24 iiii) {
             bv = iiii;
             return 0;
         }
@@ -451,7 +451,7 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void ijjiiiij(bool iiii, uint iiij,
+        public void Post_MouseMove(bool iiii, uint iiij,
                 uint iiji, uint iijj, uint ijii, bool ijij, bool ijji, bool ijjj, bool jiii) {
             bool lockTaken = false;
             try {
@@ -476,7 +476,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijjiiii(EditCommand25 iiii) {
+        public int Do_MouseMove(EditCommand25 iiii) {
             bw = iiii;
             return 0;
         }
@@ -502,7 +502,7 @@ namespace RENMETEC {
             ca = 0;
         }
 
-        public void ijjiiiji(bool iiii, bool iiij) {
+        public void Post_InformAppData(bool iiii, bool iiij) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(bn, ref lockTaken);
@@ -518,7 +518,7 @@ namespace RENMETEC {
             }
         }
 
-        public int iijijjjj(EditCommand26 iiii) {
+        public int Do_InformAppData(EditCommand26 iiii) {
             bz = iiii;
             return 0;
         }

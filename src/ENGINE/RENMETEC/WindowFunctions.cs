@@ -14,7 +14,7 @@ namespace RENMETEC
     //-----------------------------------------------------------------------------
     partial class GMCMTInterface
     {
-        public int jjjjijji(EditCommand88 iiii)
+        public int Do_UVE_SetTextValue(EditCommand88 iiii)
         {
             int result = 0;
             lock (bo)
@@ -35,7 +35,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void jiijjjjj(int iiii)
+        public void Post_UVE_SetSubMeshIPType(int iiii)
         {
             lock (bn)
             {
@@ -46,7 +46,7 @@ namespace RENMETEC
             }
         }
 
-        public int jjjjijij(EditCommand89 iiii)
+        public int Do_UVE_SetSubMeshIPType(EditCommand89 iiii)
         {
             int result = 0;
             lock (bo)
@@ -60,7 +60,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void jiijjjji()
+        public void Post_UVE_ResetUVVertices()
         {
             lock (bn)
             {
@@ -70,7 +70,7 @@ namespace RENMETEC
             }
         }
 
-        public int jjjjijii(EditCommand81 iiii)
+        public int Do_UVE_ResetUVVertices(EditCommand81 iiii)
         {
             int result = 0;
             lock (bo)
@@ -84,7 +84,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void jiijjjii(uint iiii, uint iiij, uint iiji, uint iijj)
+        public void Post_UVE_ChangeDivCount(uint iiii, uint iiij, uint iiji, uint iijj)
         {
             lock (bn)
             {
@@ -98,7 +98,7 @@ namespace RENMETEC
             }
         }
 
-        public int jjjjiiji(EditCommand82 iiii)
+        public int Do_UVE_ChangeDivCount(EditCommand82 iiii)
         {
             int result = 0;
 
@@ -115,7 +115,7 @@ namespace RENMETEC
             return result;
         }
 
-        public void ijjjiijj()
+        public void Post_InformMeshedImageParamsForUVE()
         {
             lock (bn)
             {
@@ -125,9 +125,9 @@ namespace RENMETEC
             }
         }
 
-        public int jijjijij(EditCommand85 iiii)
+        public int Do_InformMeshedImageParamsForUVE(EditCommand85 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -143,7 +143,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijjjiiji()
+        public void Post_ReplaceUVEImage()
         {
             lock (bn)
             {
@@ -153,9 +153,9 @@ namespace RENMETEC
             }
         }
 
-        public int jijjijii(EditCommand86 iiii)
+        public int Do_ReplaceUVEImage(EditCommand86 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -175,7 +175,7 @@ namespace RENMETEC
             }
         }
 
-        public void jijiiiij(string iiii)
+        public void Post_UVEBoneCellFocus(string iiii)
         {
             lock (bn)
             {
@@ -186,9 +186,9 @@ namespace RENMETEC
             }
         }
 
-        public int jjjjijjj(EditCommand83 iiii)
+        public int Do_UVEBoneCellFocus(EditCommand83 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -207,7 +207,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijijiiij(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiii, List<string> iiij)
+        public void Post_ApplyMeshedImageWeightParams(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiii, List<string> iiij)
         {
             lock (bn)
             {
@@ -219,9 +219,9 @@ namespace RENMETEC
             }
         }
 
-        public int jjii(EditCommand84 iiii)
+        public int Do_ApplyMeshedImageWeightParams(EditCommand84 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.jjjiiiij);
+            bool notActive = this.bu != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -276,7 +276,7 @@ namespace RENMETEC
             }
         }
 
-        public void jiiiijjj(string iiii)
+        public void Post_SetMeshedImageName(string iiii)
         {
             lock (bn)
             {
@@ -287,9 +287,9 @@ namespace RENMETEC
             }
         }
 
-        public int jjiijiji(EditCommand90 iiii)
+        public int Do_SetMeshedImageName(EditCommand90 iiii)
         {
-            if (this.bu != new StateHandler(this.jjjiiiij)) { return 0; }
+            if (this.bu != new StateHandler(this.State_Running)) { return 0; }
 
             int result = 0;
             lock (bo)
@@ -372,7 +372,7 @@ namespace RENMETEC
                     result = (int) this.bi.SetMeshedImageName(ref registeredName, iiii.Text);
                     if (result == 1)
                     {
-                        this.jjjijjjj(registeredName, iiii.Text);
+                        this.UpdatePartsTree(registeredName, iiii.Text);
                     }
                     else if (result == -1)
                     {
@@ -423,7 +423,7 @@ namespace RENMETEC
             }
         }
 
-        public void iijjjjji(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
+        public void Post_PTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
         {
             lock (bn)
             {
@@ -440,7 +440,7 @@ namespace RENMETEC
             }
         }
 
-        private void iijjjijj(EditCommand91 iiii)
+        private void Do_PTMouseDown(EditCommand91 iiii)
         {
             if (this.br)
             {
@@ -448,7 +448,7 @@ namespace RENMETEC
             }
         }
 
-        public void iijjjjjj(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
+        public void Post_PTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
         {
             lock (bn)
             {
@@ -466,7 +466,7 @@ namespace RENMETEC
             }
         }
 
-        private void iijjjjii(EditCommand92 iiii)
+        private void Do_PTMouseMove(EditCommand92 iiii)
         {
             if (this.br)
             {
@@ -474,7 +474,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiiiii(bool iiii)
+        public void Post_PTMouseWheel(bool iiii)
         {
             float direction = (iiii ? 1f : -1f);
             lock (bn)
@@ -486,7 +486,7 @@ namespace RENMETEC
             }
         }
 
-        private void iijjjjij(EditCommand93 iiii)
+        private void Do_PTMouseWheel(EditCommand93 iiii)
         {
             if (this.br)
             {
@@ -494,7 +494,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiijij(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
+        public void Post_TTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
         {
             lock (bn)
             {
@@ -511,7 +511,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjiijij(EditCommand94 iiii)
+        private void Do_TTMouseDown(EditCommand94 iiii)
         {
             if (br)
             {
@@ -519,7 +519,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiijiij()
+        public void Post_TTMouseUp()
         {
             lock (bn)
             {
@@ -528,7 +528,7 @@ namespace RENMETEC
                 this.bk.Set();
             }
         }
-        private void jjjijiij(EditCommand95 iiii)
+        private void Do_TTMouseUp(EditCommand95 iiii)
         {
             if (this.br)
             {
@@ -536,7 +536,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiijji(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
+        public void Post_TTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
         {
             lock (bn)
             {
@@ -554,7 +554,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjiijji(EditCommand96 iiii)
+        private void Do_TTMouseMove(EditCommand96 iiii)
         {
             if (this.br)
             {
@@ -562,7 +562,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiijiii(bool iiii, Point iiij, bool iiji, bool iijj)
+        public void Post_TTMouseWheel(bool iiii, Point iiij, bool iiji, bool iijj)
         {
             float direction = (iiii ? 1f : -1f);
             lock (bn)
@@ -577,7 +577,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjijiii(EditCommand97 iiii)
+        private void Do_TTMouseWheel(EditCommand97 iiii)
         {
             if (this.br)
             {
@@ -585,7 +585,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiijii(uint iiii)
+        public void Post_TTGridStep(uint iiii)
         {
             lock (bn)
             {
@@ -596,7 +596,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjiijii(EditCommand98 iiii)
+        private void Do_TTGridStep(EditCommand98 iiii)
         {
             if (this.br)
             {
@@ -604,7 +604,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiijiji(bool iiii)
+        public void Post_TTSetVolume(bool iiii)
         {
             lock (bn)
             {
@@ -615,7 +615,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjijiji(EditCommand99 iiii)
+        private void Do_TTSetVolume(EditCommand99 iiii)
         {
             if (this.br)
             {
@@ -623,7 +623,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiiijj(TimeTableWindow.CONTEXT_MENU_COMMAND iiii, string iiij, int iiji)
+        public void Post_TTContextMenu(TimeTableWindow.CONTEXT_MENU_COMMAND iiii, string iiij, int iiji)
         {
             lock (bn)
             {
@@ -636,7 +636,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjiiijj(EditCommand102 iiii)
+        private void Do_TTContextMenu(EditCommand102 iiii)
         {
             if (this.br)
             {
@@ -665,7 +665,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiiiji()
+        public void Post_TTEditModeButtonClick()
         {
             lock (bn)
             {
@@ -675,7 +675,7 @@ namespace RENMETEC
             }
         }
 
-        private void jjjiiiji(EditCommand35 iiii)
+        private void Do_TTEditModeButtonClick(EditCommand35 iiii)
         {
             if (this.br)
             {
@@ -685,7 +685,7 @@ namespace RENMETEC
             }
         }
 
-        public void ijiiijjj()
+        public void Post_TTMouseOut()
         {
             lock (bn)
             {
@@ -694,7 +694,7 @@ namespace RENMETEC
                 this.bk.Set();
             }
         }
-        private void jjjiijjj(EditCommand103 iiii)
+        private void Do_TTMouseOut(EditCommand103 iiii)
         {
             if (br)
             {

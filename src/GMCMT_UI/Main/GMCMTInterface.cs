@@ -455,7 +455,7 @@ namespace RENMETEC
         }
         public int Do_SetBoneView(SetBoneParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -490,7 +490,7 @@ namespace RENMETEC
 
         public int Do_SelectPartsTree(SelectPartsTreeParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -516,7 +516,7 @@ namespace RENMETEC
 
         public int Do_ReloadAllImages(ReloadAllImagesParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -543,7 +543,7 @@ namespace RENMETEC
 
         public int Do_SelectMotion(SelectMotionParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -685,7 +685,7 @@ namespace RENMETEC
 
         public int Do_SelectMotionParts(SelectMotionPartsParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -712,7 +712,7 @@ namespace RENMETEC
 
         public int Do_SelectMotionFrame(SelectMotionFrameParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -745,7 +745,7 @@ namespace RENMETEC
 
         public int Do_UpdateTimeTable(UpdateTimeTableFrameParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -775,7 +775,7 @@ namespace RENMETEC
 
         public int Do_AddKeyFrame(AddKeyFrameParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }
@@ -808,7 +808,7 @@ namespace RENMETEC
 
         public int Do_DeleteKeyFrame(DeleteKeyFrameParams param)
         {
-            if (this.bu != new StateHandler(jjjiiiij))
+            if (this.bu != new StateHandler(State_Running))
             {
                 return 0;
             }

@@ -11,7 +11,7 @@ namespace RENMETEC
 {
 	partial class GMCMTInterface
 	{
-		private void jjijijij()
+		private void SelectPartsParent()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			app.Send__AllWindowLock( true, true, false, false );
@@ -89,13 +89,13 @@ namespace RENMETEC
 				infoHandle.Free();
 			}
 			// データ更新のシグナルを送信
-			this.jjjijjjj( "", "" );
+			this.UpdatePartsTree( "", "" );
 
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void jjjijjii()
+		private void UpdateComboMotionSelector()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			
@@ -109,7 +109,7 @@ namespace RENMETEC
 			app.Send__UpdateComboMotionSelector( comboMotionList, comboMotionName );
 		}
 
-		private void jjjijjjj( string selectedName = "", string selectedSubName = "" )
+		private void UpdatePartsTree( string selectedName = "", string selectedSubName = "" )
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			
@@ -345,7 +345,7 @@ namespace RENMETEC
 			}
 		}
 		
-		private void iijjijjj()
+		private void NewProjectProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder3 l_arg = this.m_CommandHolder3;
@@ -394,8 +394,8 @@ namespace RENMETEC
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
-				this.jjjijjii();
-				this.jjjijjjj( "", "" );
+				this.UpdateComboMotionSelector();
+				this.UpdatePartsTree( "", "" );
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
@@ -409,10 +409,10 @@ namespace RENMETEC
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void iijjjiij()
+		private void OpenProjectProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder4 l_arg = this.m_CommandHolder4;
@@ -467,8 +467,8 @@ namespace RENMETEC
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
-				this.jjjijjii();
-				this.jjjijjjj( "", "" );
+				this.UpdateComboMotionSelector();
+				this.UpdatePartsTree( "", "" );
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
@@ -504,7 +504,7 @@ namespace RENMETEC
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private bool CheckParentElement( PARTS_TREE_PARAMS_ELEMENT element, string targetName, PARTS_TREE_PARAMS_ELEMENT me )
@@ -547,7 +547,7 @@ namespace RENMETEC
 			return false;
 		}
 
-		private void jijjjjii()
+		private void SaveProjectProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder5 l_arg = this.m_CommandHolder5;
@@ -564,10 +564,10 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog( "保存中のエラー", errorDescripption );
 			}
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void jjijjjjj()
+		private void SpriteAnimationSettingProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder6 l_arg = this.m_CommandHolder6;
@@ -593,10 +593,10 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 		
-		private void iiijiiji()
+		private void ChangeSpriteSelectionProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder7 l_arg = this.m_CommandHolder7;
@@ -621,10 +621,10 @@ namespace RENMETEC
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
-		private void jjjiiiii()
+		private void ReloadSpriteProc()
 		{
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder8 l_arg = this.m_CommandHolder8;
@@ -647,16 +647,16 @@ namespace RENMETEC
 			this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
 			app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.jjjiiiij );  // 次の関数（アイドル処理）をセット
+			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 		
-		private void cr()
+		private void ShowBMPExportProgress()
 		{
 			this.ch = new BMPExpProgress();
 			this.ch.Show();
 		}
 
-		private void iiij()
+		private void CloseBMPExportProgress()
 		{
 			this.ch.Close();
 		}

@@ -445,7 +445,7 @@ namespace RENMETEC
                 {
                     for (var i = 0; i < this.da.Count; i++)
                     {
-                        this.dd.ijijjjji((int)da[i]);
+                        this.dd.Post_KeyboardShortCut((int)da[i]);
                     }
                     this.da.Clear();
                 }
@@ -454,7 +454,7 @@ namespace RENMETEC
                 {
                     for (var i = 0; i < this.db.Count; i++)
                     {
-                        this.dd.ijijjjjj((int)db[i]);
+                        this.dd.Post_KeyboardShortCut_ForUVE((int)db[i]);
                     }
                     this.db.Clear();
                 }

@@ -277,7 +277,7 @@ namespace RENMETEC
             tt_clirect_height = e.Height;
             tt_clirect_left = e.Left;
             tt_clirect_top = e.Top;
-            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -367,7 +367,7 @@ namespace RENMETEC
             pt_clirect_height = e.Height;
             pt_clirect_left = e.Left;
             pt_clirect_top = e.Top;
-            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -399,7 +399,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseDown e = (UI2App_EventArgs__PTMouseDown)_e;
-            dd.iijjjjji(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
+            dd.Post_PTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseMove e = (UI2App_EventArgs__PTMouseMove)_e;
-            dd.iijjjjjj(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            dd.Post_PTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseWheel e = (UI2App_EventArgs__PTMouseWheel)_e;
-            dd.ijiiiiii(e.bPlus);
+            dd.Post_PTMouseWheel(e.bPlus);
         }
 
 
@@ -481,7 +481,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseDown e = (UI2App_EventArgs__TTMouseDown)_e;
-            dd.ijiiijij(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
+            dd.Post_TTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseUp(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseUp e = (UI2App_EventArgs__TTMouseUp)_e;
-            dd.ijiijiij();
+            dd.Post_TTMouseUp();
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseMove e = (UI2App_EventArgs__TTMouseMove)_e;
-            dd.ijiiijji(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            dd.Post_TTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseOut(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseOut e = (UI2App_EventArgs__TTMouseOut)_e;
-            dd.ijiiijjj();
+            dd.Post_TTMouseOut();
         }
 
         /// <summary>
@@ -577,7 +577,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseWheel e = (UI2App_EventArgs__TTMouseWheel)_e;
-            dd.ijiijiii(e.bPlus, e.Pos, e.bShift, e.bCtrl);
+            dd.Post_TTMouseWheel(e.bPlus, e.Pos, e.bShift, e.bCtrl);
         }
 
 
@@ -600,7 +600,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTGridStep(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTGridStep e = (UI2App_EventArgs__TTGridStep)_e;
-            dd.ijiiijii(e.GridStep);
+            dd.Post_TTGridStep(e.GridStep);
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTSetVolume(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTSetVolume e = (UI2App_EventArgs__TTSetVolume)_e;
-            dd.ijiijiji(e.bZoomUp);
+            dd.Post_TTSetVolume(e.bZoomUp);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTContextMenu(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTContextMenu e = (UI2App_EventArgs__TTContextMenu)_e;
-            dd.ijiiiijj(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
+            dd.Post_TTContextMenu(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTEditModeButtonClick(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTEditModeButtonClick e = (UI2App_EventArgs__TTEditModeButtonClick)_e;
-            dd.ijiiiiji();
+            dd.Post_TTEditModeButtonClick();
         }
 
 
@@ -772,7 +772,7 @@ namespace RENMETEC
             mw_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -808,7 +808,7 @@ namespace RENMETEC
             ssp_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            dd.ijjjijji(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -834,7 +834,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__CloseMainWindow e = (UI2App_EventArgs__CloseMainWindow)_e;
 
-            dd.ijjijjij();
+            dd.Post_Release();
         }
 
 
@@ -892,7 +892,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateBGSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateBGSetting e = (UI2App_EventArgs__UpdateBGSetting)_e;
-            dd.ijijiiji(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
+            dd.Post_BGSetting(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
         }
 
 
@@ -919,7 +919,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateViewSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateViewSetting e = (UI2App_EventArgs__UpdateViewSetting)_e;
-            dd.ijjiiijj((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
+            dd.Post_UpdateViewSetting((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
         }
 
     }

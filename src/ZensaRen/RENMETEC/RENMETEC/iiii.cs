@@ -21,7 +21,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiiijjjj ( SELECT_IMAGE_INFO imageInfo )
+		public void Post_SetPartsImageParams ( SELECT_IMAGE_INFO imageInfo )
 		{
 			lock ( bn ) {
 				EditCommand61 request = new EditCommand61( );
@@ -32,7 +32,7 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjijiiji ( EditCommand61 request )
+		public void Do_SetPartsImageParams ( EditCommand61 request )
 		{
 			SELECT_IMAGE_INFO imageInfo = request.ImageInfo;
 			App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
@@ -48,7 +48,7 @@ namespace RENMETEC
 			
 
 			
-			this.jjjijjjj ( "" , "" );
+			this.UpdatePartsTree ( "" , "" );
 
 
 			app.Send__AllWindowLock ( false , true , false , false );
@@ -58,7 +58,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiiijjji ( SELECT_COLLISION_INFO collisionInfo )
+		public void Post_SetPartsCollisionParams ( SELECT_COLLISION_INFO collisionInfo )
 		{
 			lock ( bn ) {
 				EditCommand62 request = new EditCommand62( );
@@ -69,7 +69,7 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjijiiij ( EditCommand62 request )
+		public void Do_SetPartsCollisionParams ( EditCommand62 request )
 		{
 			SELECT_COLLISION_INFO collisionInfo = request.CollisionInfo;
 			App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
@@ -85,7 +85,7 @@ namespace RENMETEC
 			
 
 			
-			this.jjjijjjj ( "" , "" );
+			this.UpdatePartsTree ( "" , "" );
 
 
 			app.Send__AllWindowLock ( false , true , false , false );
@@ -95,7 +95,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjijijj ( PARTS_TREE_TOOL_BUTTON_TYPE buttonType )
+		public void Post_PT_ToolButton ( PARTS_TREE_TOOL_BUTTON_TYPE buttonType )
 		{
 			lock ( bn ) {
 				EditCommand63 request = new EditCommand63( );
@@ -106,9 +106,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijijjii ( EditCommand63 request )
+		public void Do_PT_ToolButton ( EditCommand63 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -125,7 +125,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijiijjjj ( bool flag , String partsName)
+		public void Post_AddParts ( bool flag , String partsName)
 		{
 			lock ( bn ) {
 				EditCommand64 request = new EditCommand64();
@@ -137,9 +137,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jiji ( EditCommand64 request )
+		public void Do_AddParts ( EditCommand64 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -151,7 +151,7 @@ namespace RENMETEC
 				bi.AddParts ( ref partsName , request.Flag );
 				bi.SelectMotionParts ( partsName );
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 
 				app.Send__AllWindowLock ( false , true , false , false );
@@ -162,7 +162,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjjiiij ( bool flag )
+		public void Post_RemoveSelectItem ( bool flag )
 		{
 			lock ( bn ) {
 				EditCommand65 request = new EditCommand65( );
@@ -173,9 +173,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijjiijj ( EditCommand65 request )
+		public void Do_RemoveSelectItem ( EditCommand65 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -185,7 +185,7 @@ namespace RENMETEC
 
 				bi.RemoveSelectItem ( request.Flag );
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -194,7 +194,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijijiiii ( )
+		public void Post_ApplyImage ( )
 		{
 			lock ( bn ) {
 				EditCommand66 request = new EditCommand66( );
@@ -204,9 +204,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijj ( EditCommand66 request )
+		public void Do_ApplyImage ( EditCommand66 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -216,7 +216,7 @@ namespace RENMETEC
 
 				bi.ApplyImage ( );
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -225,7 +225,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijiijijj ( bool flag )
+		public void Post_AddCollision ( bool flag )
 		{
 			lock ( bn ) {
 				EditCommand67 request = new EditCommand67();
@@ -236,9 +236,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void ijji ( EditCommand67 request )
+		public void Do_AddCollision ( EditCommand67 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -248,7 +248,7 @@ namespace RENMETEC
 
 				bi.AddCollision ( request.Flag );
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -257,7 +257,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijijijjj ( bool flag1 , bool flag2 , String source , String destination )
+		public void Post_CopyParts ( bool flag1 , bool flag2 , String source , String destination )
 		{
 			lock ( bn ) {
 				EditCommand68 request = new EditCommand68();
@@ -271,9 +271,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void iijiijii ( EditCommand68 request)
+		public void Do_CopyParts ( EditCommand68 request)
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -293,7 +293,7 @@ namespace RENMETEC
 						new WARNING_POPUP ( LangSys.RP ( "_CI_PARTS_COUNT_UP" ) , app.sMessageTitle , WARNING_POPUP.aka.OKONLY ).ShowDialog ( );
 					} ) );
 				}
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -302,7 +302,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiiiijji ( uint itemId )
+		public void Post_SetItemImageVisible ( uint itemId )
 		{
 			lock ( bn ) {
 				EditCommand69 request = new EditCommand69();
@@ -313,9 +313,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjiijiij ( EditCommand69 request )
+		public void Do_SetItemImageVisible ( EditCommand69 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -327,7 +327,7 @@ namespace RENMETEC
 
 
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 				app.Send__RequestInformAppDAta ( true , false );
@@ -336,7 +336,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijiijjij ( uint value1 , uint value2 , String imageName )
+		public void Post_AddMeshedImage ( uint value1 , uint value2 , String imageName )
 		{
 			lock ( bn ) {
 				EditCommand70 request = new EditCommand70();
@@ -349,9 +349,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jiii ( EditCommand70 request )
+		public void Do_AddMeshedImage ( EditCommand70 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -364,7 +364,7 @@ namespace RENMETEC
 				bi.AddMeshedImage ( ref imageName , request.Number1 , request.Number2 );
 				bi.SelectMotionParts ( imageName );
 
-				jjjijjjj ( "" , "" );
+				UpdatePartsTree ( "" , "" );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 				app.Send__RequestInformAppDAta ( true , false );
@@ -374,7 +374,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiijiiji ( bool locked )
+		public void Post_SetPartsSelectionLock ( bool locked )
 		{
 			lock ( bn ) {
 				EditCommand71 request = new EditCommand71();
@@ -385,9 +385,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjijijji ( EditCommand71 request )
+		public void Do_SetPartsSelectionLock ( EditCommand71 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -398,7 +398,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiijijij ( bool saveHex )
+		public void Post_SetSaveHexFlag ( bool saveHex )
 		{
 			lock ( bn ) {
 				EditCommand72 request = new EditCommand72();
@@ -409,9 +409,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjijjiij ( EditCommand72 request )
+		public void Do_SetSaveHexFlag ( EditCommand72 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -422,7 +422,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiijijjj ( float volume )
+		public void Post_SetSoundVolume ( float volume )
 		{
 			lock ( bn ) {
 				EditCommand73 request = new EditCommand73();
@@ -433,9 +433,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjijjijj ( EditCommand73 request )
+		public void Do_SetSoundVolume ( EditCommand73 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -446,7 +446,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijijjijj ( )
+		public void Post_FixPartsPriority ( )
 		{
 			lock ( bn ) {
 				EditCommand74 request = new EditCommand74( );
@@ -456,9 +456,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void iijijiij ( EditCommand74 request )
+		public void Do_FixPartsPriority ( EditCommand74 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -474,7 +474,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjijiii ( )
+		public void Post_PressEffectSetButton ( )
 		{
 			lock ( bn ) {
 				EditCommand75 request = new EditCommand75( );
@@ -484,9 +484,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijiijii ( EditCommand75 request )
+		public void Do_PressEffectSetButton ( EditCommand75 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -513,7 +513,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjijiji ( )
+		public void Post_PressSoundSetButton ( )
 		{
 			lock ( bn ) {
 				EditCommand76 request = new EditCommand76( );
@@ -523,9 +523,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijiijji ( EditCommand76 request )
+		public void Do_PressSoundSetButton ( EditCommand76 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -550,7 +550,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjijiij ( )
+		public void Post_PressMotionSetButton ( )
 		{
 			lock ( bn ) {
 				EditCommand77 request = new EditCommand77( );
@@ -560,9 +560,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijiijij ( EditCommand77 request )
+		public void Do_PressMotionSetButton ( EditCommand77 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -638,7 +638,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjjjjjj ( List<COMBO_MOTION> comboMotions , string currentComboMotion )
+		public void Post_SetMotionSet ( List<COMBO_MOTION> comboMotions , string currentComboMotion )
 		{
 			lock ( bn ) {
 				EditCommand78 request = new EditCommand78();
@@ -650,9 +650,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiiji ( EditCommand78 request )
+		public void Do_SetMotionSet ( EditCommand78 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -699,14 +699,14 @@ namespace RENMETEC
 				}
 
 
-				jjjijjii ( );
+				UpdateComboMotionSelector ( );
 			}
 		}
 
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjjjjji ( string setName,List<String> list1, List<string> list2 )
+		public void Post_SetEffectParams ( string setName,List<String> list1, List<string> list2 )
 		{
 			lock ( bn ) {
 				EditCommand79 request = new EditCommand79();
@@ -719,9 +719,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiiij ( EditCommand79 request )
+		public void Do_SetEffectParams ( EditCommand79 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -734,7 +734,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiiiiiii ( string setName , List<String> list1 , List<string> list2 )
+		public void Post_SetSoundParams ( string setName , List<String> list1 , List<string> list2 )
 		{
 			lock ( bn ) {
 				EditCommand19 request = new EditCommand19( );
@@ -747,9 +747,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjiiiijj ( EditCommand19 request )
+		public void Do_SetSoundParams ( EditCommand19 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -760,7 +760,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void ijjijjii ( string value1 , string value2 )
+		public void Post_Regedit ( string value1 , string value2 )
 		{
 			lock ( bn ) {
 				EditCommand20 request = new EditCommand20();
@@ -772,9 +772,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jijijjji ( EditCommand20 request )
+		public void Do_Regedit ( EditCommand20 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -788,7 +788,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jijiiiji ( string imageName )
+		public void Post_UVEChangeMeshedImageSelection ( string imageName )
 		{
 			lock ( bn ) {
 				EditCommand34 request = new EditCommand34();
@@ -799,9 +799,9 @@ namespace RENMETEC
 		}
 
 		// 本スレッド操作関数
-		public void jjjjjiii ( EditCommand34 request )
+		public void Do_UVEChangeMeshedImageSelection ( EditCommand34 request )
 		{
-			if ( bu != jjjiiiij ) {
+			if ( bu != State_Running ) {
 				return;
 			}
 			lock ( bo ) {
@@ -818,7 +818,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jijiiijj ( float x , float y , float z )
+		public void Post_UVE_UpdateViewSetting ( float x , float y , float z )
 		{
 			lock ( bn ) {
 				EditCommand80 request = new EditCommand80();
@@ -830,7 +830,7 @@ namespace RENMETEC
 			}
 		}
 		// 本スレッド操作関数
-		public int jjjjjiij ( EditCommand80 request )
+		public int Do_UVE_UpdateViewSetting ( EditCommand80 request )
 		{
 			cb = request;
 			return 0;
@@ -859,7 +859,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jiijjjij ( bool buttonDown , uint param1 , uint param2 , uint param3 , uint param4 , bool option1 , bool option2 , bool option3 , bool option4)
+		public void Post_UVE_MouseMove ( bool buttonDown , uint param1 , uint param2 , uint param3 , uint param4 , bool option1 , bool option2 , bool option3 , bool option4)
 		{
 			lock ( bn ) {
 				EditCommand87 request = new EditCommand87();
@@ -877,7 +877,7 @@ namespace RENMETEC
 			}
 		}
 		// 本スレッド操作関数
-		public int jjjjiijj ( EditCommand87 request )
+		public int Do_UVE_MouseMove ( EditCommand87 request )
 		{
 			cc = request;
 			return 0;
@@ -906,7 +906,7 @@ namespace RENMETEC
 		/// <summary>
 		/// このクラスの関数で処理がブロックされている使えない。
 		/// </summary>
-		public void jijiiiii ( UInt32 id , object value )
+		public void Post_UVE_SetTextValue ( UInt32 id , object value )
 		{
 			lock ( bn ) {
 				EditCommand88 request = new EditCommand88();

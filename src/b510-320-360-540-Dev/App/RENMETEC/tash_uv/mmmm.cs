@@ -10,9 +10,9 @@ namespace RENMETEC
 {
     partial class GMCMTInterface
     {
-        public int jjijjjij(AddColorKeyFrameParams command)
+        public int Do_AddColorKeyFrame(AddColorKeyFrameParams command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             uint frame;
@@ -29,7 +29,7 @@ namespace RENMETEC
             return ret;
         }
 
-        public void ijiijjji()  // モーション追加用
+        public void Post_AddMotion()  // モーション追加用
         {
             EditCommand cgc;
 
@@ -42,9 +42,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jiij(EditCommand39 command)
+        public int Do_AddMotion(EditCommand39 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -76,7 +76,7 @@ namespace RENMETEC
             return ret;
         }
 
-        public void ijijijji()  // モーションコピー用
+        public void Post_CopyMotion()  // モーションコピー用
         {
             EditCommand cgc;
 
@@ -90,9 +90,9 @@ namespace RENMETEC
             }
 
         }
-        public int iijiiijj(EditCommand40 command)
+        public int Do_CopyMotion(EditCommand40 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -124,7 +124,7 @@ namespace RENMETEC
             return ret;
         }
 
-        public void ijjjiiii()  // モーション削除用
+        public void Post_RemoveMotion()  // モーション削除用
         {
             EditCommand cgc;
 
@@ -137,9 +137,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jijjiiji(EditCommand41 command)
+        public int Do_RemoveMotion(EditCommand41 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -160,14 +160,14 @@ namespace RENMETEC
                         timetable_motionlist.Add(name);
                     }
                     app.Send__UpdateTimeTableMotionList(timetable_motionlist, "Default");
-                    this.jjjijjii();
+                    this.UpdateComboMotionSelector();
                 }
                 app.Send__AllWindowLock(false, true, false, false);
             }
             return ret;
         }
 
-        public void ijijjjji(int k)
+        public void Post_KeyboardShortCut(int k)
         {
             EditCommand42 cgc;
             lock (bn)
@@ -178,9 +178,9 @@ namespace RENMETEC
                 bk.Set();
             }
         }
-        public int iijijjii(EditCommand42 command)
+        public int Do_KeyboardShortCut(EditCommand42 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
 
@@ -216,7 +216,7 @@ namespace RENMETEC
 
         }
 
-        public void ijijjjjj(int k)
+        public void Post_KeyboardShortCut_ForUVE(int k)
         {
             EditCommand43 cgc;
             lock (bn)
@@ -228,9 +228,9 @@ namespace RENMETEC
             }
         }
         
-        public int iijijjij(EditCommand43 command)
+        public int Do_KeyboardShortCut_ForUVE(EditCommand43 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -261,14 +261,14 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int iijjijji(EditCommand44 command)
+        public int Do_NewProject(EditCommand44 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder3 = new CommandHolder3();
             m_CommandHolder3.com = command;
-            bu = new StateHandler(this.iijjijjj);
+            bu = new StateHandler(this.NewProjectProc);
             return 0;
 
         }
@@ -288,14 +288,14 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int iijjjiii(EditCommand45 command)
+        public int Do_OpenProject(EditCommand45 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder4 = new CommandHolder4();
             m_CommandHolder4.com = command;
-            bu = new StateHandler(this.iijjjiij);
+            bu = new StateHandler(this.OpenProjectProc);
             return 0;
         }
 
@@ -316,18 +316,18 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jijjjijj(EditCommand46 command)
+        public int Do_SaveProject(EditCommand46 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder5 = new CommandHolder5();
             m_CommandHolder5.com = command;
-            bu = new StateHandler(jijjjjii);
+            bu = new StateHandler(SaveProjectProc);
             return 0;
         }
 
-        public void ijijijij()
+        public void Post_CleanupProject()
         {
             EditCommand cgc;
 
@@ -340,9 +340,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int iiijijii(EditCommand47 command)
+        public int Do_CleanupProject(EditCommand47 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             this.iiijiijj();
@@ -373,9 +373,9 @@ namespace RENMETEC
                 bk.Set();
             }
         }
-        public int jjjj(EditCommand48 info)
+        public int Do_BMPExport(EditCommand48 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder1 = new CommandHolder1();
@@ -385,7 +385,7 @@ namespace RENMETEC
         }
 
         #region AutoSaveSetting
-        public void jiiiiiij()
+        public void Post_SetAutoSaveState()
         {
             bool enable;
             uint step, keepcount;
@@ -403,9 +403,9 @@ namespace RENMETEC
                 bk.Set();
             }
         }
-        public int jjiiijii(EditCommand49 info)
+        public int Do_SetAutoSaveState(EditCommand49 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             bi.SetAutoSaveState(info.Flag, info.Number1, info.Number2);
@@ -414,7 +414,7 @@ namespace RENMETEC
         #endregion
 
         #region ProjectDefineNameChange
-        public void jiiiijii(string name)
+        public void Post_SetDefineName(string name)
         {
             EditCommand50 cgc;
 
@@ -428,9 +428,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjiiijjj(EditCommand50 info)
+        public int Do_SetDefineName(EditCommand50 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -451,7 +451,7 @@ namespace RENMETEC
         #endregion
 
         #region ProjectSetting
-        public void jiijijii(SELECT_OBJECT_INFO info)
+        public void Post_SetProjectSetting(SELECT_OBJECT_INFO info)
         {
             EditCommand51 cgc;
 
@@ -465,9 +465,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjijjiii(EditCommand51 info)
+        public int Do_SetProjectSetting(EditCommand51 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -490,7 +490,7 @@ namespace RENMETEC
         #endregion
 
         #region ProjectMetaData
-        public void jiijiijj(SELECT_OBJECT_INFO info)
+        public void Post_SetProjectMetaData(SELECT_OBJECT_INFO info)
         {
             EditCommand52 cgc;
 
@@ -504,9 +504,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjijijjj(EditCommand52 info)
+        public int Do_SetProjectMetaData(EditCommand52 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -529,7 +529,7 @@ namespace RENMETEC
         #endregion
 
         #region MotionParams
-        public void jiiijiji(bool is_repeat, bool physics_trace, bool physics_collision, float physics_slowdown, bool is_longlong, bool key_use_rotate, bool key_use_scale)
+        public void Post_SetMotionParams(bool is_repeat, bool physics_trace, bool physics_collision, float physics_slowdown, bool is_longlong, bool key_use_rotate, bool key_use_scale)
         {
             EditCommand53 cgc;
 
@@ -549,9 +549,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjiijjij(EditCommand53 command)
+        public int Do_SetMotionParams(EditCommand53 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             int ret = 0;
@@ -569,7 +569,7 @@ namespace RENMETEC
         #endregion
 
         #region MotionName
-        public void jiiijiij(string name)
+        public void Post_SetMotionName(string name)
         {
             EditCommand54 cgc;
 
@@ -583,9 +583,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjiijjii(EditCommand54 name)
+        public int Do_SetMotionName(EditCommand54 name)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -618,7 +618,7 @@ namespace RENMETEC
         #endregion
 
         #region FrameCount
-        public void jiiijiii(uint count, uint new_motion_index)
+        public void Post_SetMotionFrame(uint count, uint new_motion_index)
         {
             EditCommand55 cgc;
 
@@ -633,9 +633,9 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjiijijj(EditCommand55 command)
+        public int Do_SetMotionFrame(EditCommand55 command)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             lock (bo)
@@ -651,7 +651,7 @@ namespace RENMETEC
         }
         #endregion
 
-        public void jiijiiij()
+        public void Post_SetPartsParent()
         {
             EditCommand cgc;
 
@@ -664,19 +664,19 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjijijii(EditCommand56 info)
+        public int Do_SetPartsParent(EditCommand56 info)
         {
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder2 = new CommandHolder2();
             m_CommandHolder2.com = info;
-            bu = new StateHandler(jjijijij);
+            bu = new StateHandler(SelectPartsParent);
             return 0;
         }
 
         #region PartsName
-        public void jiijiiii(string name)
+        public void Post_SetPartsName(string name)
         {
             EditCommand57 cgc;
 
@@ -690,10 +690,10 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public int jjijiijj(EditCommand57 command)
+        public int Do_SetPartsName(EditCommand57 command)
         {
 
-            if (bu != new StateHandler(jjjiiiij))
+            if (bu != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             lock (bo)
@@ -773,7 +773,7 @@ namespace RENMETEC
                     ret = (int)bi.SetPartsName(ref tochange, command.Text);
                     if (ret == 1)
                     {
-                        jjjijjjj(tochange, command.Text);
+                        UpdatePartsTree(tochange, command.Text);
                     }
                     else if (ret == -1)
                     {
@@ -790,7 +790,7 @@ namespace RENMETEC
 
         #region PartsBoneParams
 
-        public void jiiijjij(SELECT_BONE_INFO info)
+        public void Post_SetPartsBoneParams(SELECT_BONE_INFO info)
         {
             EditCommand58 cgc;
 
@@ -804,7 +804,7 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public void jjijiiii(EditCommand58 command)
+        public void Do_SetPartsBoneParams(EditCommand58 command)
         {
             App app = (App)(App.Current.Properties["APP_INSTANCE"]);
             app.Send__AllWindowLock(true, true, false, false);
@@ -817,7 +817,7 @@ namespace RENMETEC
             bi.SetPartsBoneParams(ref array, size);
             pinnedPacket.Free();
 
-            this.jjjijjjj("", "");
+            this.UpdatePartsTree("", "");
 
             app.Send__AllWindowLock(false, true, false, false);
             app.Send__RequestInformAppDAta(true, false);
@@ -825,7 +825,7 @@ namespace RENMETEC
         #endregion
 
         #region PartsBoneIKParams
-        public void jiiijijj(SELECT_BONE_INFO info)
+        public void Post_SetPartsIKParams(SELECT_BONE_INFO info)
         {
             EditCommand59 cgc;
 
@@ -839,7 +839,7 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public void jjiijjji(EditCommand59 command)
+        public void Do_SetPartsIKParams(EditCommand59 command)
         {
             App app = (App)(App.Current.Properties["APP_INSTANCE"]);
             app.Send__AllWindowLock(true, true, false, false);
@@ -851,7 +851,7 @@ namespace RENMETEC
             Marshal.StructureToPtr(command.BoneInfo, packet, false);
             bi.SetPartsBoneIKParams(ref array, size);
             pinnedPacket.Free();
-            this.jjjijjjj("", "");
+            this.UpdatePartsTree("", "");
 
             app.Send__AllWindowLock(false, true, false, false);
             app.Send__RequestInformAppDAta(true, false);
@@ -860,7 +860,7 @@ namespace RENMETEC
         #endregion
 
         #region PartsMetaData
-        public void jiiijjii(SELECT_BONE_INFO info)
+        public void Post_SetPartsBoneMetaData(SELECT_BONE_INFO info)
         {
             EditCommand60 cgc;
 
@@ -874,7 +874,7 @@ namespace RENMETEC
                 bk.Set(); // wake up
             }
         }
-        public void jjiijjjj(EditCommand60 command)
+        public void Do_SetPartsBoneMetaData(EditCommand60 command)
         {
             App app;
             app = (App)(App.Current.Properties["APP_INSTANCE"]);
