@@ -11,11 +11,11 @@ namespace RENMETEC
 {
     internal partial class GMCMTInterface
     {
-        private bool iiijjiii(FOCUS_INFO left, FOCUS_INFO right)
+        private bool IsEqual(FOCUS_INFO left, FOCUS_INFO right)
         {
             return (left.strFocusPartsName == right.strFocusPartsName) && (left.fMousePosX_AtSP == right.fMousePosX_AtSP) && (left.fMousePosY_AtSP == right.fMousePosY_AtSP) && (left.fDragBeginPosX_AtSP == right.fDragBeginPosX_AtSP) && (left.fDragBeginPosY_AtSP == right.fDragBeginPosY_AtSP) && (left.fMousePosX_AtParts == right.fMousePosX_AtParts) && (left.fMousePosY_AtParts == right.fMousePosY_AtParts) && (left.fDragBeginPosX_AtParts == right.fDragBeginPosX_AtParts) && (left.fDragBeginPosY_AtParts == right.fDragBeginPosY_AtParts) && (left.FocusPartsType == right.FocusPartsType) && (left.FocusPartsCollisionIndex == right.FocusPartsCollisionIndex) && (left.bNewSelect == right.bNewSelect);
         }
-        private void iiijjjji(ref FOCUS_INFO target, ref FOCUS_INFO source)
+        private void Copy(ref FOCUS_INFO target, ref FOCUS_INFO source)
         {
             if (target.strFocusPartsName == null)
                 target.strFocusPartsName = "";
@@ -33,11 +33,11 @@ namespace RENMETEC
             target.FocusPartsCollisionIndex = source.FocusPartsCollisionIndex;
             target.bNewSelect = source.bNewSelect;
         }
-        private bool iiijjjii(SELECT_OBJECT_INFO left, SELECT_OBJECT_INFO right)
+        private bool IsEqual(SELECT_OBJECT_INFO left, SELECT_OBJECT_INFO right)
         {
             return (left.strDefineName == right.strDefineName) && (left.Priority == right.Priority) && (left.bForceSat == right.bForceSat) && (left.bForceAlpha == right.bForceAlpha) && (left.bForceAA == right.bForceAA) && (left.bForceNoAA == right.bForceNoAA) && (left.bReverseH == right.bReverseH) && (left.bReverseV == right.bReverseV) && (left.fScale == right.fScale) && (left.fFps == right.fFps) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams) && (left.MetaData_StringParams == right.MetaData_StringParams);
         }
-        private void iijiiiji(ref SELECT_OBJECT_INFO target, ref SELECT_OBJECT_INFO source)
+        private void Copy(ref SELECT_OBJECT_INFO target, ref SELECT_OBJECT_INFO source)
         {
             if (target.strDefineName == null)
                 target.strDefineName = "";
@@ -65,11 +65,11 @@ namespace RENMETEC
             if (source.MetaData_StringParams != null)
                 target.MetaData_StringParams = string.Copy(source.MetaData_StringParams);
         }
-        private bool iiijjiji(SELECT_BONE_INFO left, SELECT_BONE_INFO right)
+        private bool IsEqual(SELECT_BONE_INFO left, SELECT_BONE_INFO right)
         {
             return (left.strName == right.strName) && (left.strParentName == right.strParentName) && (left.fMoveX == right.fMoveX) && (left.fMoveY == right.fMoveY) && (left.fRotation == right.fRotation) && (left.fBoneLength == right.fBoneLength) && (left.BoneWidth == right.BoneWidth) && (left.bFloatBone == right.bFloatBone) && (left.bCollisionEnable_Parts == right.bCollisionEnable_Parts) && (left.bCollisionEnable_KeyframeParts == right.bCollisionEnable_KeyframeParts) && (left.bDisableKeyFrame == right.bDisableKeyFrame) && (left.bIKEnable == right.bIKEnable) && (left.bIKLimitBoneRotate == right.bIKLimitBoneRotate) && (left.bIKVariableBoneLength == right.bIKVariableBoneLength) && (left.fIKLimitRotateP == right.fIKLimitRotateP) && (left.fIKLimitRotateM == right.fIKLimitRotateM) && (left.fIKLimitBoneLengthMin == right.fIKLimitBoneLengthMin) && (left.fIKLimitBoneLengthMax == right.fIKLimitBoneLengthMax) && (left.fIKWeight == right.fIKWeight) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams) && (left.MetaData_StringParams == right.MetaData_StringParams);
         }
-        private void iijiiiii(ref SELECT_BONE_INFO target, ref SELECT_BONE_INFO source)
+        private void Copy(ref SELECT_BONE_INFO target, ref SELECT_BONE_INFO source)
         {
             if (target.strName == null)
                 target.strName = "";
@@ -109,11 +109,11 @@ namespace RENMETEC
             if (source.MetaData_StringParams != null)
                 target.MetaData_StringParams = string.Copy(source.MetaData_StringParams);
         }
-        private bool iiijjijj(SELECT_IMAGE_INFO left, SELECT_IMAGE_INFO right)
+        private bool IsEqual(SELECT_IMAGE_INFO left, SELECT_IMAGE_INFO right)
         {
             return (left.strImageName == right.strImageName) && (left.fMoveX == right.fMoveX) && (left.fMoveY == right.fMoveY) && (left.fScaleX == right.fScaleX) && (left.fScaleY == right.fScaleY) && (left.fRotation == right.fRotation) && (left.Priority == right.Priority) && (left.Color == right.Color) && (left.bVisible == right.bVisible) && (left.bAutoAnimation == right.bAutoAnimation) && (left.AnimationFrame == right.AnimationFrame) && (left.AnimationIP == right.AnimationIP) && (left.bSatulation == right.bSatulation) && (left.bAA == right.bAA) && (left.bReverseH == right.bReverseH) && (left.bReverseV == right.bReverseV) && (left.bAnimation == right.bAnimation) && (left.AnimationXStep == right.AnimationXStep) && (left.AnimationYStep == right.AnimationYStep) && (left.AnimationMaxFrame == right.AnimationMaxFrame) && (left.fAnimation_TimePerFrame == right.fAnimation_TimePerFrame);
         }
-        private void iijiiiij(ref SELECT_IMAGE_INFO target, ref SELECT_IMAGE_INFO source)
+        private void Copy(ref SELECT_IMAGE_INFO target, ref SELECT_IMAGE_INFO source)
         {
             if (target.strImageName == null)
                 target.strImageName = "";
@@ -140,11 +140,11 @@ namespace RENMETEC
             target.AnimationMaxFrame = source.AnimationMaxFrame;
             target.fAnimation_TimePerFrame = source.fAnimation_TimePerFrame;
         }
-        private bool iiijijjj(SELECT_COLLISION_INFO left, SELECT_COLLISION_INFO right)
+        private bool IsEqual(SELECT_COLLISION_INFO left, SELECT_COLLISION_INFO right)
         {
             return (left.bCapsule == right.bCapsule) && (left.fBeginX == right.fBeginX) && (left.fBeginY == right.fBeginY) && (left.fEndX == right.fEndX) && (left.fEndY == right.fEndY) && (left.fRadius == right.fRadius) && (left.bEnable == right.bEnable) && (left.bEnable_Keyframe == right.bEnable_Keyframe) && Enumerable.SequenceEqual(left.aMetaData_IntParams, right.aMetaData_IntParams) && Enumerable.SequenceEqual(left.afMetaData_FloatParams, right.afMetaData_FloatParams);
         }
-        private void iiijjjij(ref SELECT_COLLISION_INFO target, ref SELECT_COLLISION_INFO source)
+        private void Copy(ref SELECT_COLLISION_INFO target, ref SELECT_COLLISION_INFO source)
         {
             target.bCapsule = source.bCapsule;
             target.fBeginX = source.fBeginX;
@@ -163,11 +163,11 @@ namespace RENMETEC
             if (source.afMetaData_FloatParams != null)
                 source.afMetaData_FloatParams.CopyTo(target.afMetaData_FloatParams, 0);
         }
-        private bool iiijjiij(MOTION_INFO_BRIDGE left, MOTION_INFO_BRIDGE right)
+        private bool IsEqual(MOTION_INFO_BRIDGE left, MOTION_INFO_BRIDGE right)
         {
             return (left.strMotionName == right.strMotionName) && (left.MaxFrame == right.MaxFrame) && (left.CurrentFrame == right.CurrentFrame) && (left.bSplineMove_Bone == right.bSplineMove_Bone) && (left.bSplineMove_Image == right.bSplineMove_Image) && (left.bLoop == right.bLoop) && (left.fFPSScale == right.fFPSScale) && (left.bCollisionEnable == right.bCollisionEnable) && (left.bDisableLastFrame == right.bDisableLastFrame) && (left.PartsCount == right.PartsCount);
         }
-        private void iiijjjjj(ref MOTION_INFO_BRIDGE target, ref MOTION_INFO_BRIDGE source)
+        private void Copy(ref MOTION_INFO_BRIDGE target, ref MOTION_INFO_BRIDGE source)
         {
             if (target.strMotionName == null)
                 target.strMotionName = "";
@@ -188,24 +188,24 @@ namespace RENMETEC
 
         }
 
-        private GMCMTI.CGMCMT_Interface bi;
-        private Thread bj;
-        private ManualResetEvent bk, bl, bm;
-        private Queue<EditCommand> bp;
-        private Queue<EditCommand> bq;
-        private bool br, bs;
-        private string bt;
-        private object bn, bo;
-        private StateHandler bu;
-        private EditCommand24 bv;
-        private EditCommand25 bw;
-        private EditCommand26 bz;
-        private int ca;
-        private EditCommand80 cb;
-        private EditCommand87 cc;
-        private ulong cd, ce, cf;
+        private GMCMTI.CGMCMT_Interface m_pGMCMT_Interface;
+        private Thread m_Thread;
+        private ManualResetEvent m_eventQueue, m_eventQuit, m_eventFinished;
+        private Queue<EditCommand> m_Queue;
+        private Queue<EditCommand> m_ProcQueue;
+        private bool m_bFeaturesEnabled, m_bReleased;
+        private string m_ExeDirectory;
+        private object m_QueueLock, m_DataBuffer_AppData;
+        private StateHandler m_pStateHandler;
+        private EditCommand24 m_ViewSetting;
+        private EditCommand25 m_MouseMove;
+        private EditCommand26 m_pOnRenderHandler;
+        private int 描画カウンタ;
+        private EditCommand80 m_UVEViewSetting;
+        private EditCommand87 m_UVEMouseMove;
+        private ulong m_HistoryNextID, m_HistoryCurrentID, m_ClipboardID;
         private CommandHolder1 m_CommandHolder1;
-        private BMPExpProgress ch;
+        private BMPExpProgress m_BMPExpProgress;
         private CommandHolder2 m_CommandHolder2;
         private CommandHolder3 m_CommandHolder3;
         private CommandHolder4 m_CommandHolder4;
@@ -214,35 +214,35 @@ namespace RENMETEC
         private CommandHolder7 m_CommandHolder7;
         private CommandHolder8 m_CommandHolder8;
 
-        static Comparison<PARTS_TREE_PARAMS_ELEMENT> cp;
-        static Comparison<MOTION_PARTS_TREE_ELEMENT> cq;
+        static Comparison<PARTS_TREE_PARAMS_ELEMENT> m_PartsElementComparison;
+        static Comparison<MOTION_PARTS_TREE_ELEMENT> m_MotionPartsElementComparison;
 
         public GMCMTInterface()
         {
-            this.bn = new Object();
-            this.bo = new Object();
-            this.cd = 18446744073709551615ul;
-            this.ce = 18446744073709551615ul;
-            this.cf = 18446744073709551615ul;
+            this.m_QueueLock = new Object();
+            this.m_DataBuffer_AppData = new Object();
+            this.m_HistoryNextID = 18446744073709551615ul;
+            this.m_HistoryCurrentID = 18446744073709551615ul;
+            this.m_ClipboardID = 18446744073709551615ul;
 
-            this.bp = new Queue<EditCommand>();
-            this.bp.Clear();
+            this.m_Queue = new Queue<EditCommand>();
+            this.m_Queue.Clear();
 
-            this.bq = new Queue<EditCommand>();
-            this.bq.Clear();
+            this.m_ProcQueue = new Queue<EditCommand>();
+            this.m_ProcQueue.Clear();
 
-            this.br = false;
-            this.bs = false;
+            this.m_bFeaturesEnabled = false;
+            this.m_bReleased = false;
 
-            this.bk = new ManualResetEvent(false);
-            this.bk.Reset();
-            this.bl = new ManualResetEvent(false);
-            this.bl.Reset();
-            this.bm = new ManualResetEvent(false);
-            this.bm.Reset();
-            this.bv = null;
+            this.m_eventQueue = new ManualResetEvent(false);
+            this.m_eventQueue.Reset();
+            this.m_eventQuit = new ManualResetEvent(false);
+            this.m_eventQuit.Reset();
+            this.m_eventFinished = new ManualResetEvent(false);
+            this.m_eventFinished.Reset();
+            this.m_ViewSetting = null;
 
-            this.bu = new StateHandler(State_Running);
+            this.m_pStateHandler = new StateHandler(State_Running);
 
             // 実行ファイルパス. 
             string exeFullName = Environment.GetCommandLineArgs()[0];
@@ -251,24 +251,24 @@ namespace RENMETEC
             string exeFullPath = Path.GetFullPath(exeFullName);
 
             // フォルダ名. 
-            this.bt = Path.GetDirectoryName(exeFullPath);
+            this.m_ExeDirectory = Path.GetDirectoryName(exeFullPath);
         }
 
         ~GMCMTInterface()
         {
         }
 
-        public void jjij()
+        public void StartThread()
         {
-            this.bj = new Thread(new ThreadStart(this.iijjiiij));
-            this.bj.SetApartmentState(ApartmentState.STA);
-            this.bj.Start();
+            this.m_Thread = new Thread(new ThreadStart(this.ThreadProc));
+            this.m_Thread.SetApartmentState(ApartmentState.STA);
+            this.m_Thread.Start();
         }
 
-        public void iijijiii()
+        public void ClearQueues()
         {
-            this.bp.Clear();
-            this.bq.Clear();
+            this.m_Queue.Clear();
+            this.m_ProcQueue.Clear();
         }
 
         // Initialize
@@ -279,7 +279,7 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                Monitor.Enter(this.bn, ref bLockWasTaken);
+                Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand0();
                 request.Handle1 = value1;
                 request.Handle2 = value2;
@@ -310,12 +310,12 @@ namespace RENMETEC
                 request.Flag2 = value27;
                 request.Number21 = value28;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
 
@@ -338,8 +338,8 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                Monitor.Enter(this.bo, ref bLockWasTaken);
-                if (this.br)
+                Monitor.Enter(this.m_DataBuffer_AppData, ref bLockWasTaken);
+                if (this.m_bFeaturesEnabled)
                     throw new Exception("Engine is already initialized");
                 bool reverse_y = (bool)(System.Windows.Application.Current.Properties["REVERSE_Y"]);
                 bool reverse_rotation = (bool)(System.Windows.Application.Current.Properties["REVERSE_ROTATION"]);
@@ -350,28 +350,28 @@ namespace RENMETEC
                 ignoreNumberedPng = (bool)(System.Windows.Application.Current.Properties["IGNORE_NUMBERED_PNG"]);
                 soundChannelCount = (uint)(System.Windows.Application.Current.Properties["SOUND_CHANNEL_COUNT"]);
 
-                result = this.bi.Initialize(request.Handle1, request.Handle2, request.Handle3, request.Handle4, request.Handle5, request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20, textureMaxSize, soundChannelCount, request.Flag1, request.Flag2, request.Number21, verboseLog, sliderRatio, ignoreNumberedPng);
+                result = this.m_pGMCMT_Interface.Initialize(request.Handle1, request.Handle2, request.Handle3, request.Handle4, request.Handle5, request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20, textureMaxSize, soundChannelCount, request.Flag1, request.Flag2, request.Number21, verboseLog, sliderRatio, ignoreNumberedPng);
                 if (result == 0)
                 {
-                    this.bi.SetSaveHexFlag(saveHexFlag);
-                    revisionNumber = this.bi.GetRevisionNumber();
+                    this.m_pGMCMT_Interface.SetSaveHexFlag(saveHexFlag);
+                    revisionNumber = this.m_pGMCMT_Interface.GetRevisionNumber();
                     System.Windows.Application.Current.Properties["REV_NUM"] = revisionNumber;
                     autoSave = (bool)(System.Windows.Application.Current.Properties["AUTO_SAVE"]);
                     autoSaveStep = (uint)(System.Windows.Application.Current.Properties["AUTO_SAVE_STEP"]);
                     autoSaveKeepCount = (uint)(System.Windows.Application.Current.Properties["AUTO_SAVE_KEEP_COUNT"]);
-                    this.bi.SetAutoSaveState(autoSave, autoSaveStep, autoSaveKeepCount);
-                    maxTextureSize = bi.GetMaxTextureSize();
+                    this.m_pGMCMT_Interface.SetAutoSaveState(autoSave, autoSaveStep, autoSaveKeepCount);
+                    maxTextureSize = m_pGMCMT_Interface.GetMaxTextureSize();
                     System.Windows.Application.Current.Properties["TEXTURE_MAX_SIZE_AT_GPU"] = maxTextureSize;
                     soundVolume = (float)(System.Windows.Application.Current.Properties["SOUND_VOLUME"]);
-                    this.bi.SetMasterVolume(soundVolume);
+                    this.m_pGMCMT_Interface.SetMasterVolume(soundVolume);
                     soundOn = (bool)(System.Windows.Application.Current.Properties["SOUND_ON"]);
-                    this.bi.SetSoundOnOff(soundOn);
-                    this.br = true;
+                    this.m_pGMCMT_Interface.SetSoundOnOff(soundOn);
+                    this.m_bFeaturesEnabled = true;
                 }
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bo);
+                if (bLockWasTaken) Monitor.Exit(this.m_DataBuffer_AppData);
             }
             return result;
         }
@@ -382,28 +382,28 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand1();
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.m_QueueLock);
             }
         }
 
 
-        private void jijijjjj()
+        private void ReleaseEngine()
         {
             bool bLockWasTaken = false;
             try
             {
-                Monitor.Enter(this.bo, ref bLockWasTaken);
-                if (!this.br)
+                Monitor.Enter(this.m_DataBuffer_AppData, ref bLockWasTaken);
+                if (!this.m_bFeaturesEnabled)
                     throw new Exception("Engine is not initialized");
-                this.bi.Release();
-                this.br = false;
+                this.m_pGMCMT_Interface.Release();
+                this.m_bFeaturesEnabled = false;
 
                 App app;
                 app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
@@ -411,7 +411,7 @@ namespace RENMETEC
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bo);
+                if (bLockWasTaken) Monitor.Exit(this.m_DataBuffer_AppData);
             }
         }
 
@@ -421,7 +421,7 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand2();
                 request.Number1 = winX;
                 request.Number2 = winY;
@@ -444,12 +444,12 @@ namespace RENMETEC
                 request.Number19 = keyFontStyle;
                 request.Number20 = paramFontStyle;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
 
@@ -460,15 +460,15 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
-                if (!this.br)
+                System.Threading.Monitor.Enter(this.m_DataBuffer_AppData, ref bLockWasTaken);
+                if (!this.m_bFeaturesEnabled)
                     return 0;
 
-                this.bi.ResizeWindows(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20);
+                this.m_pGMCMT_Interface.ResizeWindows(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Number10, request.Number11, request.Number12, request.Number13, request.Number14, request.Number15, request.Number16, request.Number17, request.Number18, request.Number19, request.Number20);
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bo);
+                if (bLockWasTaken) Monitor.Exit(this.m_DataBuffer_AppData);
             }
             return result;
         }
@@ -479,14 +479,14 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand3();
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.m_QueueLock);
             }
         }
 
@@ -499,20 +499,20 @@ namespace RENMETEC
             return 0;
         }
 
-        public void ijijjiij()
+        public void UpdateMainWindow()
         {
         }
 
-        private void iijiijji()
+        private void UpdateScreens()
         {
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
-                if (!this.br)
+                System.Threading.Monitor.Enter(this.m_DataBuffer_AppData, ref bLockWasTaken);
+                if (!this.m_bFeaturesEnabled)
                     return;
 
-                this.bi.UpdateScreens();
+                this.m_pGMCMT_Interface.UpdateScreens();
 
                 if ((int)System.Windows.Application.Current.Properties["AppInitialized"] == 1)
                 {
@@ -521,7 +521,7 @@ namespace RENMETEC
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bo);
+                if (bLockWasTaken) Monitor.Exit(this.m_DataBuffer_AppData);
             }
         }
 
@@ -531,7 +531,7 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand5();
                 request.Number1 = bgColor;
                 request.Number2 = bgColorView;
@@ -547,12 +547,12 @@ namespace RENMETEC
                 request.Number10 = textureMax;
                 request.Number11 = fontCount;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
 
@@ -562,14 +562,14 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bo, ref bLockWasTaken);
-                if (!this.br)
+                System.Threading.Monitor.Enter(this.m_DataBuffer_AppData, ref bLockWasTaken);
+                if (!this.m_bFeaturesEnabled)
                     return 0;
-                this.bi.BGSetting(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Flag1, request.Flag2, request.Number10, request.Number11);
+                this.m_pGMCMT_Interface.BGSetting(request.Number1, request.Number2, request.Number3, request.Number4, request.Number5, request.Number6, request.Number7, request.Number8, request.Number9, request.Flag1, request.Flag2, request.Number10, request.Number11);
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bo);
+                if (bLockWasTaken) Monitor.Exit(this.m_DataBuffer_AppData);
             }
 
             return result;
@@ -581,26 +581,26 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand6();
                 request.Text = (String)text.Clone();
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) System.Threading.Monitor.Exit(this.bn);
+                if (bLockWasTaken) System.Threading.Monitor.Exit(this.m_QueueLock);
             }
         }
 
         private int Do_ChangeSpriteSelection(EditCommand6 request)
         {
-            if ((this.bu != new StateHandler(State_Running)))
+            if ((this.m_pStateHandler != new StateHandler(State_Running)))
                 return 0;
 
             this.m_CommandHolder7 = new CommandHolder7();
             this.m_CommandHolder7.com = request;
-            this.bu = new StateHandler(this.ChangeSpriteSelectionProc);
+            this.m_pStateHandler = new StateHandler(this.ChangeSpriteSelectionProc);
 
             return 0;
         }
@@ -612,7 +612,7 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand7();
                 request.Flag1 = mouseDragging;
                 request.Flag2 = keyFrameLock;
@@ -622,21 +622,21 @@ namespace RENMETEC
                 request.Number = keyCode;
                 request.Flag6 = numLock;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
 
         private int Do_UpdateEditLock(EditCommand7 request)
         {
-            if ((this.bu != new StateHandler(State_Running)))
+            if ((this.m_pStateHandler != new StateHandler(State_Running)))
                 return 0;
 
-            this.bi.UpdateEditLock(request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5, request.Number, request.Flag6);
+            this.m_pGMCMT_Interface.UpdateEditLock(request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5, request.Number, request.Flag6);
             return 0;
         }
 
@@ -647,27 +647,27 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand8();
                 request.Flag = value;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
 
         private int Do_PlayMotion(EditCommand8 request)
         {
-            if ((this.bu != new StateHandler(State_Running)))
+            if ((this.m_pStateHandler != new StateHandler(State_Running)))
             {
                 return 0;
             }
 
-            this.bi.PlayMotion(request.Flag);
+            this.m_pGMCMT_Interface.PlayMotion(request.Flag);
 
             App app;
             app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
@@ -683,16 +683,16 @@ namespace RENMETEC
             bool bLockWasTaken = false;
             try
             {
-                System.Threading.Monitor.Enter(this.bn, ref bLockWasTaken);
+                System.Threading.Monitor.Enter(this.m_QueueLock, ref bLockWasTaken);
                 request = new EditCommand9();
                 request.Flag = value;
 
-                this.bp.Enqueue((EditCommand)request);
-                this.bk.Set();
+                this.m_Queue.Enqueue((EditCommand)request);
+                this.m_eventQueue.Set();
             }
             finally
             {
-                if (bLockWasTaken) Monitor.Exit(this.bn);
+                if (bLockWasTaken) Monitor.Exit(this.m_QueueLock);
             }
         }
     }

@@ -9,13 +9,13 @@ namespace RENMETEC
 {
 	internal partial class GMCMTInterface
 	{
-		private bool iiijijji()
+		private bool ProcessCommand()
 		{
 			bool result = false;
-			if (bq.Count > 0)
+			if (m_ProcQueue.Count > 0)
 			{
 				result = true;
-				EditCommand message = bq.Dequeue();
+				EditCommand message = m_ProcQueue.Dequeue();
 				switch (message.CommandType)
 				{
 				case EditCommand.COMMAND_TYPE.COMMAND_0:
@@ -41,14 +41,14 @@ namespace RENMETEC
 				case EditCommand.COMMAND_TYPE.COMMAND_1:
 				{
 					float ratio = 0f;
-					bi.GetSavingProperties(ref ratio);
+					m_pGMCMT_Interface.GetSavingProperties(ref ratio);
 					Application.Current.Properties["TT_SLIDER_RATIO"] = ratio;
 					EditCommand1 request = (EditCommand1)message;
-					jijijjjj();
+					ReleaseEngine();
 					App app = (App)Application.Current.Properties["APP_INSTANCE"];
 					app.Send__AppEngineReleased();
 					app.GMCMT_App_Proc();
-					bs = true;
+					m_bReleased = true;
 					return false;
 				}
 				case EditCommand.COMMAND_TYPE.COMMAND_4:
@@ -296,7 +296,7 @@ namespace RENMETEC
 					EditCommand42 request = (EditCommand42)message;
 					App app3 = (App)Application.Current.Properties["APP_INSTANCE"];
 					bool lockWindows = request.Number == 38 || request.Number == 39 || request.Number == 43;
-					int currentHistoryType = bi.GetCurrentHistoryType();
+					int currentHistoryType = m_pGMCMT_Interface.GetCurrentHistoryType();
 					lockWindows = lockWindows && (currentHistoryType == 3 || currentHistoryType == 4);
 					if (lockWindows)
 					{
@@ -312,16 +312,16 @@ namespace RENMETEC
 					case 2:
 					{
 						List<string> list = new List<string>();
-						int currentGMSPMotionCount = bi.GetCurrentGMSPMotionCount();
+						int currentGMSPMotionCount = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
 						string motionName = "";
 						for (uint index = 0u; index < currentGMSPMotionCount; index++)
 						{
-							bi.GetCurrentGMSPMotionName(ref motionName, index);
+							m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref motionName, index);
 							list.Add(motionName);
 						}
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__UpdateTimeTableMotionList(list, "Default");
 						string currentMotionName = "";
-						bi.GetCurrentGMSPCurrentMotionName(ref currentMotionName);
+						m_pGMCMT_Interface.GetCurrentGMSPCurrentMotionName(ref currentMotionName);
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__RequestChangeMotionSelection(currentMotionName, false);
 						UpdateComboMotionSelector();
 						break;
@@ -329,7 +329,7 @@ namespace RENMETEC
 					case 5:
 					{
 						string currentMotionName = "";
-						bi.GetCurrentGMSPCurrentMotionName(ref currentMotionName);
+						m_pGMCMT_Interface.GetCurrentGMSPCurrentMotionName(ref currentMotionName);
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__RequestChangeMotionSelection(currentMotionName, false);
 						break;
 					}
@@ -338,13 +338,13 @@ namespace RENMETEC
 						float x = 0f;
 						float y = 0f;
 						float z = 1f;
-						bi.GetViewParams(ref x, ref y, ref z);
+						m_pGMCMT_Interface.GetViewParams(ref x, ref y, ref z);
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__SetViewParamsByAppInterface(x, y, z);
 						break;
 					}
 					case 4:
 					{
-						uint motionFrame = bi.GetMotionFrame();
+						uint motionFrame = m_pGMCMT_Interface.GetMotionFrame();
 						((App)Application.Current.Properties["APP_INSTANCE"]).Send__UpdateTimeTableMotionFrame(motionFrame, false);
 						break;
 					}
@@ -714,74 +714,74 @@ namespace RENMETEC
 			return result;
 		}
 
-		private void jijijjij()
+		private void RecoverKeyboardFocus()
 		{
 			App app = (App)Application.Current.Properties["APP_INSTANCE"];
 			app.Send__RecoverKeyboardFocus();
 		}
 
-		private void iijjiiij()
+		private void ThreadProc()
 		{
 			int lastMotionFrame = -1;
 			try
 			{
 				App app = (App)Application.Current.Properties["APP_INSTANCE"];
-				bi = new GMCMTI.CGMCMT_Interface();
+				m_pGMCMT_Interface = new GMCMTI.CGMCMT_Interface();
 				bool firstUpdate = true;
 				while (true)
 				{
 					app.GMCMT_App_Proc();
-					if (bl.WaitOne(0))
+					if (m_eventQuit.WaitOne(0))
 					{
 						break;
 					}
-					if (bu == new StateHandler(State_Running))
+					if (m_pStateHandler == new StateHandler(State_Running))
 					{
 						app.ProcShortCutKey();
-						lock (bn)
+						lock (m_QueueLock)
 						{
-							if (bk.WaitOne(0))
+							if (m_eventQueue.WaitOne(0))
 							{
-								bk.Reset();
-								iiijijij();
+								m_eventQueue.Reset();
+								TakeQueuedCommands();
 							}
 						}
-						if (bs)
+						if (m_bReleased)
 						{
 							break;
 						}
-						while (iiijijji())
+						while (ProcessCommand())
 						{
 						}
-						jijijiij();
-						jijiijjj();
+						FlushViewSetting();
+						FlushMouseMove();
 						On_Render();
-						jijijijj();
-						jijijiji();
-						jjjijjji();
-						jjjijijj();
+						FlushUVEViewSetting();
+						FlushUVEMouseMove();
+						UpdateHistoryLabels();
+						UpdateClipboardLabel();
 						bool projectChanged = (bool)Application.Current.Properties["PROJECT_CHANGED"];
-						bool engineProjectChanged = bi.IsProjectChanged();
+						bool engineProjectChanged = m_pGMCMT_Interface.IsProjectChanged();
 						bool appInitialized = (int)Application.Current.Properties["AppInitialized"] == 2;
 						if (projectChanged != engineProjectChanged || (appInitialized && firstUpdate))
 						{
 							Application.Current.Properties["PROJECT_CHANGED"] = engineProjectChanged;
 							string boneMetrices = "";
-							bi.GetBoneMetrices(ref boneMetrices);
+							m_pGMCMT_Interface.GetBoneMetrices(ref boneMetrices);
 							app.Send__UpdateBoneMetrices(boneMetrices);
 							firstUpdate = false;
 						}
 						bool projectOpened = (bool)Application.Current.Properties["PROJECT_OPENED"];
-						bool engineProjectOpened = bi.IsProjectOpened();
+						bool engineProjectOpened = m_pGMCMT_Interface.IsProjectOpened();
 						if (projectOpened != engineProjectOpened)
 						{
 							Application.Current.Properties["PROJECT_OPENED"] = engineProjectOpened;
 						}
-						if (bi.IsSaveProjectFailed() != 0)
+						if (m_pGMCMT_Interface.IsSaveProjectFailed() != 0)
 						{
 							app.Send__SaveFailed();
 						}
-						int motionFrame = bi.CheckAutoUpdateMotionFrame();
+						int motionFrame = m_pGMCMT_Interface.CheckAutoUpdateMotionFrame();
 						if (motionFrame >= 0 && lastMotionFrame != motionFrame && app.refTimeTableWindow != null)
 						{
 							app.Send__UpdateTimeTableMotionFrame((uint)motionFrame, true);
@@ -793,7 +793,7 @@ namespace RENMETEC
 							byte[] buffer = new byte[size];
 							GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
 							IntPtr address = handle.AddrOfPinnedObject();
-							if (bi.CheckUVEFocusParams(ref buffer, (uint)size))
+							if (m_pGMCMT_Interface.CheckUVEFocusParams(ref buffer, (uint)size))
 							{
 								UVEFocusElement focusParams = (UVEFocusElement)Marshal.PtrToStructure(address, typeof(UVEFocusElement));
 								app.Send__InformUVEFocusParams(focusParams);
@@ -802,7 +802,7 @@ namespace RENMETEC
 						}
 						if (appInitialized && engineProjectOpened)
 						{
-							uint cursor = bi.CheckAppRequestCursor();
+							uint cursor = m_pGMCMT_Interface.CheckAppRequestCursor();
 							if (cursor != 0)
 							{
 								app.Send__RequestCursor(cursor);
@@ -819,20 +819,20 @@ namespace RENMETEC
 							bool timelyOption4 = false;
 							bool timelyOption5 = false;
 							bool timelyOption6 = false;
-							bi.TimeTable_GetTimelyParams(ref timelyFrame, ref ratio, ref timelyOption1, ref timelyOption2, ref timelyOption3, ref timelyText, ref timelyOption4, ref timelyOption5, ref timelyOption6);
+							m_pGMCMT_Interface.TimeTable_GetTimelyParams(ref timelyFrame, ref ratio, ref timelyOption1, ref timelyOption2, ref timelyOption3, ref timelyText, ref timelyOption4, ref timelyOption5, ref timelyOption6);
 							string focusFrameEvent = "";
-							bi.GetCurrentMotionFocusFrameEvent(ref focusFrameEvent);
+							m_pGMCMT_Interface.GetCurrentMotionFocusFrameEvent(ref focusFrameEvent);
 							app.Send__TT_TimelyParams(timelyFrame, ratio, timelyOption1, timelyOption2, timelyOption3, timelyText, timelyOption4, timelyOption5, timelyOption6, focusFrameEvent);
 						}
 					}
 					else
 					{
-						bu();
+						m_pStateHandler();
 					}
-					iijiijji();
+					UpdateScreens();
 				}
-				bl.Reset();
-				bm.Set();
+				m_eventQuit.Reset();
+				m_eventFinished.Set();
 			}
 			catch (Exception e)
 			{
@@ -841,22 +841,22 @@ namespace RENMETEC
 				{
 					app2.Send__ErrorDialog(Strings.eiss, e.Message);
 				});
-				bi.OutputLog();
+				m_pGMCMT_Interface.OutputLog();
 				Encoding encoding = Encoding.GetEncoding("Shift_JIS");
-				StreamWriter streamWriter = new StreamWriter(bt + "\\exception.log", false, encoding);
+				StreamWriter streamWriter = new StreamWriter(m_ExeDirectory + "\\exception.log", false, encoding);
 				streamWriter.WriteLine("");
 				streamWriter.WriteLine(e.Message);
 				streamWriter.WriteLine(e.StackTrace);
 				streamWriter.WriteLine("");
 				streamWriter.Close();
-				bl.Reset();
-				bm.Set();
+				m_eventQuit.Reset();
+				m_eventFinished.Set();
 				app2.Send__AppEngineReleased();
 				app2.GMCMT_App_Proc();
 			}
 		}
 
-		public void jjjjiiii(int errorCode)
+		public void PrepareProgBar(int errorCode)
 		{
 			App ap = (App)Application.Current.Properties["APP_INSTANCE"];
 			ap.refMainWindow.Dispatcher.Invoke((Action)delegate
@@ -872,25 +872,25 @@ namespace RENMETEC
 			});
 		}
 
-		private unsafe void iiijiiii()
+		private unsafe void BMPExportProc()
 		{
 			App app = (App)Application.Current.Properties["APP_INSTANCE"];
 			CommandHolder1 settings = m_CommandHolder1;
 			app.Send__AllWindowLock(true, true, true, false);
 			app.refMainWindow.Dispatcher.Invoke((Action)ShowBMPExportProgress);
-			AppPrepareProgBar progressCallback = jjjjiiii;
+			AppPrepareProgBar progressCallback = PrepareProgBar;
 			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(progressCallback);
 			GCHandle callbackHandle = GCHandle.Alloc(progressCallback);
 			bool succeeded = true;
 			if (settings.com.Flag4)
 			{
-				int currentGMSPMotionCount = bi.GetCurrentGMSPMotionCount();
+				int currentGMSPMotionCount = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
 				for (uint index = 0u; index < currentGMSPMotionCount; index++)
 				{
 					string motionName = "";
-					if (bi.GetCurrentGMSPMotionName(ref motionName, index) != 0)
+					if (m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref motionName, index) != 0)
 					{
-						succeeded = bi.BMPExport_Mot(motionName, settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
+						succeeded = m_pGMCMT_Interface.BMPExport_Mot(motionName, settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
 						if (!succeeded)
 						{
 							app.refMainWindow.Dispatcher.Invoke((Action)delegate
@@ -907,7 +907,7 @@ namespace RENMETEC
 			}
 			else
 			{
-				succeeded = bi.BMPExport(settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
+				succeeded = m_pGMCMT_Interface.BMPExport(settings.com.Flag1, settings.com.Number1, settings.com.Number2, settings.com.Value, settings.com.Number3, settings.com.Flag2, settings.com.Flag3, settings.com.Text, functionPointerForDelegate.ToPointer()) != 0;
 			}
 			callbackHandle.Free();
 			app.refMainWindow.Dispatcher.Invoke((Action)this.CloseBMPExportProgress);
@@ -917,7 +917,7 @@ namespace RENMETEC
 				app.Send__ErrorDialog("Error", "保存中にエラーが発生しました");
 			}
 			Application.Current.Properties["BMPExport_Path"] = settings.com.Text;
-			bu = State_Running;
+			m_pStateHandler = State_Running;
 		}
 	}
 }

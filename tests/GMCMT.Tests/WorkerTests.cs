@@ -20,15 +20,15 @@ namespace GMCMT.Tests
 
         public WorkerTests()
         {
-            typeof(GMCMTInterface).GetField("bi", Private).SetValue(worker, engine);
+            typeof(GMCMTInterface).GetField("m_pGMCMT_Interface", Private).SetValue(worker, engine);
             engine.NewProject("project", "test.gmp");
         }
 
         // The loop's step that moves what the UI posted to the worker's work queue.
         Queue<EditCommand> TakePosted()
         {
-            typeof(GMCMTInterface).GetMethod("iiijijij", Private).Invoke(worker, null);
-            return (Queue<EditCommand>)typeof(GMCMTInterface).GetField("bq", Private).GetValue(worker);
+            typeof(GMCMTInterface).GetMethod("TakeQueuedCommands", Private).Invoke(worker, null);
+            return (Queue<EditCommand>)typeof(GMCMTInterface).GetField("m_ProcQueue", Private).GetValue(worker);
         }
 
         string SelectedParts()
@@ -94,16 +94,16 @@ namespace GMCMT.Tests
             DeleteKeyFrameParams delete = Assert.IsType<DeleteKeyFrameParams>(taken[2]);
             Assert.Equal(new object[] { "Walk", "arm", 12, true, false, true, false },
                 new object[] { delete.m_MotionName, delete.m_PartsName, delete.m_Frame, delete.m_bScale, delete.m_bRotation, delete.m_bMove, delete.m_bColor });
-            Assert.Empty((Queue<EditCommand>)typeof(GMCMTInterface).GetField("bp", Private).GetValue(worker));
+            Assert.Empty((Queue<EditCommand>)typeof(GMCMTInterface).GetField("m_Queue", Private).GetValue(worker));
         }
 
         [Fact]
         public void A_request_is_not_run_while_the_worker_is_in_another_step()
         {
             string arm = AddParts("arm");
-            FieldInfo state = typeof(GMCMTInterface).GetField("bu", Private);
+            FieldInfo state = typeof(GMCMTInterface).GetField("m_pStateHandler", Private);
             // Any step other than the idle one, as when a dialog step such as the parent selection runs.
-            state.SetValue(worker, Delegate.CreateDelegate(state.FieldType, worker, "iiijiijj"));
+            state.SetValue(worker, Delegate.CreateDelegate(state.FieldType, worker, "ResetRenderCounter"));
 
             worker.Post_SelectPartsTree(arm, (uint)PartsTreeNode_ID.TYPE.PARTS, 0);
             int result = worker.Do_SelectPartsTree((SelectPartsTreeParams)Assert.Single(TakePosted()));

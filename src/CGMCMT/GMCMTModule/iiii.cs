@@ -11,11 +11,11 @@ namespace RENMETEC {
         #region Command queue
 
         int Do_PauseMotion(EditCommand9 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.PauseMotion(command.Flag);
+            m_pGMCMT_Interface.PauseMotion(command.Flag);
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__RequestInformAppDAta(false, false);
 
@@ -24,25 +24,25 @@ namespace RENMETEC {
         public void Post_LockEditUnderMotionPlay(bool iiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand10 command = new EditCommand10();
                 command.Flag = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_LockEditUnderMotionPlay(EditCommand10 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.LockEditUnderMotionPlay(command.Flag);
+            m_pGMCMT_Interface.LockEditUnderMotionPlay(command.Flag);
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__RequestInformAppDAta(false, false);
 
@@ -51,125 +51,125 @@ namespace RENMETEC {
         public void Post_SetIKMode(bool iiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand11 command = new EditCommand11();
                 command.Flag = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_SetIKMode(EditCommand11 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.SetIKMode(command.Flag);
+            m_pGMCMT_Interface.SetIKMode(command.Flag);
 
             return 0;
         }
         public void Post_SetSoundOnOff(bool iiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand12 command = new EditCommand12();
                 command.Flag = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_SetSoundOnOff(EditCommand12 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.SetSoundOnOff(command.Flag);
+            m_pGMCMT_Interface.SetSoundOnOff(command.Flag);
 
             return 0;
         }
         public void Post_SetCompColorMode(bool iiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand13 command = new EditCommand13();
                 command.Flag = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_SetCompColorMode(EditCommand13 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.SetCompColorMode(command.Flag);
+            m_pGMCMT_Interface.SetCompColorMode(command.Flag);
 
             return 0;
         }
         public void Post_ReverseProjectYAxis() {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand14 command = new EditCommand14();
 
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_ReverseProjectYAxis(EditCommand14 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.ReverseProjectYAxis();
+            m_pGMCMT_Interface.ReverseProjectYAxis();
 
             return 0;
         }
         public void Post_ReverseProjectRotation() {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand15 command = new EditCommand15();
 
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_ReverseProjectRotation(EditCommand15 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.ReverseProjectRotation();
+            m_pGMCMT_Interface.ReverseProjectRotation();
 
             return 0;
         }
@@ -177,15 +177,15 @@ namespace RENMETEC {
         public void Post_MainContextMenu(double iiii, double iiij) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand16 command = new EditCommand16();
                 command.Value1 = iiii;
                 command.Value2 = iiij;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
@@ -194,11 +194,11 @@ namespace RENMETEC {
         int Do_MainContextMenu(EditCommand16 command) {
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
 
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            uint itemCount = bi.GetMainContextMenu_ItemCount();
+            uint itemCount = m_pGMCMT_Interface.GetMainContextMenu_ItemCount();
             int elementSize = Marshal.SizeOf(typeof(PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT));
             int bufferSize = (int)(itemCount * elementSize);
             byte[] buffer = new byte[bufferSize];
@@ -207,7 +207,7 @@ namespace RENMETEC {
 
             bool menuOption = false;
 
-            uint returnedCount = bi.RequestMainContextMenu(ref menuOption, ref buffer, bufferSize,
+            uint returnedCount = m_pGMCMT_Interface.RequestMainContextMenu(ref menuOption, ref buffer, bufferSize,
                 (float)command.Value1, (float)command.Value2);
             System.Collections.Generic.List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT> menuItems = new System.Collections.Generic.List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT>();
 
@@ -231,14 +231,14 @@ namespace RENMETEC {
         public void Post_SetComboMotionPlay(bool iiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand17 command = new EditCommand17();
                 command.Flag = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
@@ -246,11 +246,11 @@ namespace RENMETEC {
 
 
         int Do_SetComboMotionPlay(EditCommand17 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.SetComboMotionPlay(command.Flag);
+            m_pGMCMT_Interface.SetComboMotionPlay(command.Flag);
 
             return 0;
         }
@@ -259,25 +259,25 @@ namespace RENMETEC {
         public void Post_SetCurrentFrame() {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand18 command = new EditCommand18();
 
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         int Do_SetCurrentFrame(EditCommand18 command) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
-            bi.RequestSetCurrentFrame();
+            m_pGMCMT_Interface.RequestSetCurrentFrame();
 
             return 0;
         }
@@ -286,28 +286,28 @@ namespace RENMETEC {
         public void Post_ReloadSprite(string iiii, string iiij) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand21 command = new EditCommand21();
                 command.Text2 = iiij;
                 command.Text1 = iiii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
 
         public int Do_ReloadSprite(EditCommand21 iiii) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
             m_CommandHolder8 = new CommandHolder8();
             m_CommandHolder8.com = iiii;
-            bu = new StateHandler(ReloadSpriteProc);
+            m_pStateHandler = new StateHandler(ReloadSpriteProc);
 
             return 0;
         }
@@ -316,7 +316,7 @@ namespace RENMETEC {
                 uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj, double jiii, bool jiij, uint jiji) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand22 command = new EditCommand22();
                 command.Flag1 = iiii;
@@ -330,23 +330,23 @@ namespace RENMETEC {
                 command.Value = jiii;
                 command.Flag6 = jiij;
                 command.Number4 = jiji;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
         public int Do_SpriteAnimationSetting(EditCommand22 iiii) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
             m_CommandHolder6 = new CommandHolder6();
             m_CommandHolder6.com = iiii;
-            bu = new StateHandler(SpriteAnimationSettingProc);
+            m_pStateHandler = new StateHandler(SpriteAnimationSettingProc);
 
             return 0;
         }
@@ -354,39 +354,39 @@ namespace RENMETEC {
         public void Post_EditMotion(bool iiii, uint iiij, uint iiji, string iijj, bool ijii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand23 command = new EditCommand23();
                 command.Flag1 = iiii;
                 command.Number1 = iiij;
                 command.Number2 = iiji;
                 command.Text = iijj;
                 command.Flag2 = ijii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
         public int Do_EditMotion(EditCommand23 iiii) {
-            if(bu != new StateHandler(State_Running)) {
+            if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__AllWindowLock(true, true, false, false);
 
-            bi.EditMotion(iiii.Flag1, iiii.Number1, iiii.Number2, iiii.Text, iiii.Flag2);
+            m_pGMCMT_Interface.EditMotion(iiii.Flag1, iiii.Number1, iiii.Number2, iiii.Text, iiii.Flag2);
 
             // 모션 리스트를 업데이트해준다
             System.Collections.Generic.List<string> motionNames = new System.Collections.Generic.List<string>();
             motionNames.Clear();
-            int motionCount = bi.GetCurrentGMSPMotionCount();
+            int motionCount = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
             string motionName = "";
             for(uint index = 0; index < motionCount; ++index) {
-                bi.GetCurrentGMSPMotionName(ref motionName, index);
+                m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref motionName, index);
                 motionNames.Add(motionName);
             }
 
@@ -398,7 +398,7 @@ namespace RENMETEC {
             System.Runtime.InteropServices.GCHandle infoHandle = System.Runtime.InteropServices.GCHandle.Alloc(infoBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
             IntPtr infoAddress = infoHandle.AddrOfPinnedObject();
 
-            bi.GetCurrentMotionInfo(ref infoBuffer, infoSize);
+            m_pGMCMT_Interface.GetCurrentMotionInfo(ref infoBuffer, infoSize);
             MOTION_INFO_BRIDGE motionInfo = (MOTION_INFO_BRIDGE)Marshal.PtrToStructure(
                 infoAddress, typeof(MOTION_INFO_BRIDGE));
 
@@ -413,39 +413,39 @@ namespace RENMETEC {
         public void Post_UpdateViewSetting(float iiii, float iiij, float iiji, bool iijj, bool ijii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand24 command = new EditCommand24();
                 command.Value1 = iiii;
                 command.Value2 = iiij;
                 command.Value3 = iiji;
                 command.Flag1 = iijj;
                 command.Flag2 = ijii;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
         public int Do_UpdateViewSetting(EditCommand24 iiii) {
-            bv = iiii;
+            m_ViewSetting = iiii;
             return 0;
         }
 
-        public int jijijiij() {
-            if(bv != null) {
-                lock(bo) {
-                    if(br == false) {
+        public int FlushViewSetting() {
+            if(m_ViewSetting != null) {
+                lock(m_DataBuffer_AppData) {
+                    if(m_bFeaturesEnabled == false) {
                         return 0;
                     }
 
-                    EditCommand24 zoom = bv;
+                    EditCommand24 zoom = m_ViewSetting;
 
-                    bi.ZoomSetting(zoom.Value1, zoom.Value2, zoom.Value3, zoom.Flag1, zoom.Flag2);
+                    m_pGMCMT_Interface.ZoomSetting(zoom.Value1, zoom.Value2, zoom.Value3, zoom.Flag1, zoom.Flag2);
                 }
-                bv = null;
+                m_ViewSetting = null;
             }
 
             return 0;
@@ -455,7 +455,7 @@ namespace RENMETEC {
                 uint iiji, uint iijj, uint ijii, bool ijij, bool ijji, bool ijjj, bool jiii) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand25 command = new EditCommand25();
                 command.Flag1 = iiii;
@@ -467,59 +467,59 @@ namespace RENMETEC {
                 command.Flag5 = jiii;
                 command.Flag2 = ijij;
                 command.Flag3 = ijji;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
         public int Do_MouseMove(EditCommand25 iiii) {
-            bw = iiii;
+            m_MouseMove = iiii;
             return 0;
         }
-        public int jijiijjj() {
-            if(bw != null) {
-                lock(bo) {
-                    if(br == false) {
+        public int FlushMouseMove() {
+            if(m_MouseMove != null) {
+                lock(m_DataBuffer_AppData) {
+                    if(m_bFeaturesEnabled == false) {
                         return 0;
                     }
 
-                    EditCommand25 mouseMove = bw;
+                    EditCommand25 mouseMove = m_MouseMove;
 
-                    bi.MainMouseMove(mouseMove.Flag1, mouseMove.Number1, mouseMove.Number2,
+                    m_pGMCMT_Interface.MainMouseMove(mouseMove.Flag1, mouseMove.Number1, mouseMove.Number2,
                             mouseMove.Number3, mouseMove.Number4, mouseMove.Flag2, mouseMove.Flag3, mouseMove.Flag4, mouseMove.Flag5);
                 }
-                bw = null;
+                m_MouseMove = null;
             }
 
             return 0;
         }
 
-        void iiijiijj() {
-            ca = 0;
+        void ResetRenderCounter() {
+            描画カウンタ = 0;
         }
 
         public void Post_InformAppData(bool iiii, bool iiij) {
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(bn, ref lockTaken);
+                System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand26 command = new EditCommand26();
                 command.IsForceUpdate = iiii;
                 command.Is_描画カウンタ = iiij;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             } finally {
                 if(lockTaken) {
-                    System.Threading.Monitor.Exit(bn);
+                    System.Threading.Monitor.Exit(m_QueueLock);
                 }
             }
         }
 
         public int Do_InformAppData(EditCommand26 iiii) {
-            bz = iiii;
+            m_pOnRenderHandler = iiii;
             return 0;
         }
 

@@ -651,7 +651,7 @@ namespace RENMETEC
             }
 
             dd = new GMCMTInterface();
-            dd.jjij();
+            dd.StartThread();
         }
 
         /// <summary>

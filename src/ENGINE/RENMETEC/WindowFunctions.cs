@@ -17,17 +17,17 @@ namespace RENMETEC
         public int Do_UVE_SetTextValue(EditCommand88 iiii)
         {
             int result = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                if (!br) { return 0; }
+                if (!m_bFeaturesEnabled) { return 0; }
                 
                 if (iiii.Number == 2)
                 {
-                    bi.UVE_SetTextValue_FD(iiii.Number, (int) iiii.Value);
+                    m_pGMCMT_Interface.UVE_SetTextValue_FD(iiii.Number, (int) iiii.Value);
                 }
                 else
                 {
-                    bi.UVE_SetTextValue(iiii.Number, (float) iiii.Value);
+                    m_pGMCMT_Interface.UVE_SetTextValue(iiii.Number, (float) iiii.Value);
                 }
                 result = 0;
             }
@@ -37,23 +37,23 @@ namespace RENMETEC
 
         public void Post_UVE_SetSubMeshIPType(int iiii)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand89 command = new EditCommand89();
                 command.Number = iiii;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_UVE_SetSubMeshIPType(EditCommand89 iiii)
         {
             int result = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                if (!this.br) { return 0; }
+                if (!this.m_bFeaturesEnabled) { return 0; }
 
-                this.bi.UVE_SetValue_SubMeshIPType(iiii.Number);
+                this.m_pGMCMT_Interface.UVE_SetValue_SubMeshIPType(iiii.Number);
                 result = 0;
             }
 
@@ -62,22 +62,22 @@ namespace RENMETEC
 
         public void Post_UVE_ResetUVVertices()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand81 command = new EditCommand81();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_UVE_ResetUVVertices(EditCommand81 iiii)
         {
             int result = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                if (!this.br) { return 0; }
+                if (!this.m_bFeaturesEnabled) { return 0; }
 
-                this.bi.UVE_ResetVertices();
+                this.m_pGMCMT_Interface.UVE_ResetVertices();
                 result = 0;
             }
 
@@ -86,15 +86,15 @@ namespace RENMETEC
 
         public void Post_UVE_ChangeDivCount(uint iiii, uint iiij, uint iiji, uint iijj)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand82 command = new EditCommand82();
                 command.Number1 = iiii;
                 command.Number2 = iiij;
                 command.Number3 = iiji;
                 command.Number4 = iijj;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
@@ -102,11 +102,11 @@ namespace RENMETEC
         {
             int result = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                if (!this.br) { return 0; }
+                if (!this.m_bFeaturesEnabled) { return 0; }
 
-                this.bi.UVE_ChangeMeshDivCount(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4);
+                this.m_pGMCMT_Interface.UVE_ChangeMeshDivCount(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4);
                 App app = (App)Application.Current.Properties["APP_INSTANCE"];
                 app.Send__RequestInformAppDAta(true, false);
                 result = 0;
@@ -117,17 +117,17 @@ namespace RENMETEC
 
         public void Post_InformMeshedImageParamsForUVE()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand85 command = new EditCommand85();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_InformMeshedImageParamsForUVE(EditCommand85 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.State_Running);
+            bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -135,9 +135,9 @@ namespace RENMETEC
             }
             else
             {
-                lock (bo)
+                lock (m_DataBuffer_AppData)
                 {
-                    if (!this.br) { return 0; }
+                    if (!this.m_bFeaturesEnabled) { return 0; }
                 }
                 return result;
             }
@@ -145,17 +145,17 @@ namespace RENMETEC
 
         public void Post_ReplaceUVEImage()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand86 command = new EditCommand86();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_ReplaceUVEImage(EditCommand86 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.State_Running);
+            bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -163,11 +163,11 @@ namespace RENMETEC
             }
             else
             {
-                lock (bo)
+                lock (m_DataBuffer_AppData)
                 {
-                    if (this.br)
+                    if (this.m_bFeaturesEnabled)
                     {
-                        this.bi.ReplaceUVEImage();
+                        this.m_pGMCMT_Interface.ReplaceUVEImage();
                         result = 0;
                     }
                 }
@@ -177,18 +177,18 @@ namespace RENMETEC
 
         public void Post_UVEBoneCellFocus(string iiii)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand83 command = new EditCommand83();
                 command.Text = iiii;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_UVEBoneCellFocus(EditCommand83 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.State_Running);
+            bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -196,11 +196,11 @@ namespace RENMETEC
             }
             else
             {
-                lock (bo)
+                lock (m_DataBuffer_AppData)
                 {
-                    if (!this.br) { return 0; }
+                    if (!this.m_bFeaturesEnabled) { return 0; }
 
-                    this.bi.UVEBoneCellFocus(iiii.Text);
+                    this.m_pGMCMT_Interface.UVEBoneCellFocus(iiii.Text);
                     result = 0;
                 }
                 return result;
@@ -209,19 +209,19 @@ namespace RENMETEC
 
         public void Post_ApplyMeshedImageWeightParams(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiii, List<string> iiij)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand84 command = new EditCommand84();
                 command.List1 = iiii;
                 command.List2 = iiij;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_ApplyMeshedImageWeightParams(EditCommand84 iiii)
         {
-            bool notActive = this.bu != new StateHandler(this.State_Running);
+            bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
             if (notActive)
             {
@@ -229,9 +229,9 @@ namespace RENMETEC
             }
             else
             {
-                lock (bo)
+                lock (m_DataBuffer_AppData)
                 {
-                    if (!this.br) { return 0; }
+                    if (!this.m_bFeaturesEnabled) { return 0; }
                     int elementSize = Marshal.SizeOf(typeof(MESHED_IMAGE_POINT_ATTACHED_BONE_INFO));
 
                     byte[] weightBuffer = new byte[elementSize * 16];
@@ -267,7 +267,7 @@ namespace RENMETEC
                     IntPtr namePtr;
                     namePtr = nameHandle.AddrOfPinnedObject();
                     Marshal.StructureToPtr(boneNames, namePtr, false);
-                    this.bi.ApplyMeshedImageWeightParams(ref weightBuffer, elementSize * 16, ref nameBuffer, nameSize);
+                    this.m_pGMCMT_Interface.ApplyMeshedImageWeightParams(ref weightBuffer, elementSize * 16, ref nameBuffer, nameSize);
                     nameHandle.Free();
                     weightHandle.Free();
                     result = 0;
@@ -278,21 +278,21 @@ namespace RENMETEC
 
         public void Post_SetMeshedImageName(string iiii)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand90 command = new EditCommand90();
                 command.Text = iiii;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         public int Do_SetMeshedImageName(EditCommand90 iiii)
         {
-            if (this.bu != new StateHandler(this.State_Running)) { return 0; }
+            if (this.m_pStateHandler != new StateHandler(this.State_Running)) { return 0; }
 
             int result = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app = (App)Application.Current.Properties["APP_INSTANCE"];
                 app.Send__AllWindowLock(true, true, false, false);
@@ -300,7 +300,7 @@ namespace RENMETEC
                 bool isNameFree = true;
                 List<PartsListElement> parts = new List<PartsListElement>();
                 int count = 0;
-                count = (int)this.bi.GetCurrentGMSPPartsCount();
+                count = (int)this.m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
                 if (count > 0)
                 {
                     int bufferSize = Marshal.SizeOf(typeof(PartsListElement)) * count;
@@ -308,7 +308,7 @@ namespace RENMETEC
                     GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
                     IntPtr readPtr;
                     readPtr = handle.AddrOfPinnedObject();
-                    bool received = this.bi.GetCurrentGMSPPartsList(ref buffer, bufferSize) != 0;
+                    bool received = this.m_pGMCMT_Interface.GetCurrentGMSPPartsList(ref buffer, bufferSize) != 0;
                     if (received)
                     {
                         for (int index = 0; index < count; index = index + 1)
@@ -331,7 +331,7 @@ namespace RENMETEC
 
                 if (isNameFree)
                 {
-                    count = (int)this.bi.GetCurrentGMSPMeshedImageCount();
+                    count = (int)this.m_pGMCMT_Interface.GetCurrentGMSPMeshedImageCount();
                     if (count > 0)
                     {
                         List<MeshedImageElement> meshedImages = new List<MeshedImageElement>();
@@ -340,7 +340,7 @@ namespace RENMETEC
                         GCHandle meshedHandle = GCHandle.Alloc(meshedBuffer, GCHandleType.Pinned);
                         IntPtr meshedPtr;
                         meshedPtr = meshedHandle.AddrOfPinnedObject();
-                        bool meshedReceived = this.bi.GetCurrentGMSPMeshedImageList(ref meshedBuffer, meshedBufferSize) != 0;
+                        bool meshedReceived = this.m_pGMCMT_Interface.GetCurrentGMSPMeshedImageList(ref meshedBuffer, meshedBufferSize) != 0;
                         if (meshedReceived)
                         {
                             for (int index = 0; index < count; index = index + 1)
@@ -369,7 +369,7 @@ namespace RENMETEC
                 else
                 {
                     string registeredName = "";
-                    result = (int) this.bi.SetMeshedImageName(ref registeredName, iiii.Text);
+                    result = (int) this.m_pGMCMT_Interface.SetMeshedImageName(ref registeredName, iiii.Text);
                     if (result == 1)
                     {
                         this.UpdatePartsTree(registeredName, iiii.Text);
@@ -387,36 +387,36 @@ namespace RENMETEC
             return result;
         }
 
-        private void jjjijjji()
+        private void UpdateHistoryLabels()
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                ulong nextId = this.bi.GetHistoryNextID();
-                ulong currentId = this.bi.GetHistoryCurrentID();
-                bool changed = this.cd != nextId || this.ce != currentId;
+                ulong nextId = this.m_pGMCMT_Interface.GetHistoryNextID();
+                ulong currentId = this.m_pGMCMT_Interface.GetHistoryCurrentID();
+                bool changed = this.m_HistoryNextID != nextId || this.m_HistoryCurrentID != currentId;
                 if (changed)
                 {
                     List<string> labels = new List<string>();
-                    this.bi.GetHistoryLabels(ref labels);
-                    this.cd = nextId;
-                    this.ce = currentId;
+                    this.m_pGMCMT_Interface.GetHistoryLabels(ref labels);
+                    this.m_HistoryNextID = nextId;
+                    this.m_HistoryCurrentID = currentId;
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
                     app.Send__UpdateHistoryLabels(labels);
                 }
             }
         }
 
-        private void jjjijijj()
+        private void UpdateClipboardLabel()
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                ulong clipboardId = this.bi.GetClipboardID();
-                bool changed = this.cf != clipboardId;
+                ulong clipboardId = this.m_pGMCMT_Interface.GetClipboardID();
+                bool changed = this.m_ClipboardID != clipboardId;
                 if (changed)
                 {
                     string label = "";
-                    this.bi.GetClipboardLabel(ref label);
-                    this.cf = clipboardId;
+                    this.m_pGMCMT_Interface.GetClipboardLabel(ref label);
+                    this.m_ClipboardID = clipboardId;
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
                     app.Send__UpdateClipboardLabel(label);
                 }
@@ -425,7 +425,7 @@ namespace RENMETEC
 
         public void Post_PTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand91 command = new EditCommand91();
                 command.Number1 = iiii;
@@ -435,22 +435,22 @@ namespace RENMETEC
                 command.Flag3 = ijii;
                 command.Flag4 = ijij;
                 command.Flag5 = ijji;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_PTMouseDown(EditCommand91 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.PartsTreeMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
+                this.m_pGMCMT_Interface.PartsTreeMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
             }
         }
 
         public void Post_PTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand92 command = new EditCommand92();
                 command.Number1 = iiii;
@@ -461,42 +461,42 @@ namespace RENMETEC
                 command.Flag2 = ijij;
                 command.Flag3 = ijji;
                 command.Flag4 = ijjj;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_PTMouseMove(EditCommand92 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.PartsTreeMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
+                this.m_pGMCMT_Interface.PartsTreeMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
             }
         }
 
         public void Post_PTMouseWheel(bool iiii)
         {
             float direction = (iiii ? 1f : -1f);
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand93 command = new EditCommand93();
                 command.Value = direction;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_PTMouseWheel(EditCommand93 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.PartsTree_Scroll(iiii.Value);
+                this.m_pGMCMT_Interface.PartsTree_Scroll(iiii.Value);
             }
         }
 
         public void Post_TTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand94 command = new EditCommand94();
                 command.Number1 = iiii;
@@ -506,39 +506,39 @@ namespace RENMETEC
                 command.Flag3 = ijii;
                 command.Flag4 = ijij;
                 command.Flag5 = ijji;
-                bp.Enqueue(command);
-                bk.Set();
+                m_Queue.Enqueue(command);
+                m_eventQueue.Set();
             }
         }
 
         private void Do_TTMouseDown(EditCommand94 iiii)
         {
-            if (br)
+            if (m_bFeaturesEnabled)
             {
-                bi.TimeTableMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
+                m_pGMCMT_Interface.TimeTableMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
             }
         }
 
         public void Post_TTMouseUp()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand95 command = new EditCommand95();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
         private void Do_TTMouseUp(EditCommand95 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.TimeTableMouseUp(false, false, false, false);
+                this.m_pGMCMT_Interface.TimeTableMouseUp(false, false, false, false);
             }
         }
 
         public void Post_TTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand96 command = new EditCommand96();
                 command.Number1 = iiii;
@@ -549,96 +549,96 @@ namespace RENMETEC
                 command.Flag2 = ijij;
                 command.Flag3 = ijji;
                 command.Flag4 = ijjj;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTMouseMove(EditCommand96 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.TimeTableMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
+                this.m_pGMCMT_Interface.TimeTableMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
             }
         }
 
         public void Post_TTMouseWheel(bool iiii, Point iiij, bool iiji, bool iijj)
         {
             float direction = (iiii ? 1f : -1f);
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand97 command = new EditCommand97();
                 command.Value = direction;
                 command.Position = iiij;
                 command.Flag1 = iiji;
                 command.Flag2 = iijj;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTMouseWheel(EditCommand97 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.TimeTable_Scroll(iiii.Value, (uint)iiii.Position.X, (uint)iiii.Position.Y, iiii.Flag1, iiii.Flag2);
+                this.m_pGMCMT_Interface.TimeTable_Scroll(iiii.Value, (uint)iiii.Position.X, (uint)iiii.Position.Y, iiii.Flag1, iiii.Flag2);
             }
         }
 
         public void Post_TTGridStep(uint iiii)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand98 command = new EditCommand98();
                 command.Number = iiii;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTGridStep(EditCommand98 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.TimeTable_GridStep(iiii.Number);
+                this.m_pGMCMT_Interface.TimeTable_GridStep(iiii.Number);
             }
         }
 
         public void Post_TTSetVolume(bool iiii)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand99 command = new EditCommand99();
                 command.Flag = iiii;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTSetVolume(EditCommand99 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                this.bi.TimeTable_SetVolume(iiii.Flag);
+                this.m_pGMCMT_Interface.TimeTable_SetVolume(iiii.Flag);
             }
         }
 
         public void Post_TTContextMenu(TimeTableWindow.CONTEXT_MENU_COMMAND iiii, string iiij, int iiji)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand102 command = new EditCommand102();
                 command.MenuCommand = iiii;
                 command.Text = iiij;
                 command.Number = iiji;
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTContextMenu(EditCommand102 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
                 if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
                 {
@@ -647,7 +647,7 @@ namespace RENMETEC
                 }
                 else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
                 {
-                    this.bi.SetCurrentMotionEvent(iiii.Text, iiii.Number, "");
+                    this.m_pGMCMT_Interface.SetCurrentMotionEvent(iiii.Text, iiii.Number, "");
                 }
                 else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
                 {
@@ -656,30 +656,30 @@ namespace RENMETEC
                 }
                 else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
                 {
-                    bi.DeleteCurrentMotionMultiEvents(iiii.Text, iiii.Number);
+                    m_pGMCMT_Interface.DeleteCurrentMotionMultiEvents(iiii.Text, iiii.Number);
                 }
                 else
                 {
-                    bi.TimeTable_ContextMenu((uint)iiii.MenuCommand, iiii.Text, (uint)iiii.Number);
+                    m_pGMCMT_Interface.TimeTable_ContextMenu((uint)iiii.MenuCommand, iiii.Text, (uint)iiii.Number);
                 }
             }
         }
 
         public void Post_TTEditModeButtonClick()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand35 command = new EditCommand35();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
 
         private void Do_TTEditModeButtonClick(EditCommand35 iiii)
         {
-            if (this.br)
+            if (this.m_bFeaturesEnabled)
             {
-                uint editMode = this.bi.TimeTableEditButtonClick();
+                uint editMode = this.m_pGMCMT_Interface.TimeTableEditButtonClick();
                 App app = (App)Application.Current.Properties["APP_INSTANCE"];
                 app.Send__UpdateTimeTableEditModeButton(editMode == 1u);
             }
@@ -687,27 +687,27 @@ namespace RENMETEC
 
         public void Post_TTMouseOut()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 EditCommand103 command = new EditCommand103();
-                this.bp.Enqueue(command);
-                this.bk.Set();
+                this.m_Queue.Enqueue(command);
+                this.m_eventQueue.Set();
             }
         }
         private void Do_TTMouseOut(EditCommand103 iiii)
         {
-            if (br)
+            if (m_bFeaturesEnabled)
             {
-                bi.TimeTableMouseOut();
+                m_pGMCMT_Interface.TimeTableMouseOut();
             }
         }
-        private bool iiijijij()
+        private bool TakeQueuedCommands()
         {
-            bool hasCommands = this.bp.Count > 0;
+            bool hasCommands = this.m_Queue.Count > 0;
             if (hasCommands)
             {
-                this.bq = new Queue<EditCommand>(this.bp.ToArray<EditCommand>());
-                this.bp.Clear();
+                this.m_ProcQueue = new Queue<EditCommand>(this.m_Queue.ToArray<EditCommand>());
+                this.m_Queue.Clear();
             }
             return true;
         }

@@ -11,14 +11,14 @@ namespace RENMETEC
     {
         public int On_Render()
         {
-            if (bz != null)
+            if (m_pOnRenderHandler != null)
             {
-                if (bz.Is_描画カウンタ)
+                if (m_pOnRenderHandler.Is_描画カウンタ)
                 {
-                    ca++;
-                    if (ca > 10)
+                    描画カウンタ++;
+                    if (描画カウンタ > 10)
                     {
-                        ca = 0;
+                        描画カウンタ = 0;
                     }
                     else 
                     {
@@ -39,15 +39,15 @@ namespace RENMETEC
                 bool IsSSPPolygonsOrder = false;
                 uint SSPPolygonsOrder = 0;
                 int nResult = 0;
-                lock (bo)
+                lock (m_DataBuffer_AppData)
                 {
-                    if (br == false)
+                    if (m_bFeaturesEnabled == false)
                     {
                         return 0;
                     }
                     App app = (App)App.Current.Properties["APP_INSTANCE"];
 
-                    bi.GetSSPCurrentSpriteStatus(
+                    m_pGMCMT_Interface.GetSSPCurrentSpriteStatus(
                                 ref nSSPCurrentRow,
                                 ref nSSPCurrentColmun,
                                 ref isSSPAnimation,
@@ -81,7 +81,7 @@ namespace RENMETEC
                     IntPtr ip_data = gch.AddrOfPinnedObject();
 
                     MOTION_INFO_BRIDGE current_motion_info;
-                    bool has_motion_info = bi.GetCurrentMotionInfo(ref data, item_count) != 0;
+                    bool has_motion_info = m_pGMCMT_Interface.GetCurrentMotionInfo(ref data, item_count) != 0;
                     if (has_motion_info)
                     {
                         current_motion_info = (MOTION_INFO_BRIDGE)(Marshal.PtrToStructure(ip_data, typeof(MOTION_INFO_BRIDGE)));
@@ -91,13 +91,13 @@ namespace RENMETEC
                         current_motion_info = new MOTION_INFO_BRIDGE();
                     }
 
-                    EditCommand26 render_handler = bz;
+                    EditCommand26 render_handler = m_pOnRenderHandler;
                     {
                         item_count = Marshal.SizeOf(typeof(FOCUS_INFO));
                         byte[] t_data1 = new byte[item_count];
                         GCHandle t_gch1 = GCHandle.Alloc(t_data1, GCHandleType.Pinned);
                         IntPtr t_ip_data1 = t_gch1.AddrOfPinnedObject();
-                        bi.GetAppData(ref t_data1, (int)item_count);
+                        m_pGMCMT_Interface.GetAppData(ref t_data1, (int)item_count);
                         FOCUS_INFO app_info = (FOCUS_INFO)(Marshal.PtrToStructure(t_ip_data1, typeof(FOCUS_INFO)));
 
 
@@ -105,7 +105,7 @@ namespace RENMETEC
                         byte[] t_data2 = new byte[item_count];
                         GCHandle t_gch2 = GCHandle.Alloc(t_data2, GCHandleType.Pinned);
                         IntPtr t_ip_data2 = t_gch2.AddrOfPinnedObject();
-                        bi.GetAppObjectData(ref t_data2, (int)item_count);
+                        m_pGMCMT_Interface.GetAppObjectData(ref t_data2, (int)item_count);
                         SELECT_OBJECT_INFO select_app_info = (SELECT_OBJECT_INFO)(Marshal.PtrToStructure(t_ip_data2, typeof(SELECT_OBJECT_INFO)));
 
                         switch (app_info.FocusPartsType)
@@ -116,7 +116,7 @@ namespace RENMETEC
                                     byte[] t_data3 = new byte[item_count];
                                     GCHandle t_gch3 = GCHandle.Alloc(t_data3, GCHandleType.Pinned);
                                     IntPtr t_ip_data3 = t_gch3.AddrOfPinnedObject();
-                                    if (bi.GetAppSelectionData(ref t_data3, (int)item_count,-1) == true)
+                                    if (m_pGMCMT_Interface.GetAppSelectionData(ref t_data3, (int)item_count,-1) == true)
                                     {
                                         SELECT_BONE_INFO select_boneapp_info = (SELECT_BONE_INFO)(Marshal.PtrToStructure(t_ip_data3, typeof(SELECT_BONE_INFO)));
                                         app.Send__UpdateFocusInfo(
@@ -146,7 +146,7 @@ namespace RENMETEC
                                     byte[] t_data3 = new byte[item_count];
                                     GCHandle t_gch3 = GCHandle.Alloc(t_data3, GCHandleType.Pinned);
                                     IntPtr t_ip_data3 = t_gch3.AddrOfPinnedObject();
-                                    if (bi.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
+                                    if (m_pGMCMT_Interface.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
                                     {
                                         SELECT_IMAGE_INFO select_imageapp_info = (SELECT_IMAGE_INFO)(Marshal.PtrToStructure(t_ip_data3, typeof(SELECT_IMAGE_INFO)));
                                         app.Send__UpdateFocusInfo(
@@ -188,7 +188,7 @@ namespace RENMETEC
                                     byte[] t_data3 = new byte[item_count];
                                     GCHandle t_gch3 = GCHandle.Alloc(t_data3, GCHandleType.Pinned);
                                     IntPtr t_ip_data3 = t_gch3.AddrOfPinnedObject();
-                                    if (bi.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
+                                    if (m_pGMCMT_Interface.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
                                     {
                                         SELECT_COLLISION_INFO select_collisionapp_info = (SELECT_COLLISION_INFO)(Marshal.PtrToStructure(t_ip_data3, typeof(SELECT_COLLISION_INFO)));
                                         app.Send__UpdateFocusInfo(
@@ -218,7 +218,7 @@ namespace RENMETEC
                                     byte[] t_data3 = new byte[item_count];
                                     GCHandle t_gch3 = GCHandle.Alloc(t_data3, GCHandleType.Pinned);
                                     IntPtr t_ip_data3 = t_gch3.AddrOfPinnedObject();
-                                    if (bi.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
+                                    if (m_pGMCMT_Interface.GetAppSelectionData(ref t_data3, (int)item_count, -1) == true)
                                     {
                                         SELECT_IMAGE_INFO select_imageapp_info = (SELECT_IMAGE_INFO)(Marshal.PtrToStructure(t_ip_data3, typeof(SELECT_IMAGE_INFO)));
 
@@ -235,7 +235,7 @@ namespace RENMETEC
                                         IntPtr BoneNames_IntPtr = BoneNames_gch.AddrOfPinnedObject();
 
 
-                                        if(bi.GetCurrentGMSPMeshedImageParams(
+                                        if(m_pGMCMT_Interface.GetCurrentGMSPMeshedImageParams(
                                             ref MeshedImageElement_data,
                                             ref BoneNames_data,
                                             app_info.strFocusPartsName,
@@ -251,7 +251,7 @@ namespace RENMETEC
                                             byte[] MeshedImageElement_Attached_data = new byte[item_count * nVertexCountTotal * 16];
                                             GCHandle MeshedImageElement_Attached_gch = GCHandle.Alloc(MeshedImageElement_Attached_data, GCHandleType.Pinned);
                                             IntPtr MeshedImageElement_Attached_IntPtr = MeshedImageElement_Attached_gch.AddrOfPinnedObject();
-                                            if (bi.GetCurrentMeshedImageVertexWeights(
+                                            if (m_pGMCMT_Interface.GetCurrentMeshedImageVertexWeights(
                                                 ref MeshedImageElement_Attached_data,
                                                 (int)( item_count * nVertexCountTotal * 16)) != 0)
                                             {
@@ -319,7 +319,7 @@ namespace RENMETEC
                         List<String> items = new List<String>();
                         items.Clear();
 
-                        int itemcount = bi.GetCurrentGMSPPartsCount();
+                        int itemcount = m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
                         if (itemcount > 0)
                         {
                             item_count = Marshal.SizeOf(typeof(PartsListElement)) * itemcount;
@@ -327,7 +327,7 @@ namespace RENMETEC
                             GCHandle parts_gch = GCHandle.Alloc(parts_data, GCHandleType.Pinned);
                             IntPtr parts_ip_data = parts_gch.AddrOfPinnedObject();
 
-                            if (bi.GetCurrentGMSPPartsList(ref parts_data, item_count) != 0)
+                            if (m_pGMCMT_Interface.GetCurrentGMSPPartsList(ref parts_data, item_count) != 0)
                             {
                                 for (int i = 0; i < itemcount; ++i)
                                 {
@@ -349,13 +349,13 @@ namespace RENMETEC
                         //全パーツのキー一覧取得
                         foreach (String item in items)
                         {
-                            uint itemkeys_count = bi.GetCurrentMotionPartsKeyCount(item);
+                            uint itemkeys_count = m_pGMCMT_Interface.GetCurrentMotionPartsKeyCount(item);
                             uint buffer_size = (uint)(Marshal.SizeOf(typeof(UInt32)) * itemkeys_count);
                             byte[] key_data = new byte[buffer_size];
                             GCHandle key_gch = GCHandle.Alloc(key_data, GCHandleType.Pinned);
                             IntPtr key_ip_data = key_gch.AddrOfPinnedObject();
 
-                            bi.GetCurrentMotionPartsKeys(ref key_data, (int)buffer_size, item);
+                            m_pGMCMT_Interface.GetCurrentMotionPartsKeys(ref key_data, (int)buffer_size, item);
 
                             List<uint> numbers = new List<uint>();
                             for (int i = 0; i < itemkeys_count; ++i)
@@ -376,7 +376,7 @@ namespace RENMETEC
                         List<String> items2 = new List<String>();
                         items2.Clear();
 
-                        int itemcount2 = (int)bi.GetCurrentGMSPMeshedImageCount();
+                        int itemcount2 = (int)m_pGMCMT_Interface.GetCurrentGMSPMeshedImageCount();
                         if (itemcount2 > 0)
                         {
                             item_count = Marshal.SizeOf(typeof(MeshedImageElement)) * itemcount2;
@@ -384,7 +384,7 @@ namespace RENMETEC
                             GCHandle meshed_gch = GCHandle.Alloc(meshed_data, GCHandleType.Pinned);
                             IntPtr meshed_ip_data = meshed_gch.AddrOfPinnedObject();
 
-                            if (bi.GetCurrentGMSPMeshedImageList(ref meshed_data, item_count) != 0)
+                            if (m_pGMCMT_Interface.GetCurrentGMSPMeshedImageList(ref meshed_data, item_count) != 0)
                             {
                                 for (int i = 0; i < itemcount2; ++i)
                                 {
@@ -406,13 +406,13 @@ namespace RENMETEC
                         //全パーツのキー一覧取得
                         foreach (String item in items2)
                         {
-                            uint itemkeys_count = bi.GetCurrentMotionPartsKeyCount(item);
+                            uint itemkeys_count = m_pGMCMT_Interface.GetCurrentMotionPartsKeyCount(item);
                             uint buffer_size = (uint)(Marshal.SizeOf(typeof(UInt32)) * itemkeys_count);
                             byte[] key_data = new byte[buffer_size];
                             GCHandle key_gch = GCHandle.Alloc(key_data, GCHandleType.Pinned);
                             IntPtr key_ip_data = key_gch.AddrOfPinnedObject();
 
-                            bi.GetCurrentMotionPartsKeys(ref key_data, (int)buffer_size, item);
+                            m_pGMCMT_Interface.GetCurrentMotionPartsKeys(ref key_data, (int)buffer_size, item);
 
                             List<uint> numbers = new List<uint>();
                             for (int i = 0; i < itemkeys_count; ++i)
@@ -431,7 +431,7 @@ namespace RENMETEC
                     }
                     gch.Free();
                 }
-                bz = null;
+                m_pOnRenderHandler = null;
                 return nResult;
             }
             return 0;
@@ -439,7 +439,7 @@ namespace RENMETEC
 
         public void Post_SetBoneView(bool is_visible_bone, bool is_Xreverse, uint reversemask, bool is_Yreverse, uint collisionmask, bool is_visible_collision_rect)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 SetBoneParams m_Params = new SetBoneParams();
                 m_Params.m_bIsVisibleBone = is_visible_bone;
@@ -449,26 +449,26 @@ namespace RENMETEC
                 m_Params.m_nCollisionMask = collisionmask;
                 m_Params.m_bIsVisibleCollisionRect = is_visible_collision_rect;
 
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
         public int Do_SetBoneView(SetBoneParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.SetBoneView(param.m_bIsVisibleBone);
-                bi.UpdateYReverse(param.m_bIsXReverse, param.m_bIsVisibleCollisionRect);
+                m_pGMCMT_Interface.SetBoneView(param.m_bIsVisibleBone);
+                m_pGMCMT_Interface.UpdateYReverse(param.m_bIsXReverse, param.m_bIsVisibleCollisionRect);
 
-                bi.SetCollisionRectView(param.m_nReverseMask);
-                bi.SetAllCollisionView(param.m_bIsYReverse);
-                bi.SetBoneForcusColor(param.m_nCollisionMask);
+                m_pGMCMT_Interface.SetCollisionRectView(param.m_nReverseMask);
+                m_pGMCMT_Interface.SetAllCollisionView(param.m_bIsYReverse);
+                m_pGMCMT_Interface.SetBoneForcusColor(param.m_nCollisionMask);
             }
 
             return nResult;
@@ -476,29 +476,29 @@ namespace RENMETEC
 
         public void Post_SelectPartsTree(string name, uint nType, uint nReverseMask)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 SelectPartsTreeParams m_Params = new SelectPartsTreeParams();
                 m_Params.m_strName = name;
                 m_Params.m_nType = nType;
                 m_Params.m_nReverseMask = nReverseMask;
 
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_SelectPartsTree(SelectPartsTreeParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.SelectPartsTree(param.m_strName, param.m_nType, param.m_nReverseMask);
+                m_pGMCMT_Interface.SelectPartsTree(param.m_strName, param.m_nType, param.m_nReverseMask);
             }
 
             return nResult;
@@ -506,25 +506,25 @@ namespace RENMETEC
 
         public void Post_ReloadAllImages()
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 ReloadAllImagesParams m_Params = new ReloadAllImagesParams();
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_ReloadAllImages(ReloadAllImagesParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.ReloadAllImages();
+                m_pGMCMT_Interface.ReloadAllImages();
             }
 
             return nResult;
@@ -532,34 +532,34 @@ namespace RENMETEC
 
         public void Post_SelectMotion(string name)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 SelectMotionParams m_Params = new SelectMotionParams();
                 m_Params.m_strName = name;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_SelectMotion(SelectMotionParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app = (App)App.Current.Properties["APP_INSTANCE"];
                 app.Send__AllWindowLock(true, true, false, false);
 
                 bool is_has_default = false;
-                int animationCount0 = bi.GetCurrentGMSPMotionCount();
+                int animationCount0 = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
                 for (uint animationNo = 0; animationNo < animationCount0; animationNo++)
                 {
                     String motionName = "";
-                    bi.GetCurrentGMSPMotionName(ref motionName, animationNo);
+                    m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref motionName, animationNo);
                     if (param.m_strName == motionName)
                     {
                         is_has_default = true;
@@ -568,11 +568,11 @@ namespace RENMETEC
                 }
                 if (is_has_default)
                 {
-                    bi.SelectMotion(param.m_strName);
+                    m_pGMCMT_Interface.SelectMotion(param.m_strName);
                 }
                 else
                 {
-                    bi.SelectMotion("Default");
+                    m_pGMCMT_Interface.SelectMotion("Default");
                 }
 
 
@@ -582,14 +582,14 @@ namespace RENMETEC
                 GCHandle gch11 = GCHandle.Alloc(data11, GCHandleType.Pinned);
                 IntPtr ip_data11 = gch11.AddrOfPinnedObject();
 
-                bi.GetCurrentMotionInfo(ref data11, item_count11);
+                m_pGMCMT_Interface.GetCurrentMotionInfo(ref data11, item_count11);
                 MOTION_INFO_BRIDGE current_motion_info11 = (MOTION_INFO_BRIDGE)(Marshal.PtrToStructure(ip_data11, typeof(MOTION_INFO_BRIDGE)));
 
 
                 List<String> items = new List<String>();
                 items.Clear();
 
-                int itemcount = bi.GetCurrentGMSPPartsCount();
+                int itemcount = m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
                 if (itemcount > 0)
                 {
                     item_count11 = Marshal.SizeOf(typeof(PartsListElement)) * itemcount;
@@ -597,7 +597,7 @@ namespace RENMETEC
                     GCHandle gch = GCHandle.Alloc(data, GCHandleType.Pinned);
                     IntPtr ip_data = gch.AddrOfPinnedObject();
 
-                    if (bi.GetCurrentGMSPPartsList(ref data, item_count11) != 0)
+                    if (m_pGMCMT_Interface.GetCurrentGMSPPartsList(ref data, item_count11) != 0)
                     {
                         for (int i = 0; i < itemcount; ++i)
                         {
@@ -619,13 +619,13 @@ namespace RENMETEC
                 //全パーツのキー一覧取得
                 foreach (String item in items)
                 {
-                    uint itemkeys_count = bi.GetCurrentMotionPartsKeyCount(item);
+                    uint itemkeys_count = m_pGMCMT_Interface.GetCurrentMotionPartsKeyCount(item);
                     uint buffer_size = (uint)(Marshal.SizeOf(typeof(UInt32)) * itemkeys_count);
                     byte[] data = new byte[buffer_size];
                     GCHandle gch = GCHandle.Alloc(data, GCHandleType.Pinned);
                     IntPtr ip_data = gch.AddrOfPinnedObject();
 
-                    bi.GetCurrentMotionPartsKeys(ref data, (int)buffer_size, item);
+                    m_pGMCMT_Interface.GetCurrentMotionPartsKeys(ref data, (int)buffer_size, item);
 
                     List<uint> numbers = new List<uint>();
                     for (int i = 0; i < itemkeys_count; ++i)
@@ -674,26 +674,26 @@ namespace RENMETEC
 
         public void Post_SelectMotionParts(string name)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 SelectMotionPartsParams m_Params = new SelectMotionPartsParams();
                 m_Params.m_strName = name;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_SelectMotionParts(SelectMotionPartsParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.SelectMotionParts(param.m_strName);
+                m_pGMCMT_Interface.SelectMotionParts(param.m_strName);
             }
 
             return nResult;
@@ -701,27 +701,27 @@ namespace RENMETEC
 
         public void Post_SelectMotionFrame(int num)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 SelectMotionFrameParams m_Params = new SelectMotionFrameParams();
                 m_Params.m_nFrame = num;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_SelectMotionFrame(SelectMotionFrameParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.SelectMotionFrame(param.m_nFrame);
-                uint curframe = bi.GetMotionFrame();
+                m_pGMCMT_Interface.SelectMotionFrame(param.m_nFrame);
+                uint curframe = m_pGMCMT_Interface.GetMotionFrame();
                 App app = (App)App.Current.Properties["APP_INSTANCE"];
                 app.Send__UpdateTimeTableMotionFrame(
                     curframe,
@@ -734,24 +734,24 @@ namespace RENMETEC
 
         public void Post_UpdateTimeTable(UpdateTimeTableParams param)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 UpdateTimeTableFrameParams m_Params = new UpdateTimeTableFrameParams();
                 m_Params.m_Info = param;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_UpdateTimeTable(UpdateTimeTableFrameParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app = (App)App.Current.Properties["APP_INSTANCE"];
                 app.Send_UpdateTimeTable(param.m_Info);
@@ -762,28 +762,28 @@ namespace RENMETEC
 
         public void Post_AddKeyFrame(string motion_name, string parts_name, int frame)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 AddKeyFrameParams m_Params = new AddKeyFrameParams();
                 m_Params.m_MotionName = motion_name;
                 m_Params.m_PartsName = parts_name;
                 m_Params.m_Frame = frame;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_AddKeyFrame(AddKeyFrameParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.AddKeyFrame(param.m_MotionName, param.m_PartsName, param.m_Frame);
+                m_pGMCMT_Interface.AddKeyFrame(param.m_MotionName, param.m_PartsName, param.m_Frame);
             }
 
             return nResult;
@@ -791,7 +791,7 @@ namespace RENMETEC
 
         public void Post_DeleteKeyFrame(string motion_name, string parts_name, int frame, bool scale, bool rotation, bool move, bool color)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 DeleteKeyFrameParams m_Params = new DeleteKeyFrameParams();
                 m_Params.m_MotionName = motion_name;
@@ -801,22 +801,22 @@ namespace RENMETEC
                 m_Params.m_bRotation = rotation;
                 m_Params.m_bMove = move;
                 m_Params.m_bColor = color;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
 
         public int Do_DeleteKeyFrame(DeleteKeyFrameParams param)
         {
-            if (this.bu != new StateHandler(State_Running))
+            if (this.m_pStateHandler != new StateHandler(State_Running))
             {
                 return 0;
             }
             int nResult = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.DeleteKeyFrame(param.m_MotionName, param.m_PartsName, param.m_Frame, param.m_bScale, param.m_bRotation, param.m_bMove, param.m_bColor);
+                m_pGMCMT_Interface.DeleteKeyFrame(param.m_MotionName, param.m_PartsName, param.m_Frame, param.m_bScale, param.m_bRotation, param.m_bMove, param.m_bColor);
             }
 
             return nResult;
@@ -824,15 +824,15 @@ namespace RENMETEC
 
         public void Post_AddColorKeyFrame(string motion_name, string parts_name, int frame, bool as_from)
         {
-            lock (bn)
+            lock (m_QueueLock)
             {
                 AddColorKeyFrameParams m_Params = new AddColorKeyFrameParams();
                 m_Params.m_MotionName = motion_name;
                 m_Params.m_PartsName = parts_name;
                 m_Params.m_Frame = frame;
                 m_Params.m_bAsFrom = as_from;
-                bp.Enqueue(m_Params);
-                bk.Set();
+                m_Queue.Enqueue(m_Params);
+                m_eventQueue.Set();
             }
         }
     }

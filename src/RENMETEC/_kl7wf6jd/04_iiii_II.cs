@@ -17,7 +17,7 @@ namespace RENMETEC
 			app.Send__AllWindowLock( true, true, false, false );
 
 			// パーツ名一覧を取得
-			int partsCount = this.bi.GetCurrentGMSPPartsCount();
+			int partsCount = this.m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
 			if ( partsCount > 0 )
 			{
 				// パーツ名を列挙
@@ -26,7 +26,7 @@ namespace RENMETEC
 				byte[] pbstListBlock = new byte[ listSize ];
 				GCHandle listHandle = GCHandle.Alloc( pbstListBlock, GCHandleType.Pinned );
 				IntPtr listPtr = listHandle.AddrOfPinnedObject();
-				if ( this.bi.GetCurrentGMSPPartsList( ref pbstListBlock, listSize ) != 0 )
+				if ( this.m_pGMCMT_Interface.GetCurrentGMSPPartsList( ref pbstListBlock, listSize ) != 0 )
 				{
 					int i;
 					for ( i = 0 ; i < partsCount ; ++i )
@@ -48,21 +48,21 @@ namespace RENMETEC
 				byte[] pbstSelectInfo = new byte[ selectInfoSize ];
 				GCHandle infoHandle = GCHandle.Alloc( pbstSelectInfo, GCHandleType.Pinned );
 				IntPtr infoPtr = infoHandle.AddrOfPinnedObject();
-				if ( this.bi.GetAppSelectionParts( ref pbstSelectInfo, selectInfoSize ) )
+				if ( this.m_pGMCMT_Interface.GetAppSelectionParts( ref pbstSelectInfo, selectInfoSize ) )
 				{
 					// 選択情報が取得できた
-					t candidateClosure = new t();
+					ParentCandidates_Closure candidateClosure = new ParentCandidates_Closure();
 					SELECT_INFO selectInfo = (SELECT_INFO)Marshal.PtrToStructure( infoPtr, typeof( SELECT_INFO ) );
 
 					// 在りうる親パーツ名リストを生成 ... 自身とその派生以外
-					candidateClosure.iiii = new System.Collections.Generic.List< string >();
-					candidateClosure.iiii.Clear();
+					candidateClosure.names = new System.Collections.Generic.List< string >();
+					candidateClosure.names.Clear();
 					foreach ( PartsListElement element in partsList )
 					{
 						if ( element.Name != selectInfo.strSelectPartsName &&
-						     bi.IsDescendant( element.Name, selectInfo.strSelectPartsName ) == 0 )
+						     m_pGMCMT_Interface.IsDescendant( element.Name, selectInfo.strSelectPartsName ) == 0 )
 						{
-							candidateClosure.iiii.Add( element.Name );
+							candidateClosure.names.Add( element.Name );
 						}
 					}
 					// 親パーツ名を取得
@@ -70,18 +70,18 @@ namespace RENMETEC
 					byte[] pbstSelectBoneInfo = new byte[ selectBoneInfoSize ];
 					GCHandle boneHandle = GCHandle.Alloc( pbstSelectBoneInfo, GCHandleType.Pinned );
 					IntPtr bonePtr = boneHandle.AddrOfPinnedObject();
-					if ( this.bi.GetAppSelectionData( ref pbstSelectBoneInfo, selectBoneInfoSize, 0 ) )
+					if ( this.m_pGMCMT_Interface.GetAppSelectionData( ref pbstSelectBoneInfo, selectBoneInfoSize, 0 ) )
 					{
-						u closure = new u();
-						closure.iiji = candidateClosure;
-						closure.iiij = (SELECT_BONE_INFO)Marshal.PtrToStructure( bonePtr, typeof( SELECT_BONE_INFO ) );
-						closure.iw = false;
-						closure.iijj = "";
-						app.refMainWindow.Dispatcher.Invoke( new Action( closure.iiii ) );
-						if ( closure.iw )
+						ParentSelector_Closure closure = new ParentSelector_Closure();
+						closure.candidates = candidateClosure;
+						closure.boneInfo = (SELECT_BONE_INFO)Marshal.PtrToStructure( bonePtr, typeof( SELECT_BONE_INFO ) );
+						closure.isOK = false;
+						closure.newParent = "";
+						app.refMainWindow.Dispatcher.Invoke( new Action( closure.ParentSelector_DialogueCall ) );
+						if ( closure.isOK )
 						{
 							// 結果変更
-							this.bi.SetPartsParent( selectInfo.strSelectPartsName, closure.iijj );
+							this.m_pGMCMT_Interface.SetPartsParent( selectInfo.strSelectPartsName, closure.newParent );
 						}
 					}
 					boneHandle.Free();
@@ -92,7 +92,7 @@ namespace RENMETEC
 			this.UpdatePartsTree( "", "" );
 
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void UpdateComboMotionSelector()
@@ -101,10 +101,10 @@ namespace RENMETEC
 			
 			// コンボモーションのデータを取得
 			string comboMotionName = "";
-			this.bi.GetCurrentComboMotion( ref comboMotionName );
+			this.m_pGMCMT_Interface.GetCurrentComboMotion( ref comboMotionName );
 			// コンボモーションリストを取得
 			string[] comboMotionList = new string[ 0 ];
-			this.bi.GetComboMotionNames( ref comboMotionList );
+			this.m_pGMCMT_Interface.GetComboMotionNames( ref comboMotionList );
 			// コンボモーション選択リストボックスに表示
 			app.Send__UpdateComboMotionSelector( comboMotionList, comboMotionName );
 		}
@@ -120,8 +120,8 @@ namespace RENMETEC
 			// ドット絵客に用のモーション再生用パーツツリー用パラメータ
 			MOTION_PARTS_TREE_PARAMS paramMotionPartsTreeUVE = new MOTION_PARTS_TREE_PARAMS();
 			// 以下、情報を更新
-			int partsCount = this.bi.GetCurrentGMSPPartsCount();
-			int miesshImageCount = (int)this.bi.GetCurrentGMSPMeshedImageCount();
+			int partsCount = this.m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
+			int miesshImageCount = (int)this.m_pGMCMT_Interface.GetCurrentGMSPMeshedImageCount();
 			if ( ( partsCount == 0 ) && ( miesshImageCount == 0 ) )
 			{
 				// パーツ、メッシュイメージが１つも無い
@@ -137,7 +137,7 @@ namespace RENMETEC
 			byte[] pbstListBlock = new byte[ listSize ];
 			GCHandle listHandle = GCHandle.Alloc( pbstListBlock, GCHandleType.Pinned );
 			IntPtr listPtr = listHandle.AddrOfPinnedObject();
-			this.bi.GetCurrentGMSPPartsList( ref pbstListBlock, listSize );
+			this.m_pGMCMT_Interface.GetCurrentGMSPPartsList( ref pbstListBlock, listSize );
 			int i;
 			for ( i = 0 ; i < partsCount ; ++i )
 			{
@@ -154,7 +154,7 @@ namespace RENMETEC
 				byte[] pbstMeshedImageListBlock = new byte[ meshedImageSize ];
 				GCHandle meshedImageListHandle = GCHandle.Alloc( pbstMeshedImageListBlock, GCHandleType.Pinned );
 				IntPtr meshedImageListPtr = meshedImageListHandle.AddrOfPinnedObject();
-				this.bi.GetCurrentGMSPMeshedImageList( ref pbstMeshedImageListBlock, meshedImageSize );
+				this.m_pGMCMT_Interface.GetCurrentGMSPMeshedImageList( ref pbstMeshedImageListBlock, meshedImageSize );
 				for ( i = 0 ; i < miesshImageCount ; ++i )
 				{
 					MeshedImageElement element = (MeshedImageElement)Marshal.PtrToStructure( meshedImageListPtr, typeof( MeshedImageElement ) );
@@ -199,7 +199,7 @@ namespace RENMETEC
 					byte[] pbstCollisionBlock = new byte[ collisionSize ];
 					GCHandle collisionHandle = GCHandle.Alloc( pbstCollisionBlock, GCHandleType.Pinned );
 					IntPtr collisionPtr = collisionHandle.AddrOfPinnedObject();
-					this.bi.GetCurrentGMSPPartsCollisions( ref pbstCollisionBlock, collisionSize, param.Name, true );
+					this.m_pGMCMT_Interface.GetCurrentGMSPPartsCollisions( ref pbstCollisionBlock, collisionSize, param.Name, true );
 					for ( int iii = 0 ; iii < (long)( sphereCount ) ; iii++ )
 					{
 						PartsCollisionElement element2 = (PartsCollisionElement)Marshal.PtrToStructure( collisionPtr, typeof( PartsCollisionElement ) );
@@ -220,7 +220,7 @@ namespace RENMETEC
 					byte[] pbstCollisionBlock = new byte[ collisionSize ];
 					GCHandle collisionHandle = GCHandle.Alloc( pbstCollisionBlock, GCHandleType.Pinned );
 					IntPtr collisionPtr = collisionHandle.AddrOfPinnedObject();
-					this.bi.GetCurrentGMSPPartsCollisions( ref pbstCollisionBlock, collisionSize, param.Name, false );
+					this.m_pGMCMT_Interface.GetCurrentGMSPPartsCollisions( ref pbstCollisionBlock, collisionSize, param.Name, false );
 					for ( int iii = 0 ; iii < (long)( capsuleCount ) ; iii++ )
 					{
 						PartsCollisionElement element2 = (PartsCollisionElement)Marshal.PtrToStructure( collisionPtr, typeof( PartsCollisionElement ) );
@@ -310,7 +310,7 @@ namespace RENMETEC
 
 			// 選択状態を取得--モーション用
 			string currentMotionName = "";
-			this.bi.GetCurrentGMSPCurrentMotionName( ref currentMotionName );
+			this.m_pGMCMT_Interface.GetCurrentGMSPCurrentMotionName( ref currentMotionName );
 			paramMotionPartsTreeTime.SelectedMotionName = currentMotionName;
 			paramMotionPartsTreeUVE.SelectedMotionName = currentMotionName;
 
@@ -326,8 +326,8 @@ namespace RENMETEC
 		private void SortTree( List< PARTS_TREE_PARAMS_ELEMENT > list )
 		{
 			List< PARTS_TREE_PARAMS_ELEMENT > l = list;
-			if ( cp == default(Comparison< PARTS_TREE_PARAMS_ELEMENT >) ) cp = new Comparison< PARTS_TREE_PARAMS_ELEMENT >( ComparePartsElementName );
-			l.Sort( cp );
+			if ( m_PartsElementComparison == default(Comparison< PARTS_TREE_PARAMS_ELEMENT >) ) m_PartsElementComparison = new Comparison< PARTS_TREE_PARAMS_ELEMENT >( ComparePartsElementName );
+			l.Sort( m_PartsElementComparison );
 			foreach ( PARTS_TREE_PARAMS_ELEMENT element in list )
 			{
 				SortTree( element.aChildPrarts );
@@ -337,8 +337,8 @@ namespace RENMETEC
 		private void SortMotionTree( List< MOTION_PARTS_TREE_ELEMENT > list )
 		{
 			List< MOTION_PARTS_TREE_ELEMENT > l = list;
-			if ( cq == default(Comparison< MOTION_PARTS_TREE_ELEMENT >) ) cq = new Comparison< MOTION_PARTS_TREE_ELEMENT >( CompareMotionPartsElementName );
-			l.Sort( cq );
+			if ( m_MotionPartsElementComparison == default(Comparison< MOTION_PARTS_TREE_ELEMENT >) ) m_MotionPartsElementComparison = new Comparison< MOTION_PARTS_TREE_ELEMENT >( CompareMotionPartsElementName );
+			l.Sort( m_MotionPartsElementComparison );
 			foreach ( MOTION_PARTS_TREE_ELEMENT element in list )
 			{
 				SortMotionTree( element.aChildParts );
@@ -353,7 +353,7 @@ namespace RENMETEC
 			bool errorDetected = false;
 			string errorDescripption = "";
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
+			this.m_pGMCMT_Interface.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
 			if ( spriteList.Count <= 0 )
 			{
 				errorDetected = true;
@@ -375,22 +375,22 @@ namespace RENMETEC
 				}
 				uint width = 0;
 				uint height = 0;
-				this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
+				this.m_pGMCMT_Interface.ChangeSSPSelection( selectionName, ref width, ref height );
 				app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
-				if ( this.bi.NewProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
+				if ( this.m_pGMCMT_Interface.NewProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
 				{
 					errorDetected = true;
-					this.bi.GetLastError( ref errorDescripption );
+					this.m_pGMCMT_Interface.GetLastError( ref errorDescripption );
 				}
 			}
 			if ( !errorDetected )
 			{
 				List< string > motionNameList = new List< string >();
-				int motionCount = this.bi.GetCurrentGMSPMotionCount();
+				int motionCount = this.m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
 				string buffer = "";
 				for ( uint i = 0 ; i < motionCount ; ++i )
 				{
-					this.bi.GetCurrentGMSPMotionName( ref buffer, i );
+					this.m_pGMCMT_Interface.GetCurrentGMSPMotionName( ref buffer, i );
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
@@ -399,7 +399,7 @@ namespace RENMETEC
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
-			this.bi.GetBoneMetrices( ref boneMetrices );
+			this.m_pGMCMT_Interface.GetBoneMetrices( ref boneMetrices );
 			app.Send__UpdateBoneMetrices( boneMetrices );
 			// ロック解除
 			app.Send__AllWindowLock( false, true, false, true );
@@ -409,7 +409,7 @@ namespace RENMETEC
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void OpenProjectProc()
@@ -419,14 +419,14 @@ namespace RENMETEC
 			app.Send__AllWindowLock( true, true, true, false );
 			
 			// プロジェクト閉じる
-			this.iiijiijj();
-			this.bi.CleanupProject();
+			this.ResetRenderCounter();
+			this.m_pGMCMT_Interface.CleanupProject();
 			
 			// 新規作成を実施
 			bool errorDetected = false;
 			string errorDescripption = "";
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
+			this.m_pGMCMT_Interface.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
 			if ( spriteList.Count <= 0 )
 			{
 				errorDetected = true;
@@ -448,22 +448,22 @@ namespace RENMETEC
 				}
 				uint width = 0;
 				uint height = 0;
-				this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
+				this.m_pGMCMT_Interface.ChangeSSPSelection( selectionName, ref width, ref height );
 				app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
-				if ( this.bi.OpenProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
+				if ( this.m_pGMCMT_Interface.OpenProject( l_arg.com.Text1, l_arg.com.Text2 ) == 0 )
 				{
 					errorDetected = true;
-					this.bi.GetLastError( ref errorDescripption );
+					this.m_pGMCMT_Interface.GetLastError( ref errorDescripption );
 				}
 			}
 			if ( !errorDetected )
 			{
 				List< string > motionNameList = new List< string >();
-				int motionCount = this.bi.GetCurrentGMSPMotionCount();
+				int motionCount = this.m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
 				string buffer = "";
 				for ( uint i = 0 ; i < motionCount ; ++i )
 				{
-					this.bi.GetCurrentGMSPMotionName( ref buffer, i );
+					this.m_pGMCMT_Interface.GetCurrentGMSPMotionName( ref buffer, i );
 					motionNameList.Add( buffer );
 				}
 				app.Send__UpdateTimeTableMotionList( motionNameList, "Default" );
@@ -472,7 +472,7 @@ namespace RENMETEC
 			}
 			// ボーン行列の取り込み
 			string boneMetrices = "";
-			this.bi.GetBoneMetrices( ref boneMetrices );
+			this.m_pGMCMT_Interface.GetBoneMetrices( ref boneMetrices );
 			app.Send__UpdateBoneMetrices( boneMetrices );
 			// スプライトアニメーション情報の更新読み込み
 			uint sppIndex = 0;
@@ -488,7 +488,7 @@ namespace RENMETEC
 			double sppPlaybackFrame = 0.0;
 			bool sppCheckPlaybackFrame = false;
 			uint sppPlaybackFrameMilliseconds = 0;
-			this.bi.GetSSPCurrentSpriteStatus( ref sppIndex, ref sppSpeed, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame, ref sppPlay, ref sppReverse,
+			this.m_pGMCMT_Interface.GetSSPCurrentSpriteStatus( ref sppIndex, ref sppSpeed, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame, ref sppPlay, ref sppReverse,
 				ref sppWaitPolicy, ref sppFilter, ref sppPlaybackFrame, ref sppCheckPlaybackFrame, ref sppPlaybackFrameMilliseconds );
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
@@ -499,12 +499,12 @@ namespace RENMETEC
 			{
 				app.Send__ErrorDialog( "ファイルオープンエラー", errorDescripption );
 				// プロジェクト修復
-				this.iiijiijj();
-				this.bi.CleanupProject();
+				this.ResetRenderCounter();
+				this.m_pGMCMT_Interface.CleanupProject();
 			}
 			Application.Current.Properties[ "CurrentProject_Path" ] = l_arg.com.Text1;  // 最終使用パスをメインウィンドウに告示
 			app.Send__RecoverKeyboardFocus();
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private bool CheckParentElement( PARTS_TREE_PARAMS_ELEMENT element, string targetName, PARTS_TREE_PARAMS_ELEMENT me )
@@ -554,17 +554,17 @@ namespace RENMETEC
 			app.Send__AllWindowLock( true, true, true, false );
 			bool errorDetected = false;
 			string errorDescripption = "";
-			if ( this.bi.SaveProject( l_arg.com.Text1, l_arg.com.Text2, false, l_arg.com.Flag2 ) == 0 )
+			if ( this.m_pGMCMT_Interface.SaveProject( l_arg.com.Text1, l_arg.com.Text2, false, l_arg.com.Flag2 ) == 0 )
 			{
 				errorDetected = true;
-				this.bi.GetLastError( ref errorDescripption );
+				this.m_pGMCMT_Interface.GetLastError( ref errorDescripption );
 			}
 			app.Send__AllWindowLock( false, true, false, false );
 			if ( errorDetected )
 			{
 				app.Send__ErrorDialog( "保存中のエラー", errorDescripption );
 			}
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void SpriteAnimationSettingProc()
@@ -572,7 +572,7 @@ namespace RENMETEC
 			App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 			CommandHolder6 l_arg = this.m_CommandHolder6;
 			app.Send__AllWindowLock( true, true, false, false );
-			this.bi.SPPCurrentSpriteAnimationSetting( l_arg.com.Flag1, l_arg.com.Number1, l_arg.com.Number2, l_arg.com.Number3, l_arg.com.Flag2, l_arg.com.Flag3, l_arg.com.Flag4,
+			this.m_pGMCMT_Interface.SPPCurrentSpriteAnimationSetting( l_arg.com.Flag1, l_arg.com.Number1, l_arg.com.Number2, l_arg.com.Number3, l_arg.com.Flag2, l_arg.com.Flag3, l_arg.com.Flag4,
 				l_arg.com.Flag5, l_arg.com.Value, l_arg.com.Flag6, l_arg.com.Number4 );
 			uint wantSpriteCutWidth = 0;
 			uint wantSpriteCutHeight = 0;
@@ -587,13 +587,13 @@ namespace RENMETEC
 			double sppPlaybackFrame = 0.0;
 			bool sppCheckPlaybackFrame = false;
 			uint sppPlaybackFrameMilliseconds = 0;
-			this.bi.GetSSPCurrentSpriteStatus( ref wantSpriteCutWidth, ref wantSpriteCutHeight, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame,
+			this.m_pGMCMT_Interface.GetSSPCurrentSpriteStatus( ref wantSpriteCutWidth, ref wantSpriteCutHeight, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame,
 				ref sppPlay, ref sppReverse, ref sppWaitPolicy, ref sppFilter, ref sppPlaybackFrame, ref sppCheckPlaybackFrame, ref sppPlaybackFrameMilliseconds );
 			app.Send__InformCurrentSpriteSize( wantSpriteCutWidth, wantSpriteCutHeight );
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 		
 		private void ChangeSpriteSelectionProc()
@@ -603,7 +603,7 @@ namespace RENMETEC
 			app.Send__AllWindowLock( true, true, false, false );
 			uint wantSpriteCutWidth = 0;
 			uint wantSpriteCutHeight = 0;
-			this.bi.ChangeSSPSelection( l_arg.com.Text, ref wantSpriteCutWidth, ref wantSpriteCutHeight );
+			this.m_pGMCMT_Interface.ChangeSSPSelection( l_arg.com.Text, ref wantSpriteCutWidth, ref wantSpriteCutHeight );
 			bool sppLoop = false;
 			uint sppInFrame = 0;
 			uint sppOutFrame = 0;
@@ -615,13 +615,13 @@ namespace RENMETEC
 			double sppPlaybackFrame = 0.0;
 			bool sppCheckPlaybackFrame = false;
 			uint sppPlaybackFrameMilliseconds = 0;
-			this.bi.GetSSPCurrentSpriteStatus( ref wantSpriteCutWidth, ref wantSpriteCutHeight, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame,
+			this.m_pGMCMT_Interface.GetSSPCurrentSpriteStatus( ref wantSpriteCutWidth, ref wantSpriteCutHeight, ref sppLoop, ref sppInFrame, ref sppOutFrame, ref sppCurrentFrame,
 				ref sppPlay, ref sppReverse, ref sppWaitPolicy, ref sppFilter, ref sppPlaybackFrame, ref sppCheckPlaybackFrame, ref sppPlaybackFrameMilliseconds );
 			app.Send__InformCurrentSpriteSize( wantSpriteCutWidth, wantSpriteCutHeight );
 			app.Send__SPPAnimationControlUpdate( sppLoop, sppInFrame, sppOutFrame, sppCurrentFrame, sppPlay, sppReverse, sppWaitPolicy, sppFilter, sppPlaybackFrame,
 				sppCheckPlaybackFrame, sppPlaybackFrameMilliseconds );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 
 		private void ReloadSpriteProc()
@@ -630,7 +630,7 @@ namespace RENMETEC
 			CommandHolder8 l_arg = this.m_CommandHolder8;
 			app.Send__AllWindowLock( true, true, false, false );
 			List< string > spriteList = new List< string >();
-			this.bi.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
+			this.m_pGMCMT_Interface.ReloadSSPSprite( l_arg.com.Text1, ref spriteList );
 			string selectionName = l_arg.com.Text2;
 			if ( selectionName == "" && spriteList.Count > 0 )
 			{
@@ -644,21 +644,21 @@ namespace RENMETEC
 			}
 			uint width = 0;
 			uint height = 0;
-			this.bi.ChangeSSPSelection( selectionName, ref width, ref height );
+			this.m_pGMCMT_Interface.ChangeSSPSelection( selectionName, ref width, ref height );
 			app.Send__UpdateSpriteList( transferArray, selectionName, width, height );
 			app.Send__AllWindowLock( false, true, false, false );
-			this.bu = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
+			this.m_pStateHandler = new StateHandler( this.State_Running );  // 次の関数（アイドル処理）をセット
 		}
 		
 		private void ShowBMPExportProgress()
 		{
-			this.ch = new BMPExpProgress();
-			this.ch.Show();
+			this.m_BMPExpProgress = new BMPExpProgress();
+			this.m_BMPExpProgress.Show();
 		}
 
 		private void CloseBMPExportProgress()
 		{
-			this.ch.Close();
+			this.m_BMPExpProgress.Close();
 		}
 
 		private static int ComparePartsElementName( PARTS_TREE_PARAMS_ELEMENT x, PARTS_TREE_PARAMS_ELEMENT y )
@@ -761,7 +761,7 @@ namespace RENMETEC
 			public void motionEvent_delegate_UpdateEvent()
 			{
 				string event_Buffer = "";
-				if ( this.motionEvent.owner.bi.GetCurrentMotionSelectedFrameEvent( ref event_Buffer ) == 1 )
+				if ( this.motionEvent.owner.m_pGMCMT_Interface.GetCurrentMotionSelectedFrameEvent( ref event_Buffer ) == 1 )
 				{
 					StringInput dialog = new StringInput();
 					dialog.Initialize( this.app.refMainWindow, "このフレームのイベントを更新します。新しいイベント名を入力してください。\n" +
@@ -771,7 +771,7 @@ namespace RENMETEC
 					dialog.ShowDialog();
 					if ( dialog.DialogResult == true )
 					{
-						this.motionEvent.owner.bi.SetCurrentMotionEvent( this.motionEvent.args.Text, this.motionEvent.args.Number, dialog.StringInputText.Text );
+						this.motionEvent.owner.m_pGMCMT_Interface.SetCurrentMotionEvent( this.motionEvent.args.Text, this.motionEvent.args.Number, dialog.StringInputText.Text );
 					}
 				}
 			}
@@ -839,7 +839,7 @@ namespace RENMETEC
 						loopEnd = 1;
 					}
 					// DLL呼び出し
-					this.motionEvent.owner.bi.AddCurrentMotionMultiEvents( this.motionEvent.args.Text, this.motionEvent.args.Number, eventName, frameCount,
+					this.motionEvent.owner.m_pGMCMT_Interface.AddCurrentMotionMultiEvents( this.motionEvent.args.Text, this.motionEvent.args.Number, eventName, frameCount,
 						loopPeriod, fillFrame, loopBegin, loopEnd );
 				}
 			}
@@ -855,32 +855,32 @@ namespace RENMETEC
 			public App app;
 		}
 
-		private sealed class t
+		private sealed class ParentCandidates_Closure
 		{
 			// Fields
-			public List< string > iiii;  // 在りうる親パーツ名リスト
+			public List< string > names;  // 在りうる親パーツ名リスト
 		}
 
-		private sealed class u
+		private sealed class ParentSelector_Closure
 		{
 			// 親パーツ選択ダイアログ
-			public void iiii()
+			public void ParentSelector_DialogueCall()
 			{
 				App app = (App)Application.Current.Properties[ "APP_INSTANCE" ];
 				ParentSelectorDlg dialog = new ParentSelectorDlg();
 				dialog.Owner = app.refMainWindow;
-				dialog.Initialize( this.iiji.iiii, this.iiij.strParentName );
+				dialog.Initialize( this.candidates.names, this.boneInfo.strParentName );
 				dialog.Result = ParentSelectorDlg.RESULT.CANCEL;
 				dialog.ShowDialog();
-				this.iw = ( dialog.Result == ParentSelectorDlg.RESULT.OK );
-				this.iijj = dialog.NewParent;
+				this.isOK = ( dialog.Result == ParentSelectorDlg.RESULT.OK );
+				this.newParent = dialog.NewParent;
 			}
 
 			// Fields
-			public t iiji;
-			public SELECT_BONE_INFO iiij;
-			public bool iw;
-			public string iijj;
+			public ParentCandidates_Closure candidates;
+			public SELECT_BONE_INFO boneInfo;
+			public bool isOK;
+			public string newParent;
 		}
 	}
 }

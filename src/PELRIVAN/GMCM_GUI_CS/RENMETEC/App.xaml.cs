@@ -857,7 +857,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__UpdateMainWindow e = (UI2App_EventArgs__UpdateMainWindow)_e;
 
-            dd.ijijjiij();
+            dd.UpdateMainWindow();
         }
 
 

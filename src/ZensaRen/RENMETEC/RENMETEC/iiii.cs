@@ -23,11 +23,11 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetPartsImageParams ( SELECT_IMAGE_INFO imageInfo )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand61 request = new EditCommand61( );
 				request.ImageInfo = imageInfo;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace RENMETEC
 			GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 			IntPtr pbase = gch.AddrOfPinnedObject ( );
 			Marshal.StructureToPtr ( imageInfo , pbase , false );
-			bi.SetPartsImageParams ( ref bytBuf , size );
+			m_pGMCMT_Interface.SetPartsImageParams ( ref bytBuf , size );
 			gch.Free ( );
 			
 
@@ -60,11 +60,11 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetPartsCollisionParams ( SELECT_COLLISION_INFO collisionInfo )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand62 request = new EditCommand62( );
 				request.CollisionInfo = collisionInfo;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
@@ -80,7 +80,7 @@ namespace RENMETEC
 			GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 			IntPtr pbase = gch.AddrOfPinnedObject ( );
 			Marshal.StructureToPtr ( collisionInfo , pbase , false );
-			bi.SetPartsCollisionParams ( ref bytBuf , size );
+			m_pGMCMT_Interface.SetPartsCollisionParams ( ref bytBuf , size );
 			gch.Free ( );
 			
 
@@ -97,26 +97,26 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_PT_ToolButton ( PARTS_TREE_TOOL_BUTTON_TYPE buttonType )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand63 request = new EditCommand63( );
 				request.ButtonType = buttonType;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_PT_ToolButton ( EditCommand63 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 			App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 			app.Send__AllWindowLock ( true , true , false , false );
 
 
-			bi.PT_ToolButton ( ( uint ) request.ButtonType );
+			m_pGMCMT_Interface.PT_ToolButton ( ( uint ) request.ButtonType );
 
 			app.Send__AllWindowLock ( false , true , false , false );
 			}
@@ -127,29 +127,29 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_AddParts ( bool flag , String partsName)
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand64 request = new EditCommand64();
 				request.Flag = flag;
 				request.Text = partsName;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_AddParts ( EditCommand64 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 				String partsName = request.Text;
 
-				bi.AddParts ( ref partsName , request.Flag );
-				bi.SelectMotionParts ( partsName );
+				m_pGMCMT_Interface.AddParts ( ref partsName , request.Flag );
+				m_pGMCMT_Interface.SelectMotionParts ( partsName );
 
 				UpdatePartsTree ( "" , "" );
 
@@ -164,26 +164,26 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_RemoveSelectItem ( bool flag )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand65 request = new EditCommand65( );
 				request.Flag = flag;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_RemoveSelectItem ( EditCommand65 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.RemoveSelectItem ( request.Flag );
+				m_pGMCMT_Interface.RemoveSelectItem ( request.Flag );
 
 				UpdatePartsTree ( "" , "" );
 
@@ -196,25 +196,25 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_ApplyImage ( )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand66 request = new EditCommand66( );
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_ApplyImage ( EditCommand66 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.ApplyImage ( );
+				m_pGMCMT_Interface.ApplyImage ( );
 
 				UpdatePartsTree ( "" , "" );
 
@@ -227,26 +227,26 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_AddCollision ( bool flag )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand67 request = new EditCommand67();
 				request.Flag = flag;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_AddCollision ( EditCommand67 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.AddCollision ( request.Flag );
+				m_pGMCMT_Interface.AddCollision ( request.Flag );
 
 				UpdatePartsTree ( "" , "" );
 
@@ -259,24 +259,24 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_CopyParts ( bool flag1 , bool flag2 , String source , String destination )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand68 request = new EditCommand68();
 				request.Flag1 = flag1;
 				request.Flag2 = flag2;
 				request.Text1 = source;
 				request.Text2 = destination;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_CopyParts ( EditCommand68 request)
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				// すぽっとパーツの編集自体は、UI側から動かすから、ここには「コピー元の変更」しかお知らせしていない。
 
 				 
@@ -285,7 +285,7 @@ namespace RENMETEC
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				int nResult = bi.CopyParts ( request.Flag1 , request.Flag2 , request.Text1 , request.Text2 );
+				int nResult = m_pGMCMT_Interface.CopyParts ( request.Flag1 , request.Flag2 , request.Text1 , request.Text2 );
 
 				// エラー(スポットパーツ多すぎ)
 				if ( nResult == 0 ) {
@@ -304,26 +304,26 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetItemImageVisible ( uint itemId )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand69 request = new EditCommand69();
 				request.Number = itemId;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetItemImageVisible ( EditCommand69 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
-				bi.SetItemImageVisible ( request.Number );
+				m_pGMCMT_Interface.SetItemImageVisible ( request.Number );
 
 
 
@@ -338,31 +338,31 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_AddMeshedImage ( uint value1 , uint value2 , String imageName )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand70 request = new EditCommand70();
 				request.Number1 = value1;
 				request.Number2 = value2;
 				request.Text = imageName;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_AddMeshedImage ( EditCommand70 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
 
 				String imageName = String.Copy(request.Text);
 
-				bi.AddMeshedImage ( ref imageName , request.Number1 , request.Number2 );
-				bi.SelectMotionParts ( imageName );
+				m_pGMCMT_Interface.AddMeshedImage ( ref imageName , request.Number1 , request.Number2 );
+				m_pGMCMT_Interface.SelectMotionParts ( imageName );
 
 				UpdatePartsTree ( "" , "" );
 
@@ -376,22 +376,22 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetPartsSelectionLock ( bool locked )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand71 request = new EditCommand71();
 				request.Flag = locked;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetPartsSelectionLock ( EditCommand71 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.SetPartsSelectionLock ( request.Flag );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.SetPartsSelectionLock ( request.Flag );
 			}
 		}
 
@@ -400,22 +400,22 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetSaveHexFlag ( bool saveHex )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand72 request = new EditCommand72();
 				request.Flag = saveHex;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetSaveHexFlag ( EditCommand72 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.SetSaveHexFlag ( request.Flag );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.SetSaveHexFlag ( request.Flag );
 			}
 		}
 
@@ -424,22 +424,22 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetSoundVolume ( float volume )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand73 request = new EditCommand73();
 				request.Value = volume;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetSoundVolume ( EditCommand73 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.SetMasterVolume ( request.Value );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.SetMasterVolume ( request.Value );
 			}
 		}
 
@@ -448,23 +448,23 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_FixPartsPriority ( )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand74 request = new EditCommand74( );
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_FixPartsPriority ( EditCommand74 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 
 				// 優先度補正関数呼び出し
-				bi.FixPartsPriority();
+				m_pGMCMT_Interface.FixPartsPriority();
 
 
 
@@ -476,20 +476,20 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_PressEffectSetButton ( )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand75 request = new EditCommand75( );
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_PressEffectSetButton ( EditCommand75 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
@@ -497,7 +497,7 @@ namespace RENMETEC
 				String setName = "";
 				List<String> list1 = new List<string>();
 				List<String> list2 = new List<string>();
-				bool b = ( bi.GetEffectSetParams ( ref setName , ref list1 , ref list2 ) == 1 );
+				bool b = ( m_pGMCMT_Interface.GetEffectSetParams ( ref setName , ref list1 , ref list2 ) == 1 );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 
@@ -515,20 +515,20 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_PressSoundSetButton ( )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand76 request = new EditCommand76( );
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_PressSoundSetButton ( EditCommand76 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
@@ -536,7 +536,7 @@ namespace RENMETEC
 				String setName = "";
 				List<String> list1 = new List<string>();
 				List<String> list2 = new List<string>();
-				bool b = ( bi.GetSoundSetParams ( ref setName , ref list1 , ref list2 ) == 1 );
+				bool b = ( m_pGMCMT_Interface.GetSoundSetParams ( ref setName , ref list1 , ref list2 ) == 1 );
 
 				app.Send__AllWindowLock ( false , true , false , false );
 
@@ -552,20 +552,20 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_PressMotionSetButton ( )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand77 request = new EditCommand77( );
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_PressMotionSetButton ( EditCommand77 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__AllWindowLock ( true , true , false , false );
 
@@ -573,12 +573,12 @@ namespace RENMETEC
 				List<COMBO_MOTION> comboMotions = new List<COMBO_MOTION>();
 				comboMotions.Clear ( );
 				string [ ] comboNames = new string [ 0 ];
-				bi.GetComboMotionNames ( ref comboNames );
+				m_pGMCMT_Interface.GetComboMotionNames ( ref comboNames );
 				for ( uint nameIndex = 0 ; nameIndex < comboNames.Count ( ) ; ++nameIndex ) {
 					bool bTotalLoop = false;
 					UInt32 nMotion = 0;
 					// 取得! 成功したら
-					if ( bi.GetComboMotion_Params ( ref bTotalLoop , ref nMotion , comboNames [ nameIndex ] ) != 0 ) {
+					if ( m_pGMCMT_Interface.GetComboMotion_Params ( ref bTotalLoop , ref nMotion , comboNames [ nameIndex ] ) != 0 ) {
 						COMBO_MOTION comboMotion = new COMBO_MOTION();
 						comboMotion.aMotions = new List<COMBO_MOTION_ELEMENT>();
 
@@ -593,7 +593,7 @@ namespace RENMETEC
 							GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 							IntPtr pbase = gch.AddrOfPinnedObject ( );
 							// 取得! 成功したら
-							if ( bi.GetComboMotion_Motions ( ref bytBuf , comboNames [ nameIndex ] ) != 0 ) {
+							if ( m_pGMCMT_Interface.GetComboMotion_Motions ( ref bytBuf , comboNames [ nameIndex ] ) != 0 ) {
 								motionInfos [ motionIndex ] = ( iiij ) Marshal.PtrToStructure ( ( IntPtr ) ( ( long ) pbase + size * motionIndex ) , typeof ( iiij ) );
 
 
@@ -612,15 +612,15 @@ namespace RENMETEC
 				}
 
 				String m_ComboMotion = "";
-				bi.GetCurrentComboMotion ( ref m_ComboMotion );
+				m_pGMCMT_Interface.GetCurrentComboMotion ( ref m_ComboMotion );
 
 				List<string> motionNames = new List<string>();
 				motionNames.Clear ( );
 
-				int nCount = bi.GetCurrentGMSPMotionCount ( );
+				int nCount = m_pGMCMT_Interface.GetCurrentGMSPMotionCount ( );
 				for ( uint i = 0 ; i < nCount ; i++ ) {
 					string strCurMotion = "";
-					if ( bi.GetCurrentGMSPMotionName ( ref strCurMotion , i ) != 0 ) {
+					if ( m_pGMCMT_Interface.GetCurrentGMSPMotionName ( ref strCurMotion , i ) != 0 ) {
 						if ( strCurMotion != "Default" ) {
 							motionNames.Add ( strCurMotion );
 						}
@@ -640,22 +640,22 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetMotionSet ( List<COMBO_MOTION> comboMotions , string currentComboMotion )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand78 request = new EditCommand78();
 				request.Motions = comboMotions;
 				request.Text = currentComboMotion;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetMotionSet ( EditCommand78 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 
 				bool isFirst = true;
 				if ( request.Motions != null ) {
@@ -673,7 +673,7 @@ namespace RENMETEC
 						GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 						IntPtr pbase = gch.AddrOfPinnedObject ( );
 						Marshal.StructureToPtr ( header , pbase , false );
-						bi.SetCM_AddComboMotion ( isFirst , ref bytBuf );
+						m_pGMCMT_Interface.SetCM_AddComboMotion ( isFirst , ref bytBuf );
 						gch.Free ( );
 
 						foreach ( COMBO_MOTION_ELEMENT element in elements ) {
@@ -688,14 +688,14 @@ namespace RENMETEC
 							GCHandle gch1 = GCHandle.Alloc ( bytBuf1 , GCHandleType.Pinned );
 							IntPtr pbase1 = gch1.AddrOfPinnedObject ( );
 							Marshal.StructureToPtr ( motionInfo , pbase1 , false );
-							bi.SetCM_AddMotion_to_LastAddedComboMotion ( ref bytBuf1 );
+							m_pGMCMT_Interface.SetCM_AddMotion_to_LastAddedComboMotion ( ref bytBuf1 );
 							gch1.Free ( );
 						}
 
 						isFirst = false;
 					}
 
-					bi.Write_ComboMotions ( request.Text );
+					m_pGMCMT_Interface.Write_ComboMotions ( request.Text );
 				}
 
 
@@ -708,24 +708,24 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetEffectParams ( string setName,List<String> list1, List<string> list2 )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand79 request = new EditCommand79();
 				request.List1 = list1;
 				request.List2 = list2;
 				request.Text = setName;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetEffectParams ( EditCommand79 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.SetEffectSetParams ( request.Text , ref request.List1 , ref request.List2 );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.SetEffectSetParams ( request.Text , ref request.List1 , ref request.List2 );
 			}
 		}
 
@@ -736,24 +736,24 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_SetSoundParams ( string setName , List<String> list1 , List<string> list2 )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand19 request = new EditCommand19( );
 				request.List1 = list1;
 				request.List2 = list2;
 				request.Text = setName;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_SetSoundParams ( EditCommand19 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.SetSoundSetParams ( request.Text , ref request.List1 , ref request.List2 );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.SetSoundSetParams ( request.Text , ref request.List1 , ref request.List2 );
 			}
 		}
 
@@ -762,23 +762,23 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_Regedit ( string value1 , string value2 )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand20 request = new EditCommand20();
 				request.Text1 = value1;
 				request.Text2 = value2;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_Regedit ( EditCommand20 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
-				bi.Regedit ( request.Text1 , request.Text2 );
+			lock ( m_DataBuffer_AppData ) {
+				m_pGMCMT_Interface.Regedit ( request.Text1 , request.Text2 );
 			} 
 			System.Windows.Application.Current.Properties [ "AppInitialized" ] = 1;
 		}
@@ -790,24 +790,24 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_UVEChangeMeshedImageSelection ( string imageName )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand34 request = new EditCommand34();
 				request.Text = imageName;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 
 		// 本スレッド操作関数
 		public void Do_UVEChangeMeshedImageSelection ( EditCommand34 request )
 		{
-			if ( bu != State_Running ) {
+			if ( m_pStateHandler != State_Running ) {
 				return;
 			}
-			lock ( bo ) {
+			lock ( m_DataBuffer_AppData ) {
 				
 
-			if ( bi.InformChangedMeshedImageSelection ( request.Text ) != 0 ) {
+			if ( m_pGMCMT_Interface.InformChangedMeshedImageSelection ( request.Text ) != 0 ) {
 				App app = ( App ) System.Windows.Application.Current.Properties [ "APP_INSTANCE" ];
 				app.Send__RequestInformAppDAta ( true , false );
 			}
@@ -820,35 +820,35 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_UVE_UpdateViewSetting ( float x , float y , float z )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand80 request = new EditCommand80();
 				request.Value1 = x;
 				request.Value2 = y;
 				request.Value3 = z;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 		// 本スレッド操作関数
 		public int Do_UVE_UpdateViewSetting ( EditCommand80 request )
 		{
-			cb = request;
+			m_UVEViewSetting = request;
 			return 0;
 		}
-		public int jijijijj ( )
+		public int FlushUVEViewSetting ( )
 		{
-			if ( cb != null ) {
+			if ( m_UVEViewSetting != null ) {
 				int result = 0;
 
-				lock ( bo ) {
-					if ( ! br ) {
+				lock ( m_DataBuffer_AppData ) {
+					if ( ! m_bFeaturesEnabled ) {
 						return 0;
 					}
 
-					EditCommand80 zoom = cb;
-					bi.UVE_ZoomSetting ( zoom.Value1 , zoom.Value2 , zoom.Value3 );
+					EditCommand80 zoom = m_UVEViewSetting;
+					m_pGMCMT_Interface.UVE_ZoomSetting ( zoom.Value1 , zoom.Value2 , zoom.Value3 );
 				}
-				cb = null;
+				m_UVEViewSetting = null;
 
 				return result;
 			} else {
@@ -861,7 +861,7 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_UVE_MouseMove ( bool buttonDown , uint param1 , uint param2 , uint param3 , uint param4 , bool option1 , bool option2 , bool option3 , bool option4)
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand87 request = new EditCommand87();
 				request.Flag1 = buttonDown;
 				request.Number1 = param1;
@@ -872,30 +872,30 @@ namespace RENMETEC
 				request.Flag5 = option4;
 				request.Flag2 = option1;
 				request.Flag3 = option2;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 		// 本スレッド操作関数
 		public int Do_UVE_MouseMove ( EditCommand87 request )
 		{
-			cc = request;
+			m_UVEMouseMove = request;
 			return 0;
 		}
-		public int jijijiji ( )
+		public int FlushUVEMouseMove ( )
 		{
-			if ( cc != null ) {
+			if ( m_UVEMouseMove != null ) {
 				int result = 0;
 
-				lock ( bo ) {
-					if ( ! br ) {
+				lock ( m_DataBuffer_AppData ) {
+					if ( ! m_bFeaturesEnabled ) {
 						return 0;
 					}
 
-					EditCommand87 move = cc;
-					bi.UVEMouseMove ( move.Flag1 , move.Number1 , move.Number2 , move.Number3 , move.Number4 , move.Flag2 , move.Flag3 , move.Flag4 , move.Flag5 );
+					EditCommand87 move = m_UVEMouseMove;
+					m_pGMCMT_Interface.UVEMouseMove ( move.Flag1 , move.Number1 , move.Number2 , move.Number3 , move.Number4 , move.Flag2 , move.Flag3 , move.Flag4 , move.Flag5 );
 				}
-				cc = null;
+				m_UVEMouseMove = null;
 
 				return result;
 			} else {
@@ -908,12 +908,12 @@ namespace RENMETEC
 		/// </summary>
 		public void Post_UVE_SetTextValue ( UInt32 id , object value )
 		{
-			lock ( bn ) {
+			lock ( m_QueueLock ) {
 				EditCommand88 request = new EditCommand88();
 				request.Number = id;
 				request.Value = value;
-				bp.Enqueue ( request );
-				bk.Set ( );
+				m_Queue.Enqueue ( request );
+				m_eventQueue.Set ( );
 			}
 		}
 		#endregion

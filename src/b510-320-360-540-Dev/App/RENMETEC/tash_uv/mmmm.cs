@@ -12,18 +12,18 @@ namespace RENMETEC
     {
         public int Do_AddColorKeyFrame(AddColorKeyFrameParams command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
             uint frame;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                frame = bi.SlideKeyFrame(command.m_MotionName, command.m_PartsName, command.m_Frame, command.m_bAsFrom);
+                frame = m_pGMCMT_Interface.SlideKeyFrame(command.m_MotionName, command.m_PartsName, command.m_Frame, command.m_bAsFrom);
                 if (frame != uint.MaxValue)
                 {
                     App app = (App)(App.Current.Properties["APP_INSTANCE"]);
                     app.Send__UpdateTimeTableMotionFrame(frame, false);
-                    bi.SelectMotionFrame((int)frame);
+                    m_pGMCMT_Interface.SelectMotionFrame((int)frame);
                 }
             }
             return ret;
@@ -33,21 +33,21 @@ namespace RENMETEC
         {
             EditCommand cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand39();
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_AddMotion(EditCommand39 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 string motionname;
 
@@ -56,16 +56,16 @@ namespace RENMETEC
                 app.Send__AllWindowLock(true, true, false, false);
 
                 motionname = "";
-                ret = bi.AddMotion(ref motionname);
+                ret = m_pGMCMT_Interface.AddMotion(ref motionname);
                 if (ret != 0)
                 {
                     //タイムテーブルを更新
                     List<string> timetable_motionlist = new List<string>();
-                    int size = bi.GetCurrentGMSPMotionCount();
+                    int size = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
                     string name = "";
                     for (uint i = 0; i < size; i++)
                     {
-                        bi.GetCurrentGMSPMotionName(ref name, i);
+                        m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref name, i);
                         timetable_motionlist.Add(name);
                     }
                     app.Send__UpdateTimeTableMotionList(timetable_motionlist, "Default");
@@ -80,22 +80,22 @@ namespace RENMETEC
         {
             EditCommand cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand40();
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
 
         }
         public int Do_CopyMotion(EditCommand40 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 string motionname;
 
@@ -105,15 +105,15 @@ namespace RENMETEC
                 App app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
 
-                if (bi.CopyCurrentMotion(ref motionname) != 0)
+                if (m_pGMCMT_Interface.CopyCurrentMotion(ref motionname) != 0)
                 {
                     //タイムテーブルを更新
                     List<string> timetable_motionlist = new List<string>();
-                    int size = bi.GetCurrentGMSPMotionCount();
+                    int size = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
                     string name = "";
                     for (uint i = 0; i < size; i++)
                     {
-                        bi.GetCurrentGMSPMotionName(ref name, i);
+                        m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref name, i);
                         timetable_motionlist.Add(name);
                     }
                     app.Send__UpdateTimeTableMotionList(timetable_motionlist, "Default");
@@ -128,35 +128,35 @@ namespace RENMETEC
         {
             EditCommand cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand41();
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_RemoveMotion(EditCommand41 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 //UIのロックを直接かけると死ぬことがあるのでメインスレッドに任せる
                 App app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
 
-                if (bi.RemoveCurrentMotion() != 0)
+                if (m_pGMCMT_Interface.RemoveCurrentMotion() != 0)
                 {
                     //タイムテーブルを更新
                     List<string> timetable_motionlist = new List<string>();
-                    int size = bi.GetCurrentGMSPMotionCount();
+                    int size = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
                     string name = "";
                     for (uint i = 0; i < size; i++)
                     {
-                        bi.GetCurrentGMSPMotionName(ref name, i);
+                        m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref name, i);
                         timetable_motionlist.Add(name);
                     }
                     app.Send__UpdateTimeTableMotionList(timetable_motionlist, "Default");
@@ -170,23 +170,23 @@ namespace RENMETEC
         public void Post_KeyboardShortCut(int k)
         {
             EditCommand42 cgc;
-            lock (bn)
+            lock (m_QueueLock)
             {
                 cgc = new EditCommand42();
                 cgc.Number = k;
-                bp.Enqueue(cgc);
-                bk.Set();
+                m_Queue.Enqueue(cgc);
+                m_eventQueue.Set();
             }
         }
         public int Do_KeyboardShortCut(EditCommand42 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                int result = bi.KeyboardShortCut(command.Number);
+                int result = m_pGMCMT_Interface.KeyboardShortCut(command.Number);
                 if (command.Number == 38//Left     カメラ移動　左
                  || command.Number == 39//Right    カメラ移動　右
                  || command.Number == 81//and '1'  フロント視点
@@ -219,23 +219,23 @@ namespace RENMETEC
         public void Post_KeyboardShortCut_ForUVE(int k)
         {
             EditCommand43 cgc;
-            lock (bn)
+            lock (m_QueueLock)
             {
                 cgc = new EditCommand43();
                 cgc.Number = k;
-                bp.Enqueue(cgc);
-                bk.Set();
+                m_Queue.Enqueue(cgc);
+                m_eventQueue.Set();
             }
         }
         
         public int Do_KeyboardShortCut_ForUVE(EditCommand43 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
-                bi.KeyboardShortCut_ForUVE(command.Number);
+                m_pGMCMT_Interface.KeyboardShortCut_ForUVE(command.Number);
 
                 App app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__RequestInformAppDAta(false, false);
@@ -250,25 +250,25 @@ namespace RENMETEC
         {
             EditCommand44 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand44();
                 cgc.Text1 = code;
                 cgc.Text2 = name;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_NewProject(EditCommand44 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder3 = new CommandHolder3();
             m_CommandHolder3.com = command;
-            bu = new StateHandler(this.NewProjectProc);
+            m_pStateHandler = new StateHandler(this.NewProjectProc);
             return 0;
 
         }
@@ -277,25 +277,25 @@ namespace RENMETEC
         {
             EditCommand45 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand45();
                 cgc.Text1 = first;
                 cgc.Text2 = second;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_OpenProject(EditCommand45 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder4 = new CommandHolder4();
             m_CommandHolder4.com = command;
-            bu = new StateHandler(this.OpenProjectProc);
+            m_pStateHandler = new StateHandler(this.OpenProjectProc);
             return 0;
         }
 
@@ -303,7 +303,7 @@ namespace RENMETEC
         {
             EditCommand46 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand46();
@@ -311,19 +311,19 @@ namespace RENMETEC
                 cgc.Text2 = second;
                 cgc.Flag1 = flag1;
                 cgc.Flag2 = flag2;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SaveProject(EditCommand46 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder5 = new CommandHolder5();
             m_CommandHolder5.com = command;
-            bu = new StateHandler(SaveProjectProc);
+            m_pStateHandler = new StateHandler(SaveProjectProc);
             return 0;
         }
 
@@ -331,25 +331,25 @@ namespace RENMETEC
         {
             EditCommand cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand47();
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_CleanupProject(EditCommand47 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
-            this.iiijiijj();
-            bi.CleanupProject();
+            this.ResetRenderCounter();
+            m_pGMCMT_Interface.CleanupProject();
             App app = (App)(App.Current.Properties["APP_INSTANCE"]);
             string metrices = "";
-            bi.GetBoneMetrices(ref metrices);
+            m_pGMCMT_Interface.GetBoneMetrices(ref metrices);
             app.Send__UpdateBoneMetrices(metrices);
             return 0;
         }
@@ -357,7 +357,7 @@ namespace RENMETEC
         public void Send_RequestExport(bool enable, int tmDefaultFadeNoneToDefault, int tmDefaultFadeDefaultToNone, float fStayBeforeSeek, int value, bool flag1, bool flag2, string regularity, bool tmDefaultRootMode)
         {
             EditCommand48 cgc;
-            lock (bn)
+            lock (m_QueueLock)
             {
                 cgc = new EditCommand48();
                 cgc.Flag1 = enable;
@@ -369,18 +369,18 @@ namespace RENMETEC
                 cgc.Flag3 = flag2;
                 cgc.Text = regularity;
                 cgc.Flag4 = tmDefaultRootMode;
-                bp.Enqueue(cgc);
-                bk.Set();
+                m_Queue.Enqueue(cgc);
+                m_eventQueue.Set();
             }
         }
         public int Do_BMPExport(EditCommand48 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder1 = new CommandHolder1();
             m_CommandHolder1.com = info;
-            bu = new StateHandler(this.iiijiiii);
+            m_pStateHandler = new StateHandler(this.BMPExportProc);
             return 0;
         }
 
@@ -390,7 +390,7 @@ namespace RENMETEC
             bool enable;
             uint step, keepcount;
             EditCommand49 cgc;
-            lock (bn)
+            lock (m_QueueLock)
             {
                 enable = (bool)App.Current.Properties["AUTO_SAVE"];
                 step = (uint)App.Current.Properties["AUTO_SAVE_STEP"];
@@ -399,16 +399,16 @@ namespace RENMETEC
                 cgc.Flag = enable;
                 cgc.Number1 = step;
                 cgc.Number2 = keepcount;
-                bp.Enqueue(cgc);
-                bk.Set();
+                m_Queue.Enqueue(cgc);
+                m_eventQueue.Set();
             }
         }
         public int Do_SetAutoSaveState(EditCommand49 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
-            bi.SetAutoSaveState(info.Flag, info.Number1, info.Number2);
+            m_pGMCMT_Interface.SetAutoSaveState(info.Flag, info.Number1, info.Number2);
             return 0;
         }
         #endregion
@@ -418,28 +418,28 @@ namespace RENMETEC
         {
             EditCommand50 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand50();
                 cgc.Text = name;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetDefineName(EditCommand50 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 DefinitionNameError_Closure notifier = new DefinitionNameError_Closure();
                 notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 notifier.app.Send__AllWindowLock(true, true, false, false);
 
-                ret = (int)bi.SetProjectDefineName(info.Text);
+                ret = (int)m_pGMCMT_Interface.SetProjectDefineName(info.Text);
                 if (ret == 0)
                 {
                     notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.refreshPartsDefinition_DialogueCall));
@@ -455,22 +455,22 @@ namespace RENMETEC
         {
             EditCommand51 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand51();
                 cgc.ObjectInfo = info;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetProjectSetting(EditCommand51 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app;
 
@@ -481,7 +481,7 @@ namespace RENMETEC
                 GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr packet = pinnedPacket.AddrOfPinnedObject();
                 Marshal.StructureToPtr(info.ObjectInfo, packet, false);
-                ret = (int)bi.SetProjectSetting(ref array, size);
+                ret = (int)m_pGMCMT_Interface.SetProjectSetting(ref array, size);
                 pinnedPacket.Free();
                 app.Send__AllWindowLock(false, true, false, false);
             }
@@ -494,22 +494,22 @@ namespace RENMETEC
         {
             EditCommand52 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand52();
                 cgc.ObjectInfo = info;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetProjectMetaData(EditCommand52 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app;
 
@@ -520,7 +520,7 @@ namespace RENMETEC
                 GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr packet = pinnedPacket.AddrOfPinnedObject();
                 Marshal.StructureToPtr(info.ObjectInfo, packet, false);
-                ret = (int)bi.SetProjectMetaData(ref array, size);
+                ret = (int)m_pGMCMT_Interface.SetProjectMetaData(ref array, size);
                 pinnedPacket.Free();
                 app.Send__AllWindowLock(false, true, false, false);
             }
@@ -533,7 +533,7 @@ namespace RENMETEC
         {
             EditCommand53 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand53();
@@ -544,24 +544,24 @@ namespace RENMETEC
                 cgc.Flag4 = is_longlong;
                 cgc.Flag5 = key_use_rotate;
                 cgc.Flag6 = key_use_scale;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetMotionParams(EditCommand53 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app;
 
                 app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
-                ret = bi.SetMotionParams(command.Flag1 ? 1 : 0, command.Flag2 ? 1 : 0, command.Flag3 ? 1 : 0, command.Value, command.Flag4, command.Flag5, command.Flag6);
+                ret = m_pGMCMT_Interface.SetMotionParams(command.Flag1 ? 1 : 0, command.Flag2 ? 1 : 0, command.Flag3 ? 1 : 0, command.Value, command.Flag4, command.Flag5, command.Flag6);
                 app.Send__AllWindowLock(false, true, false, false);
             }
             return ret;
@@ -573,39 +573,39 @@ namespace RENMETEC
         {
             EditCommand54 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand54();
                 cgc.Text = name;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetMotionName(EditCommand54 name)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 MotionNameError_Closure notifier = new MotionNameError_Closure();
                 notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 notifier.app.Send__AllWindowLock(true, true, false, false);
 
-                ret = bi.SetMotionName(name.Text);
+                ret = m_pGMCMT_Interface.SetMotionName(name.Text);
                 if (ret == -1)
                 {
                     notifier.app.refMainWindow.Dispatcher.Invoke(new Action(notifier.MotionNameExchange_DialogueCall));
                 }
 
                 List<String> motionlist = new List<String>();
-                int size = bi.GetCurrentGMSPMotionCount();
+                int size = m_pGMCMT_Interface.GetCurrentGMSPMotionCount();
                 String tmp = "";
                 for (uint i = 0; i < size; i++)
                 {
-                    bi.GetCurrentGMSPMotionName(ref tmp, i);
+                    m_pGMCMT_Interface.GetCurrentGMSPMotionName(ref tmp, i);
                     motionlist.Add(tmp);
                 }
                 notifier.app.Send__UpdateTimeTableMotionList(motionlist, "Default");
@@ -622,28 +622,28 @@ namespace RENMETEC
         {
             EditCommand55 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand55();
                 cgc.Number1 = count;
                 cgc.Number2 = new_motion_index;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetMotionFrame(EditCommand55 command)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 App app;
                 app = (App)(App.Current.Properties["APP_INSTANCE"]);
                 app.Send__AllWindowLock(true, true, false, false);
-                bi.SetMotionFrameCount(command.Number1, command.Number2);
+                m_pGMCMT_Interface.SetMotionFrameCount(command.Number1, command.Number2);
                 app.Send__RequestInformAppDAta(false, false);
                 app.Send__AllWindowLock(false, true, false, false);
             }
@@ -655,23 +655,23 @@ namespace RENMETEC
         {
             EditCommand cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand56();
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetPartsParent(EditCommand56 info)
         {
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
 
             m_CommandHolder2 = new CommandHolder2();
             m_CommandHolder2.com = info;
-            bu = new StateHandler(SelectPartsParent);
+            m_pStateHandler = new StateHandler(SelectPartsParent);
             return 0;
         }
 
@@ -680,23 +680,23 @@ namespace RENMETEC
         {
             EditCommand57 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand57();
                 cgc.Text = name;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public int Do_SetPartsName(EditCommand57 command)
         {
 
-            if (bu != new StateHandler(State_Running))
+            if (m_pStateHandler != new StateHandler(State_Running))
                 return 0;
             int ret = 0;
-            lock (bo)
+            lock (m_DataBuffer_AppData)
             {
                 PartsNameError_Closure notifier = new PartsNameError_Closure();
                 notifier.app = (App)(App.Current.Properties["APP_INSTANCE"]);
@@ -704,7 +704,7 @@ namespace RENMETEC
 
                 bool is_unique_name = true;
 
-                int count = bi.GetCurrentGMSPPartsCount();
+                int count = m_pGMCMT_Interface.GetCurrentGMSPPartsCount();
                 if (count > 0)
                 {
                     List<PartsListElement> parts_names_list = new List<PartsListElement>();
@@ -712,7 +712,7 @@ namespace RENMETEC
                     byte[] bData = new byte[len];
                     GCHandle handle = GCHandle.Alloc(bData, GCHandleType.Pinned);
                     IntPtr pData = handle.AddrOfPinnedObject();
-                    if (bi.GetCurrentGMSPPartsList(ref bData, len) != 0)
+                    if (m_pGMCMT_Interface.GetCurrentGMSPPartsList(ref bData, len) != 0)
                     {
                         for (int i = 0; i < count; ++i)
                         {
@@ -734,7 +734,7 @@ namespace RENMETEC
 
                 if (is_unique_name)
                 {
-                    int image_count = (int)bi.GetCurrentGMSPMeshedImageCount();
+                    int image_count = (int)m_pGMCMT_Interface.GetCurrentGMSPMeshedImageCount();
                     if (image_count > 0)
                     {
                         List<MeshedImageElement> image_list = new List<MeshedImageElement>();
@@ -742,7 +742,7 @@ namespace RENMETEC
                         byte[] bData = new byte[len];
                         GCHandle handle = GCHandle.Alloc(bData, GCHandleType.Pinned);
                         IntPtr pData = handle.AddrOfPinnedObject();
-                        if (bi.GetCurrentGMSPMeshedImageList(ref bData, len) != 0)
+                        if (m_pGMCMT_Interface.GetCurrentGMSPMeshedImageList(ref bData, len) != 0)
                         {
                             for (int i = 0; i < image_count; ++i)
                             {
@@ -770,7 +770,7 @@ namespace RENMETEC
                 else
                 {
                     string tochange = "";
-                    ret = (int)bi.SetPartsName(ref tochange, command.Text);
+                    ret = (int)m_pGMCMT_Interface.SetPartsName(ref tochange, command.Text);
                     if (ret == 1)
                     {
                         UpdatePartsTree(tochange, command.Text);
@@ -794,14 +794,14 @@ namespace RENMETEC
         {
             EditCommand58 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand58();
                 cgc.BoneInfo = info;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public void Do_SetPartsBoneParams(EditCommand58 command)
@@ -814,7 +814,7 @@ namespace RENMETEC
             GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr packet = pinnedPacket.AddrOfPinnedObject();
             Marshal.StructureToPtr(command.BoneInfo, packet, false);
-            bi.SetPartsBoneParams(ref array, size);
+            m_pGMCMT_Interface.SetPartsBoneParams(ref array, size);
             pinnedPacket.Free();
 
             this.UpdatePartsTree("", "");
@@ -829,14 +829,14 @@ namespace RENMETEC
         {
             EditCommand59 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand59();
                 cgc.BoneInfo = info;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public void Do_SetPartsIKParams(EditCommand59 command)
@@ -849,7 +849,7 @@ namespace RENMETEC
             GCHandle pinnedPacket = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr packet = pinnedPacket.AddrOfPinnedObject();
             Marshal.StructureToPtr(command.BoneInfo, packet, false);
-            bi.SetPartsBoneIKParams(ref array, size);
+            m_pGMCMT_Interface.SetPartsBoneIKParams(ref array, size);
             pinnedPacket.Free();
             this.UpdatePartsTree("", "");
 
@@ -864,14 +864,14 @@ namespace RENMETEC
         {
             EditCommand60 cgc;
 
-            lock (bn)
+            lock (m_QueueLock)
             {
                 //Enqueue
                 cgc = new EditCommand60();
                 cgc.BoneInfo = info;
-                bp.Enqueue(cgc);
+                m_Queue.Enqueue(cgc);
 
-                bk.Set(); // wake up
+                m_eventQueue.Set(); // wake up
             }
         }
         public void Do_SetPartsBoneMetaData(EditCommand60 command)
@@ -889,7 +889,7 @@ namespace RENMETEC
             packet = pinnedPacket.AddrOfPinnedObject();
             Marshal.StructureToPtr(command.BoneInfo, packet, false);
 
-            bi.SetPartsMetaData(ref array, size);
+            m_pGMCMT_Interface.SetPartsMetaData(ref array, size);
 
             pinnedPacket.Free();
 
