@@ -19,7 +19,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__MouseMove(UI2App_EventArgs _e) {
             UI2App_EventArgs__MouseMove args = (UI2App_EventArgs__MouseMove)_e;
-            dd.Post_MouseMove(args.bMove, (uint)args.MouseX, (uint)args.MouseY, (uint)args.DragBeginX, (uint)args.DragBeginY, args.bNowDrag, args.bLeftDown, args.bShift, args.bCtrl);
+            app_core.Post_MouseMove(args.bMove, (uint)args.MouseX, (uint)args.MouseY, (uint)args.DragBeginX, (uint)args.DragBeginY, args.bNowDrag, args.bLeftDown, args.bShift, args.bCtrl);
         }
 
         public void Send__UpdateViewOptionSetting(bool b_bone_view_on, bool b_y_reverse, uint col_rect_view, bool all_col_view, uint bone_forcus_color, bool b_rot_reverse) {
@@ -36,7 +36,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__UpdateViewOptionSetting(UI2App_EventArgs _e) {
             UI2App_EventArgs__UpdateViewOptionSetting args = (UI2App_EventArgs__UpdateViewOptionSetting)_e;
-            dd.Post_SetBoneView(args.bBoneView, args.bYReverse, args.ColRectView, args.AllColView, args.BoneForcusColor, args.bRotationReverse);
+            app_core.Post_SetBoneView(args.bBoneView, args.bYReverse, args.ColRectView, args.AllColView, args.BoneForcusColor, args.bRotationReverse);
         }
 
         public void Send__UpdateEditLock(bool b_lock_bone, bool b_lock_image, bool b_lock_collision, bool b_h_mirror_on, bool b_v_mirror_on, uint axis_move_mode, bool b_sc_move_mode_is_parent) {
@@ -54,7 +54,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__UpdateEditLock(UI2App_EventArgs _e) {
             UI2App_EventArgs__UpdateEditLock args = (UI2App_EventArgs__UpdateEditLock)_e;
-            dd.Post_UpdateEditLock(args.bLockBone, args.bLockImage, args.bLockCollision, args.bHMirrorOn, args.bVMirrorOn, args.AxisMoveMode, args.bSCMoveModeIsParent);
+            app_core.Post_UpdateEditLock(args.bLockBone, args.bLockImage, args.bLockCollision, args.bHMirrorOn, args.bVMirrorOn, args.AxisMoveMode, args.bSCMoveModeIsParent);
         }
 
         public void Send__PlayStopMotion(bool b_play) {
@@ -66,7 +66,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__PlayStopMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__PlayStopMotion args = (UI2App_EventArgs__PlayStopMotion)_e;
-            dd.Post_PlayMotion(args.bPlay);
+            app_core.Post_PlayMotion(args.bPlay);
         }
 
         public void Send__PauseMotion(bool b_pause) {
@@ -78,7 +78,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__PauseMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__PauseMotion args = (UI2App_EventArgs__PauseMotion)_e;
-            dd.Post_PauseMotion(args.bPause);
+            app_core.Post_PauseMotion(args.bPause);
         }
 
         public void Send__SetLockEditUnderMotionPlay(bool b_lock) {
@@ -90,7 +90,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetLockEditUnderMotionPlay(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetLockEditUnderMotionPlay args = (UI2App_EventArgs__SetLockEditUnderMotionPlay)_e;
-            dd.Post_LockEditUnderMotionPlay(args.bLockEditUnderMotionPlay);
+            app_core.Post_LockEditUnderMotionPlay(args.bLockEditUnderMotionPlay);
         }
 
         public void Send__SetIKMode(bool b_mode) {
@@ -102,7 +102,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetIKMode(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetIKMode args = (UI2App_EventArgs__SetIKMode)_e;
-            dd.Post_SetIKMode(args.bIKMode);
+            app_core.Post_SetIKMode(args.bIKMode);
         }
 
         public void Send__SetSoundOnOff(bool b_on) {
@@ -114,7 +114,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetSoundOnOff(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSoundOnOff args = (UI2App_EventArgs__SetSoundOnOff)_e;
-            dd.Post_SetSoundOnOff(args.bOn);
+            app_core.Post_SetSoundOnOff(args.bOn);
         }
 
         public void Send__SetCompColorMode(bool b_mode) {
@@ -126,7 +126,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetCompColorMode(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetCompColorMode args = (UI2App_EventArgs__SetCompColorMode)_e;
-            dd.Post_SetCompColorMode(args.bCompColorMode);
+            app_core.Post_SetCompColorMode(args.bCompColorMode);
         }
 
         public void Send__ReverseProjectYAxis() {
@@ -137,7 +137,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReverseProjectYAxis(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReverseProjectYAxis args = (UI2App_EventArgs__ReverseProjectYAxis)_e;
-            dd.Post_ReverseProjectYAxis();
+            app_core.Post_ReverseProjectYAxis();
         }
 
         public void Send__ReverseProjectRotation() {
@@ -148,7 +148,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReverseProjectRotation(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReverseProjectRotation args = (UI2App_EventArgs__ReverseProjectRotation)_e;
-            dd.Post_ReverseProjectRotation();
+            app_core.Post_ReverseProjectRotation();
         }
 
         public void Send__RequestMainContextMenu(double pos_x, double pos_y) {
@@ -161,7 +161,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestMainContextMenu(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestMainContextMenu args = (UI2App_EventArgs__RequestMainContextMenu)_e;
-            dd.Post_MainContextMenu(args.PosX, args.PosY);
+            app_core.Post_MainContextMenu(args.PosX, args.PosY);
         }
 
         public void Send__OpenMainContextMenu(List<PARTS_SELECTION_CONTEXT_MENU_BRIDGE_ELEMNT> a_items, bool b_top_is_selected_parts) {
@@ -190,7 +190,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SetSetComboMotionPlay(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSetComboMotionPlay args = (UI2App_EventArgs__SetSetComboMotionPlay)_e;
-            dd.Post_SetComboMotionPlay(args.bSetComboMotionPlay);
+            app_core.Post_SetComboMotionPlay(args.bSetComboMotionPlay);
         }
 
         public void Send__RequestSetCurrentFrame() {
@@ -201,7 +201,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestSetCurrentFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestSetCurrentFrame args = (UI2App_EventArgs__RequestSetCurrentFrame)_e;
-            dd.Post_SetCurrentFrame();
+            app_core.Post_SetCurrentFrame();
         }
 
         public void Send__SelectPartsTreeItem(string parts_name, uint type, uint collision_index) {
@@ -215,7 +215,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectPartsTreeItem(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectPartsTreeItem args = (UI2App_EventArgs__SelectPartsTreeItem)_e;
-            dd.Post_SelectPartsTree(args.PartsName, args.ItemType, args.CollisionIndex);
+            app_core.Post_SelectPartsTree(args.PartsName, args.ItemType, args.CollisionIndex);
         }
 
         public void Send__ChangeSSPSpriteSelection(string sprite_name) {
@@ -227,7 +227,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ChangeSSPSpriteSelection(UI2App_EventArgs _e) {
             UI2App_EventArgs__ChangeSSPSpriteSelection args = (UI2App_EventArgs__ChangeSSPSpriteSelection)_e;
-            dd.Post_ChangeSpriteSelection(args.SpriteName);
+            app_core.Post_ChangeSpriteSelection(args.SpriteName);
         }
 
         public void Send__ReloadSpriteImage() {
@@ -238,7 +238,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__ReloadSpriteImage(UI2App_EventArgs _e) {
             UI2App_EventArgs__ReloadSpriteImage args = (UI2App_EventArgs__ReloadSpriteImage)_e;
-            dd.Post_ReloadAllImages();
+            app_core.Post_ReloadAllImages();
         }
 
         public void Send__RequestInformAppDAta(bool b_force_update_pj_info = false, bool b_mouse_move_event = false) {
@@ -251,7 +251,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RequestInformAppDAta(UI2App_EventArgs _e) {
             UI2App_EventArgs__RequestInformAppDAta args = (UI2App_EventArgs__RequestInformAppDAta)_e;
-            dd.Post_InformAppData(args.bForceUpdatePJInfo, args.bMouseMoveEvent);
+            app_core.Post_InformAppData(args.bForceUpdatePJInfo, args.bMouseMoveEvent);
         }
 
         public void Send__EditMotion(bool b_uniting, uint uniting_mode, uint edit_frame, string str_selected_motion_name, bool b_del_dest_mot) {
@@ -267,7 +267,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__EditMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__EditMotion args = (UI2App_EventArgs__EditMotion)_e;
-            dd.Post_EditMotion(args.bUniting, args.UnitingMode, args.EditFrame, args.strSelectedMotionName, args.bDeleteDestMotion);
+            app_core.Post_EditMotion(args.bUniting, args.UnitingMode, args.EditFrame, args.strSelectedMotionName, args.bDeleteDestMotion);
         }
 
         public void Send__SSPCurrentSpriteAnimationSetting(bool b_animation, uint frame_count, uint x_step, uint y_step, bool b_animation_play, bool b_sat, bool b_aa, bool b_rev_h, bool b_rev_v, double f_frame_time, bool b_matrix_animation, uint matrix_animation_row) {
@@ -289,7 +289,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SSPCurrentSpriteAnimationSetting(UI2App_EventArgs _e) {
             UI2App_EventArgs__SSPCurrentSpriteAnimationSetting args = (UI2App_EventArgs__SSPCurrentSpriteAnimationSetting)_e;
-            dd.Post_SpriteAnimationSetting(args.bAnimation, args.FrameCT, args.XStep, args.YStep, args.bSat, args.bAA, args.bRevH, args.bRevV, args.fFrameTime, args.bMatrixAnimation, args.MatrixAnimationRow);
+            app_core.Post_SpriteAnimationSetting(args.bAnimation, args.FrameCT, args.XStep, args.YStep, args.bSat, args.bAA, args.bRevH, args.bRevV, args.fFrameTime, args.bMatrixAnimation, args.MatrixAnimationRow);
         }
 
         public void Send__SelectMotionParts(string parts_name) {
@@ -301,7 +301,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotionParts(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotionParts args = (UI2App_EventArgs__SelectMotionParts)_e;
-            dd.Post_SelectMotionParts(args.PartsName);
+            app_core.Post_SelectMotionParts(args.PartsName);
         }
 
         public void Send__SelectMotionFrame(int frame) {
@@ -313,7 +313,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotionFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotionFrame args = (UI2App_EventArgs__SelectMotionFrame)_e;
-            dd.Post_SelectMotionFrame(args.Frame);
+            app_core.Post_SelectMotionFrame(args.Frame);
         }
 
         public void Send__SelectMotion(string name) {
@@ -325,7 +325,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SelectMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__SelectMotion args = (UI2App_EventArgs__SelectMotion)_e;
-            dd.Post_SelectMotion(args.MotionName);
+            app_core.Post_SelectMotion(args.MotionName);
         }
 
         public void Send__AddKeyFrame(string motion_name, string parts_name, int frame) {
@@ -339,7 +339,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__AddKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddKeyFrame args = (UI2App_EventArgs__AddKeyFrame)_e;
-            dd.Post_AddKeyFrame(args.MotionName, args.PartsName, args.Frame);
+            app_core.Post_AddKeyFrame(args.MotionName, args.PartsName, args.Frame);
         }
 
         public void Send__DeleteKeyFrame(string motion_name, string parts_name, int frame, bool b_del_bone_key, bool b_del_image_key, bool b_del_col_key, bool b_del_event_key) {
@@ -357,7 +357,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__DeleteKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__DeleteKeyFrame args = (UI2App_EventArgs__DeleteKeyFrame)_e;
-            dd.Post_DeleteKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bDelBoneKey, args.bDelImageKey, args.bDelColKey, args.bDelEventKey);
+            app_core.Post_DeleteKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bDelBoneKey, args.bDelImageKey, args.bDelColKey, args.bDelEventKey);
         }
 
         public void Send__SlideKeyFrame(string motion_name, string parts_name, int frame, bool b_front) {
@@ -372,7 +372,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__SlideKeyFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__SlideKeyFrame args = (UI2App_EventArgs__SlideKeyFrame)_e;
-            dd.Post_AddColorKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bSlideToFront);
+            app_core.Post_AddColorKeyFrame(args.MotionName, args.PartsName, args.Frame, args.bSlideToFront);
         }
 
         public void Send__AddMotion() {
@@ -383,7 +383,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__AddMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddMotion args = (UI2App_EventArgs__AddMotion)_e;
-            dd.Post_AddMotion();
+            app_core.Post_AddMotion();
         }
 
         public void Send__CopyMotion() {
@@ -394,7 +394,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__CopyMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__CopyMotion args = (UI2App_EventArgs__CopyMotion)_e;
-            dd.Post_CopyMotion();
+            app_core.Post_CopyMotion();
         }
 
         public void Send__RemoveMotion() {
@@ -405,7 +405,7 @@ namespace RENMETEC {
         }
         public void UI2App_EventProc__RemoveMotion(UI2App_EventArgs _e) {
             UI2App_EventArgs__RemoveMotion args = (UI2App_EventArgs__RemoveMotion)_e;
-            dd.Post_RemoveMotion();
+            app_core.Post_RemoveMotion();
         }
 
         public void Send__NewProject() {

@@ -123,7 +123,7 @@ namespace RENMETEC
             {
                 b.SetParent(this);
             }
-            ya = false;
+            bInSizeMove = false;
             s_hWnd = IntPtr.Zero;
             s_lp = IntPtr.Zero;
             var helper = new System.Windows.Interop.WindowInteropHelper(this);
@@ -132,20 +132,20 @@ namespace RENMETEC
 
         }
 
-        static private bool ya = false;
+        static private bool bInSizeMove = false;
         static private IntPtr ivwHookProc(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             switch (msg)
             {
                 case 0x0231:
-                    ya = true;
+                    bInSizeMove = true;
                     break;
                 case 0x0232:
-                    ya = false;
+                    bInSizeMove = false;
                     PostMessage(hWnd, 0x5, s_hWnd, s_lp);
                     break;
                 case 0x5:
-                    if(ya == true)
+                    if(bInSizeMove == true)
                     {
                         handled = true;
                         s_lp = lParam;

@@ -186,22 +186,22 @@ namespace RENMETEC
 
     // コンボモーションのモーション要素
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-    public struct iiij
+    public struct COMBO_MOTION_ELEMENT_BRIDGE
     {
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
-        public string iijj;                            // モーション名
-        public System.UInt32 iiii;                     // 有効
-        public int jq;                                 // ループ回数
-        public System.UInt32 iiji;                     // 補間フレーム
+        public string strMotionName;                            // モーション名
+        public System.UInt32 bEnable;                     // 有効
+        public int LoopCount;                                 // ループ回数
+        public System.UInt32 IPFrame;                     // 補間フレーム
     };
 
     // コンボモーションのヘッダ
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-    public struct iiji
+    public struct COMBO_MOTION_BRIDGE
     {
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
-        public string jr;                              // コンボモーション名
-        public System.UInt32 iiij;                     // モーション要素数
-        public System.UInt32 iiii;                     // 全体ループ
+        public string strName;                              // コンボモーション名
+        public System.UInt32 MotionCount;                     // モーション要素数
+        public System.UInt32 bTotalLoop;                     // 全体ループ
     };
 }

@@ -241,7 +241,7 @@ namespace RENMETEC
         {
             var e = (App2UI_EventArgs__RequestCloseByEngine)_e;
 
-            dd.Post_CleanupProject();
+            app_core.Post_CleanupProject();
 
             if (this.refMainWindow != null)
             {
@@ -504,7 +504,7 @@ namespace RENMETEC
                 //プロジェクトフォルダの分離
                 project_path = project_path.Substring(0, index_end_path);
 
-                dd.Send_RequestProjectDBNewContinue(project_path, str_project_name);
+                app_core.Send_RequestProjectDBNewContinue(project_path, str_project_name);
             }
         }
         private void App2App__OpenProject()
@@ -557,7 +557,7 @@ namespace RENMETEC
                 //プロジェクトフォルダの分離
                 str_path = str_path.Substring(0, index_end_path);
 
-                dd.Send_RequestProjectDBOpenContinue(str_path, str_project_name);
+                app_core.Send_RequestProjectDBOpenContinue(str_path, str_project_name);
             }
 
         }
@@ -572,7 +572,7 @@ namespace RENMETEC
                 //プロジェクトフォルダの分離
                 string str_path = project_file_path.Substring(0, index_end_path);
 
-                dd.Send_RequestProjectDBOpenContinue(str_path, str_project_name);
+                app_core.Send_RequestProjectDBOpenContinue(str_path, str_project_name);
             }
         }
         private void App2App__SaveProject()
@@ -585,7 +585,7 @@ namespace RENMETEC
                 if (b_changed == true)
                 {
                     // プロジェクト上書き保存
-                    dd.App2App__SaveProjectAs__StartSaveProjectAs("", "", false, false);
+                    app_core.App2App__SaveProjectAs__StartSaveProjectAs("", "", false, false);
                 }
             }
         }
@@ -629,7 +629,7 @@ namespace RENMETEC
                     //プロジェクトフォルダの分離
                     project_path = project_path.Substring(0, index_end_path);
                     // プロジェクト保存
-                    dd.App2App__SaveProjectAs__StartSaveProjectAs(project_path, str_project_name, false, true);
+                    app_core.App2App__SaveProjectAs__StartSaveProjectAs(project_path, str_project_name, false, true);
                 }
             }
         }
@@ -681,7 +681,7 @@ namespace RENMETEC
                 }
 
                 // ENGINE にBMP出力指示
-                dd.Send_RequestExport((bool)b_auto_size, save_width, save_height, save_scale, save_margin, b_adjust_center, b_make_motion_folder, str_path, b_exp_all_mot);
+                app_core.Send_RequestExport((bool)b_auto_size, save_width, save_height, save_scale, save_margin, b_adjust_center, b_make_motion_folder, str_path, b_exp_all_mot);
             }
         }
 
@@ -691,33 +691,33 @@ namespace RENMETEC
             bool bLockObj = false;
             try
             {
-                System.Threading.Monitor.Enter(this.iiijjjii, ref bLockObj);
+                System.Threading.Monitor.Enter(this.shortcut_key_list_lock, ref bLockObj);
                 if (aCaptions.Length != 98)
                 {
                     throw new Exception("aCaptions size error");
                 }
 
-                cz = new ShortCut_Key[98];
+                shortcut_key_list = new ShortCut_Key[98];
                 for (l = 0; l < 98; l++)
                 {
-                    cz[l] = new ShortCut_Key();
+                    shortcut_key_list[l] = new ShortCut_Key();
                 }
 
                 //ショートカット配列クリア
-                da = new List<SHORT_CUT_TYPE>();
-                da.Clear();
+                keydown_shortcut_list = new List<SHORT_CUT_TYPE>();
+                keydown_shortcut_list.Clear();
                 //ショートカット配列クリア
-                db = new List<SHORT_CUT_TYPE>();
-                db.Clear();
+                now_pushing_shortcut_list = new List<SHORT_CUT_TYPE>();
+                now_pushing_shortcut_list.Clear();
             }
             finally
             {
                 if (bLockObj == true)
                 {
-                    System.Threading.Monitor.Exit(this.iiijjjii);
+                    System.Threading.Monitor.Exit(this.shortcut_key_list_lock);
                 }
             }
-            this.dc = true;
+            this.b_shortcut_key_list_ready = true;
         }
 
         public ShortCut_Key GetCSKey(int type)
@@ -727,14 +727,14 @@ namespace RENMETEC
 
             try
             {
-                System.Threading.Monitor.Enter(this.iiijjjii, ref bLockObj);
-                result = cz[type];
+                System.Threading.Monitor.Enter(this.shortcut_key_list_lock, ref bLockObj);
+                result = shortcut_key_list[type];
             }
             finally
             {
                 if (bLockObj == true)
                 {
-                    System.Threading.Monitor.Exit(this.iiijjjii);
+                    System.Threading.Monitor.Exit(this.shortcut_key_list_lock);
                 }
             }
             
@@ -745,17 +745,17 @@ namespace RENMETEC
             bool bLockObj = false;
             try
             {
-                System.Threading.Monitor.Enter(this.iiijjjii, ref bLockObj);
-                cz[type].MainKey = key;
-                cz[type].bAlt = b_alt;
-                cz[type].bCtrl = b_ctrl;
-                cz[type].bShift = b_shift;
+                System.Threading.Monitor.Enter(this.shortcut_key_list_lock, ref bLockObj);
+                shortcut_key_list[type].MainKey = key;
+                shortcut_key_list[type].bAlt = b_alt;
+                shortcut_key_list[type].bCtrl = b_ctrl;
+                shortcut_key_list[type].bShift = b_shift;
             }
             finally
             {
                 if (bLockObj == true)
                 {
-                    System.Threading.Monitor.Exit(this.iiijjjii);
+                    System.Threading.Monitor.Exit(this.shortcut_key_list_lock);
                 }
             }
         }

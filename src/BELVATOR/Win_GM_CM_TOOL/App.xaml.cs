@@ -49,7 +49,7 @@ namespace RENMETEC
             this.ssp_winrect_height = e.Height;
             this.ssp_winrect_left = e.Left;
             this.ssp_winrect_top = e.Top;
-            this.ijij();
+            this.RequestInitializeEngine();
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace RENMETEC
             this.ssp_winrect_height = e.Height;
             this.ssp_winrect_left = e.Left;
             this.ssp_winrect_top = e.Top;
-            dd.Post_ResizeWindows(this.mw_clirect_width, this.mw_clirect_height, this.mw_clirect_left, this.mw_clirect_top, this.ssp_clirect_width, this.ssp_clirect_height, this.ssp_clirect_left, this.ssp_clirect_top, this.ssp_winrect_width, this.ssp_winrect_height, this.ssp_winrect_left, this.ssp_winrect_top, this.tt_clirect_width, this.tt_clirect_height, this.tt_clirect_left, this.tt_clirect_top, this.pt_clirect_width, this.pt_clirect_height, this.pt_clirect_left, this.pt_clirect_top);
+            app_core.Post_ResizeWindows(this.mw_clirect_width, this.mw_clirect_height, this.mw_clirect_left, this.mw_clirect_top, this.ssp_clirect_width, this.ssp_clirect_height, this.ssp_clirect_left, this.ssp_clirect_top, this.ssp_winrect_width, this.ssp_winrect_height, this.ssp_winrect_left, this.ssp_winrect_top, this.tt_clirect_width, this.tt_clirect_height, this.tt_clirect_left, this.tt_clirect_top, this.pt_clirect_width, this.pt_clirect_height, this.pt_clirect_left, this.pt_clirect_top);
 
 
         }
@@ -105,7 +105,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVEChangeMeshedImageSelection(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVEChangeMeshedImageSelection e = (UI2App_EventArgs__UVEChangeMeshedImageSelection)_e;
-            dd.Post_UVEChangeMeshedImageSelection(e.NewSelectionSpriteName);
+            app_core.Post_UVEChangeMeshedImageSelection(e.NewSelectionSpriteName);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateUVEViewSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateUVEViewSetting e = (UI2App_EventArgs__UpdateUVEViewSetting)_e;
-            dd.Post_UVE_UpdateViewSetting((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY);
+            app_core.Post_UVE_UpdateViewSetting((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace RENMETEC
         /// <param name="_e"></param>
         public void UI2App_EventProc__UVE_ResetUVVertices(UI2App_EventArgs _e)
         {
-            dd.Post_UVE_ResetUVVertices();
+            app_core.Post_UVE_ResetUVVertices();
         }
         /// <summary>
         /// UI To appイベント：　分割数の変更要求
@@ -184,7 +184,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVE_ChangeDivCount(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVE_ChangeDivCount e = (UI2App_EventArgs__UVE_ChangeDivCount)_e;
-            dd.Post_UVE_ChangeDivCount(e.DivCount_X, e.DivCount_Y, e.InsertPos_X, e.InsertPos_Y);
+            app_core.Post_UVE_ChangeDivCount(e.DivCount_X, e.DivCount_Y, e.InsertPos_X, e.InsertPos_Y);
         }
         /// <summary>
         /// EVENT: ユーザー変更テキストボックスの値をUIからAppに送る．
@@ -204,7 +204,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVE_SetTextValue(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVE_SetTextValue e = (UI2App_EventArgs__UVE_SetTextValue)_e;
-            dd.Post_UVE_SetTextValue(e.ValueType, e.Value);
+            app_core.Post_UVE_SetTextValue(e.ValueType, e.Value);
         }
 
         public void Send__UVE_SetSubMeshIPType(int value)
@@ -218,7 +218,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVE_SetSubMeshIPType(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVE_SetSubMeshIPType e = (UI2App_EventArgs__UVE_SetSubMeshIPType)_e;
-            dd.Post_UVE_SetSubMeshIPType(e.Value);
+            app_core.Post_UVE_SetSubMeshIPType(e.Value);
         }
 
         public void Send__UVE_MouseMove(bool b_move, float mouse_x, float mouse_y, float drag_begin_x, float drag_begin_y, bool now_drag, bool left_down, bool shift_down, bool ctrl_down)
@@ -241,7 +241,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVE_MouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVE_MouseMove e = (UI2App_EventArgs__UVE_MouseMove)_e;
-            dd.Post_UVE_MouseMove(e.bMove, (UInt32)e.MouseX, (UInt32)e.MouseY, (UInt32)e.DragBeginX, (UInt32)e.DragBeginY, e.bNowDrag, e.bLeftDown, e.bShift, e.bCtrl);
+            app_core.Post_UVE_MouseMove(e.bMove, (UInt32)e.MouseX, (UInt32)e.MouseY, (UInt32)e.DragBeginX, (UInt32)e.DragBeginY, e.bNowDrag, e.bLeftDown, e.bShift, e.bCtrl);
         }
         public void Send__SetMeshedImageName(string new_name)
         {
@@ -255,7 +255,7 @@ namespace RENMETEC
         public void UI2App_EventProc__SetMeshedImageName(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__SetMeshedImageName e = (UI2App_EventArgs__SetMeshedImageName)_e;
-            dd.Post_SetMeshedImageName(e.NewMeshedImageName);
+            app_core.Post_SetMeshedImageName(e.NewMeshedImageName);
         }
         /// <summary>
         /// ApplyMeshedImageWeightParams
@@ -274,7 +274,7 @@ namespace RENMETEC
         public void UI2App_EventProc__ApplyMeshedImageWeightParams(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__ApplyMeshedImageWeightParams e = (UI2App_EventArgs__ApplyMeshedImageWeightParams)_e;
-            dd.Post_ApplyMeshedImageWeightParams(e.aWeights, e.aAttachedBoneNames);
+            app_core.Post_ApplyMeshedImageWeightParams(e.aWeights, e.aAttachedBoneNames);
         }
         /// <summary>
         /// EVENT_BONE_CELL_FOCUS
@@ -297,7 +297,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UVEBoneCellFocus(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UVEBoneCellFocus e = (UI2App_EventArgs__UVEBoneCellFocus)_e;
-            dd.Post_UVEBoneCellFocus(e.BoneName);
+            app_core.Post_UVEBoneCellFocus(e.BoneName);
         }
         public void Send__RequestInformMeshedImageParamsForUVE(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> a_weights, List<string> a_attached_bone_names)
         {
@@ -310,7 +310,7 @@ namespace RENMETEC
         public void UI2App_EventProc__RequestInformMeshedImageParamsForUVE(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__RequestInformMeshedImageParamsForUVE e = (UI2App_EventArgs__RequestInformMeshedImageParamsForUVE)_e;
-            dd.Post_InformMeshedImageParamsForUVE();
+            app_core.Post_InformMeshedImageParamsForUVE();
         }
 
         public void Send__ReplaceUVEImage()
@@ -324,7 +324,7 @@ namespace RENMETEC
         public void UI2App_EventProc__ReplaceUVEImage(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__ReplaceUVEImage e = (UI2App_EventArgs__ReplaceUVEImage)_e;
-            dd.Post_ReplaceUVEImage();
+            app_core.Post_ReplaceUVEImage();
         }
 
         #region APP->UI
@@ -338,12 +338,12 @@ namespace RENMETEC
         public void InitializeApp2UICommand()
         {
             //必要な変数の初期化です.
-            iiijjjij = new object();
-            iijiijjj = 0;
-            cy = new List<App2UI_EventArgs>[2];
+            app2ui_command_list_lock = new object();
+            app2ui_command_list_write_index = 0;
+            app2ui_command_list = new List<App2UI_EventArgs>[2];
             //リストを生成する.
-            cy[0] = new List<App2UI_EventArgs>();
-            cy[1] = new List<App2UI_EventArgs>();
+            app2ui_command_list[0] = new List<App2UI_EventArgs>();
+            app2ui_command_list[1] = new List<App2UI_EventArgs>();
         }
 
         /// <summary>
@@ -356,9 +356,9 @@ namespace RENMETEC
             System.Object obj = null;
             try
             {
-                Monitor.Enter(obj = iiijjjij, ref b2);
+                Monitor.Enter(obj = app2ui_command_list_lock, ref b2);
                 //リングバッファを使用してアクセスを分割する．
-                cy[iijiijjj].Add(e);
+                app2ui_command_list[app2ui_command_list_write_index].Add(e);
             }
             finally
             {
@@ -380,9 +380,9 @@ namespace RENMETEC
             System.Object obj = null;
             try
             {
-                Monitor.Enter(obj = iiijjjij, ref b2);
+                Monitor.Enter(obj = app2ui_command_list_lock, ref b2);
                 //リングバッファを使用してアクセスを分割する．
-                iijiijjj ^= 1;
+                app2ui_command_list_write_index ^= 1;
 
             }
             finally
@@ -394,13 +394,13 @@ namespace RENMETEC
             }
 
             //ロックせずに送り側のバッファを参照して処理する。
-            foreach (App2UI_EventArgs e in cy[(iijiijjj ^ 1)])
+            foreach (App2UI_EventArgs e in app2ui_command_list[(app2ui_command_list_write_index ^ 1)])
             {
                 e.Proc(e);
             }
 
             //送り側のバッファの処理が完了したらクリアして次のターンを受け取れるようにしておく。
-            cy[(iijiijjj ^ 1)].Clear();
+            app2ui_command_list[(app2ui_command_list_write_index ^ 1)].Clear();
 
         }
 

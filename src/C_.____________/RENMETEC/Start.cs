@@ -10,7 +10,7 @@ namespace RENMETEC
 
         public void UI2App_EventProc__CleanupProject(UI2App_EventArgs _e) {
             UI2App_EventArgs__CleanupProject e = (UI2App_EventArgs__CleanupProject)_e;
-            dd.Post_CleanupProject();
+            app_core.Post_CleanupProject();
 
             if (refMainWindow != null) {
                 NortifyToMainWindow nw = new NortifyToMainWindow();
@@ -78,7 +78,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetAutoSaveState(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetAutoSaveState e = (UI2App_EventArgs__SetAutoSaveState)_e;
-            dd.Post_SetAutoSaveState();
+            app_core.Post_SetAutoSaveState();
         }
 
         public void Send__SetDefineName(string new_name) {
@@ -90,7 +90,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetDefineName(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetDefineName e = (UI2App_EventArgs__SetDefineName)_e;
-            dd.Post_SetDefineName(e.NewDefineName);
+            app_core.Post_SetDefineName(e.NewDefineName);
         }
 
         public void Send__SetProjectSetting(SELECT_OBJECT_INFO info_params) {
@@ -102,7 +102,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetProjectSetting(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetProjectSetting e = (UI2App_EventArgs__SetProjectSetting)_e; 
-            dd.Post_SetProjectSetting(e.Params);
+            app_core.Post_SetProjectSetting(e.Params);
         }
 
         public void Send__SetProjectMetaData(SELECT_OBJECT_INFO info_params) {
@@ -114,7 +114,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetProjectMetaData(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetProjectMetaData e = (UI2App_EventArgs__SetProjectMetaData)_e;
-            dd.Post_SetProjectMetaData(e.Params);
+            app_core.Post_SetProjectMetaData(e.Params);
         }
 
         public void Send__SetMotionParams(
@@ -141,7 +141,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetMotionParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetMotionParams e = (UI2App_EventArgs__SetMotionParams)_e;
-            dd.Post_SetMotionParams(e.bBoneIP, e.bImageIP, e.bLoop, e.fMotionFPS, e.bCollisionEnable, e.bDisableLastFrame, e.bEnableIK);
+            app_core.Post_SetMotionParams(e.bBoneIP, e.bImageIP, e.bLoop, e.fMotionFPS, e.bCollisionEnable, e.bDisableLastFrame, e.bEnableIK);
         }
 
         public void Send__SetMotionName(string name) {
@@ -153,7 +153,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetMotionName(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetMotionName e = (UI2App_EventArgs__SetMotionName)_e;
-            dd.Post_SetMotionName(e.strName);
+            app_core.Post_SetMotionName(e.strName);
         }
 
         public void Send__SetMotionFrame(uint frame_count, uint add_type) {
@@ -166,7 +166,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetMotionFrame(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetMotionFrame e = (UI2App_EventArgs__SetMotionFrame)_e;
-            dd.Post_SetMotionFrame(e.FrameCount, e.AddType);
+            app_core.Post_SetMotionFrame(e.FrameCount, e.AddType);
         }
 
         public void Send__SetPartsName(string new_name) {
@@ -178,7 +178,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsName(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsName e = (UI2App_EventArgs__SetPartsName)_e;
-            dd.Post_SetPartsName(e.NewPartsName);
+            app_core.Post_SetPartsName(e.NewPartsName);
         }
 
         public void Send__SetPartsBoneParams(SELECT_BONE_INFO bone_params) {
@@ -190,7 +190,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsBoneParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsBoneParams e = (UI2App_EventArgs__SetPartsBoneParams)_e;
-            dd.Post_SetPartsBoneParams(e.BoneParams);
+            app_core.Post_SetPartsBoneParams(e.BoneParams);
         }
 
         public void Send__SetPartsIKParams(SELECT_BONE_INFO bone_params) {
@@ -202,7 +202,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsIKParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsIKParams e = (UI2App_EventArgs__SetPartsIKParams)_e;
-            dd.Post_SetPartsIKParams(e.BoneParams);
+            app_core.Post_SetPartsIKParams(e.BoneParams);
         }
 
         public void Send__SetPartsBoneMetaData(SELECT_BONE_INFO bone_params) {
@@ -214,7 +214,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsBoneMetaData(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsBoneMetaData e = (UI2App_EventArgs__SetPartsBoneMetaData)_e;
-            dd.Post_SetPartsBoneMetaData(e.BoneParams);
+            app_core.Post_SetPartsBoneMetaData(e.BoneParams);
         }
 
         public void Send__SetPartsImageParams(SELECT_IMAGE_INFO image_params) {
@@ -226,7 +226,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsImageParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsImageParams e = (UI2App_EventArgs__SetPartsImageParams)_e;
-            dd.Post_SetPartsImageParams(e.ImageParams);
+            app_core.Post_SetPartsImageParams(e.ImageParams);
         }
 
         public void Send__SetPartsCollisionParams(SELECT_COLLISION_INFO collision_params) {
@@ -238,7 +238,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsCollisionParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsCollisionParams e = (UI2App_EventArgs__SetPartsCollisionParams)_e;
-            dd.Post_SetPartsCollisionParams(e.CollisionParams);
+            app_core.Post_SetPartsCollisionParams(e.CollisionParams);
         }
 
         public void Send__SetPartsParent() {
@@ -249,7 +249,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsParent(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsParent e = (UI2App_EventArgs__SetPartsParent)_e;
-            dd.Post_SetPartsParent();
+            app_core.Post_SetPartsParent();
         }
 
         public void Send__PT_ToolButton(PARTS_TREE_TOOL_BUTTON_TYPE button_type) {
@@ -261,7 +261,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__PT_ToolButton(UI2App_EventArgs _e) {
             UI2App_EventArgs__PT_ToolButton e = (UI2App_EventArgs__PT_ToolButton)_e;
-            dd.Post_PT_ToolButton(e.ButtonType);
+            app_core.Post_PT_ToolButton(e.ButtonType);
         }
 
         public void Send__AddParts(bool b_image, string new_name) {
@@ -274,7 +274,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__AddParts(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddParts e = (UI2App_EventArgs__AddParts)_e;
-            dd.Post_AddParts(e.bImage, e.strNewName);
+            app_core.Post_AddParts(e.bImage, e.strNewName);
         }
 
         public void Send__RemoveSelectItem(bool b_remove_children) {
@@ -286,7 +286,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__RemoveSelectItem(UI2App_EventArgs _e) {
             UI2App_EventArgs__RemoveSelectItem e = (UI2App_EventArgs__RemoveSelectItem)_e;
-            dd.Post_RemoveSelectItem(e.bRemoveChildren);
+            app_core.Post_RemoveSelectItem(e.bRemoveChildren);
         }
 
         public void Send__ApplyImage() {
@@ -297,7 +297,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__ApplyImage(UI2App_EventArgs _e) {
             UI2App_EventArgs__ApplyImage e = (UI2App_EventArgs__ApplyImage)_e;
-            dd.Post_ApplyImage();
+            app_core.Post_ApplyImage();
         }
 
         public void Send__AddCollision(bool b_sphere) {
@@ -309,7 +309,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__AddCollision(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddCollision e = (UI2App_EventArgs__AddCollision)_e;
-            dd.Post_AddCollision(e.bSphere);
+            app_core.Post_AddCollision(e.bSphere);
         }
 
         public void Send__CopyParts(bool b_copy_children, bool b_copy_key_frame, string replace_src, string replace_dest) {
@@ -324,7 +324,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__CopyParts(UI2App_EventArgs _e) {
             UI2App_EventArgs__CopyParts e = (UI2App_EventArgs__CopyParts)_e;
-            dd.Post_CopyParts(e.bCopyChildren, e.bCopyKeyFrame, e.strReplaceSrc, e.strReplaceDest);
+            app_core.Post_CopyParts(e.bCopyChildren, e.bCopyKeyFrame, e.strReplaceSrc, e.strReplaceDest);
         }
 
         public void Send__SetItemImageVisible(uint item_image_visible) {
@@ -336,7 +336,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetItemImageVisible(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetItemImageVisible e = (UI2App_EventArgs__SetItemImageVisible)_e;
-            dd.Post_SetItemImageVisible(e.ItemImageVisible);
+            app_core.Post_SetItemImageVisible(e.ItemImageVisible);
         }
 
         public void Send__AddMeshedImage(uint div_x, uint div_y, string new_name) {
@@ -350,7 +350,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__AddMeshedImage(UI2App_EventArgs _e) {
             UI2App_EventArgs__AddMeshedImage e = (UI2App_EventArgs__AddMeshedImage)_e;
-            dd.Post_AddMeshedImage(e.DivX, e.DivY, e.NewName);
+            app_core.Post_AddMeshedImage(e.DivX, e.DivY, e.NewName);
         }
 
         public void Send__SetPartsSelectionLock(bool b_lock) {
@@ -362,7 +362,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetPartsSelectionLock(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetPartsSelectionLock e = (UI2App_EventArgs__SetPartsSelectionLock)_e;
-            dd.Post_SetPartsSelectionLock(e.bLock);
+            app_core.Post_SetPartsSelectionLock(e.bLock);
         }
 
         public void Send__SetSaveHexFlag(bool b_hex) {
@@ -374,7 +374,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetSaveHexFlag(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSaveHexFlag e = (UI2App_EventArgs__SetSaveHexFlag)_e;
-            dd.Post_SetSaveHexFlag(e.bHex);
+            app_core.Post_SetSaveHexFlag(e.bHex);
         }
 
         public void Send__SetSoundVolume(float f_volume) {
@@ -386,7 +386,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__SetSoundVolume(UI2App_EventArgs _e) {
             UI2App_EventArgs__SetSoundVolume e = (UI2App_EventArgs__SetSoundVolume)_e;
-            dd.Post_SetSoundVolume(e.fVolume);
+            app_core.Post_SetSoundVolume(e.fVolume);
         }
 
         public void Send__FixPartsPriority() {
@@ -397,7 +397,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__FixPartsPriority(UI2App_EventArgs _e) {
             UI2App_EventArgs__FixPartsPriority e = (UI2App_EventArgs__FixPartsPriority)_e;
-            dd.Post_FixPartsPriority();
+            app_core.Post_FixPartsPriority();
         }
 
         public void Send__MainWindowMoved(double x, double y) {
@@ -455,7 +455,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__PressEffectSetButton(UI2App_EventArgs _e) {
             UI2App_EventArgs__PressEffectSetButton e = (UI2App_EventArgs__PressEffectSetButton)_e;
-            dd.Post_PressEffectSetButton();
+            app_core.Post_PressEffectSetButton();
         }
 
         public void Send__PressSoundSetButton() {
@@ -466,7 +466,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__PressSoundSetButton(UI2App_EventArgs _e) {
             UI2App_EventArgs__PressSoundSetButton e = (UI2App_EventArgs__PressSoundSetButton)_e;
-            dd.Post_PressSoundSetButton();
+            app_core.Post_PressSoundSetButton();
         }
 
         public void Send__PressMotionSetButton() {
@@ -477,7 +477,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__PressMotionSetButton(UI2App_EventArgs _e) {
             UI2App_EventArgs__PressMotionSetButton e = (UI2App_EventArgs__PressMotionSetButton)_e;
-            dd.Post_PressMotionSetButton();
+            app_core.Post_PressMotionSetButton();
         }
 
         public void Send__Set_MotionSet(List<COMBO_MOTION> a_combo_motions, string combo_motion_name) {
@@ -490,7 +490,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__Set_MotionSet(UI2App_EventArgs _e) {
             UI2App_EventArgs__Set_MotionSet e = (UI2App_EventArgs__Set_MotionSet)_e;
-            dd.Post_SetMotionSet(e.aComboMotions, e.SelectedComboMotionName);
+            app_core.Post_SetMotionSet(e.aComboMotions, e.SelectedComboMotionName);
         }
 
         public void Send__Set_EffectParams(string exclusive_path, List<string> a_names, List<string> a_files) {
@@ -504,7 +504,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__Set_EffectParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__Set_EffectParams e = (UI2App_EventArgs__Set_EffectParams)_e;
-            dd.Post_SetEffectParams(e.strExclusivePath, e.aNames, e.aFiles);
+            app_core.Post_SetEffectParams(e.strExclusivePath, e.aNames, e.aFiles);
         }
 
         public void Send__Set_SoundParams(string exclusive_path, List<string> a_names, List<string> a_files) {
@@ -518,7 +518,7 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__Set_SoundParams(UI2App_EventArgs _e) {
             UI2App_EventArgs__Set_SoundParams e = (UI2App_EventArgs__Set_SoundParams)_e;
-            dd.Post_SetSoundParams(e.strExclusivePath, e.aNames, e.aFiles);
+            app_core.Post_SetSoundParams(e.strExclusivePath, e.aNames, e.aFiles);
         }
 
         public void Send__Regedit(string id, string code) {
@@ -531,12 +531,12 @@ namespace RENMETEC
         }
         public void UI2App_EventProc__Regedit(UI2App_EventArgs _e) {
             UI2App_EventArgs__Regedit e = (UI2App_EventArgs__Regedit)_e;
-            dd.Post_Regedit(e.ID, e.Code);
+            app_core.Post_Regedit(e.ID, e.Code);
         }
     
 
         // ショートカットキー表の準備ができたか
-        private bool dc = false;
+        private bool b_shortcut_key_list_ready = false;
 
         // メッセージのタイトル
         public string sMessageTitle = "GMCMT";
@@ -551,7 +551,7 @@ namespace RENMETEC
         /// <summary>
         /// 起動 : 設定の初期値、コマンド列、ショートカットキー表を用意して前回の設定を読み込み、エンジンのスレッドを開始する
         /// </summary>
-        private void ijji(object sender, StartupEventArgs e) {
+        private void App_Startup(object sender, StartupEventArgs e) {
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
 
             Properties["APP_INSTANCE"] = this;
@@ -650,14 +650,14 @@ namespace RENMETEC
                 }
             }
 
-            dd = new GMCMTInterface();
-            dd.StartThread();
+            app_core = new GMCMTInterface();
+            app_core.StartThread();
         }
 
         /// <summary>
         /// 終了 : 設定を保存し、エンジンの解放をスレッドに依頼する
         /// </summary>
-        private void ijii(object sender, ExitEventArgs e) {
+        private void App_Exit(object sender, ExitEventArgs e) {
             // 設定を保存する
             List<string> lines = new List<string>();
             foreach (System.Collections.DictionaryEntry entry in Properties) {
@@ -674,29 +674,29 @@ namespace RENMETEC
             Directory.CreateDirectory(Path.GetDirectoryName(sSettingsFile));
             File.WriteAllLines(sSettingsFile, lines);
 
-            dd.Post_Release();
+            app_core.Post_Release();
         }
 
         /// <summary>
         /// 描画先の５つのウィンドウが揃ったら、エンジンの初期化をスレッドに依頼する
         /// </summary>
-        private void ijij() {
+        private void RequestInitializeEngine() {
             if (b_flg_init_mainwindow && b_flg_init_sppwindow && b_flg_init_ttwindow && b_flg_init_ptwindow && b_flg_init_uvewindow) {
-                dd.Post_Initialize(nativePtr1, nativePtr2, nativePtr5, nativePtr3, nativePtr4,
+                app_core.Post_Initialize(nativePtr1, nativePtr2, nativePtr5, nativePtr3, nativePtr4,
                     mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                     ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                     ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                     tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
                     pt_clirect_width, pt_clirect_height, pt_clirect_left, pt_clirect_top,
                     (bool)Properties["REVERSE_Y"], (bool)Properties["REVERSE_ROTATION"], (uint)Properties["COLLISION_RECT_VIEW"]);
-                dd.Post_InitializeLastPhase();
+                app_core.Post_InitializeLastPhase();
             }
         }
 
         /// <summary>
         /// ショートカット一覧ウィンドウにキーの表示を送る
         /// </summary>
-        private void jjii() {
+        private void UpdateShortCutWindow() {
             for (int type = 0; type < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; type++) {
                 NortifyToShortCut nw = new NortifyToShortCut();
                 nw._N2SCEvent += refShortCutWindow.N2SCEventProc;
@@ -708,7 +708,7 @@ namespace RENMETEC
         /// <summary>
         /// 描画先以外のウィンドウが揃った
         /// </summary>
-        private void jjij() {
+        private void InformOtherWindowsCreated() {
             b_flg_init_other_window = true;
         }
     }

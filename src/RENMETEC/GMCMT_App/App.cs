@@ -11,7 +11,7 @@ namespace RENMETEC
 			AppPrepareProgBar(int level);
 		private delegate void
 			AppExit();
-		// 状態関数（bu）の型
+		// 状態関数（m_pStateHandler）の型
 		private delegate void
 			StateHandler();
 	};

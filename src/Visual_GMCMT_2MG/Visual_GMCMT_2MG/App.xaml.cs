@@ -128,7 +128,7 @@ namespace RENMETEC
         };
 
 
-        private object iiijjjii = new object();
+        private object shortcut_key_list_lock = new object();
 
         private IntPtr nativePtr1 = IntPtr.Zero;
         private IntPtr nativePtr2 = IntPtr.Zero;
@@ -275,19 +275,19 @@ namespace RENMETEC
 
         public int ShortCutKeys_FindKeyPattern(ref string ret_type_text, int mine_type, Key key, bool b_alt, bool b_ctrl, bool b_shift)
         {
-            lock (iiijjjii)
+            lock (shortcut_key_list_lock)
             {
                 for (var i = 0; i < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; i++)
                 {
                     if (i != mine_type)
                     {
-                        if (cz[i].MainKey == key)
+                        if (shortcut_key_list[i].MainKey == key)
                         {
-                            if (cz[i].bAlt == b_alt)
+                            if (shortcut_key_list[i].bAlt == b_alt)
                             {
-                                if (cz[i].bCtrl == b_ctrl)
+                                if (shortcut_key_list[i].bCtrl == b_ctrl)
                                 {
-                                    if (cz[i].bShift == b_shift)
+                                    if (shortcut_key_list[i].bShift == b_shift)
                                     {
                                         ret_type_text = aCaptions[i];
                                         return i; // 発見
@@ -304,29 +304,29 @@ namespace RENMETEC
 
         public bool BootShortCutFunction(SHORT_CUT_TYPE type)
         {
-            this.da.Add(type);
+            this.keydown_shortcut_list.Add(type);
 
             return true;
         }
 
         public bool AppKeydown(Key key, bool b_alt, bool b_ctrl, bool b_shift, bool b_at_uve_window = false)
         {
-            if (false == this.dc)
+            if (false == this.b_shortcut_key_list_ready)
             {
                 return false;
             }
 
-            lock (iiijjjii)
+            lock (shortcut_key_list_lock)
             {
                 for (var i = 0; i < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; i++)
                 {
-                    if (this.cz[i].MainKey == key)
+                    if (this.shortcut_key_list[i].MainKey == key)
                     {
-                        if (this.cz[i].bAlt == b_alt)
+                        if (this.shortcut_key_list[i].bAlt == b_alt)
                         {
-                            if (this.cz[i].bCtrl == b_ctrl)
+                            if (this.shortcut_key_list[i].bCtrl == b_ctrl)
                             {
-                                if (this.cz[i].bShift == b_shift)
+                                if (this.shortcut_key_list[i].bShift == b_shift)
                                 {
                                     SHORT_CUT_TYPE type = (SHORT_CUT_TYPE)i;
 
@@ -406,17 +406,17 @@ namespace RENMETEC
                                             type == SHORT_CUT_TYPE.ROTATE_PARTS_STEP_REV
                                             )
                                             {
-                                                this.db.Add(type);
+                                                this.now_pushing_shortcut_list.Add(type);
                                             }
                                             else
                                             {
-                                                this.da.Add(type);
+                                                this.keydown_shortcut_list.Add(type);
                                             }
                                         }
                                         else
                                         {
                                             // 通常
-                                            this.da.Add(type);
+                                            this.keydown_shortcut_list.Add(type);
                                         }
                                     }
                                     return true;
@@ -431,32 +431,32 @@ namespace RENMETEC
 
         public bool ProcShortCutKey()
         {
-            if (false == this.dc)
+            if (false == this.b_shortcut_key_list_ready)
             {
                 return false;
             }
 
-            lock (iiijjjii)
+            lock (shortcut_key_list_lock)
             {
                 var ret = false;
 
                 // 通常
-                if (this.da != null)
+                if (this.keydown_shortcut_list != null)
                 {
-                    for (var i = 0; i < this.da.Count; i++)
+                    for (var i = 0; i < this.keydown_shortcut_list.Count; i++)
                     {
-                        this.dd.Post_KeyboardShortCut((int)da[i]);
+                        this.app_core.Post_KeyboardShortCut((int)keydown_shortcut_list[i]);
                     }
-                    this.da.Clear();
+                    this.keydown_shortcut_list.Clear();
                 }
 
-                if (this.db != null)
+                if (this.now_pushing_shortcut_list != null)
                 {
-                    for (var i = 0; i < this.db.Count; i++)
+                    for (var i = 0; i < this.now_pushing_shortcut_list.Count; i++)
                     {
-                        this.dd.Post_KeyboardShortCut_ForUVE((int)db[i]);
+                        this.app_core.Post_KeyboardShortCut_ForUVE((int)now_pushing_shortcut_list[i]);
                     }
-                    this.db.Clear();
+                    this.now_pushing_shortcut_list.Clear();
                 }
 
                 return ret;
@@ -758,8 +758,8 @@ namespace RENMETEC
 
         public void InitializeComponent()
         {
-            this.Exit += this.ijii;
-            this.Startup += this.ijji;
+            this.Exit += this.App_Exit;
+            this.Startup += this.App_Startup;
             this.Activated += this.OnAppActivated;
             this.Deactivated += this.OnAppDeactivated;
             this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);

@@ -25,19 +25,19 @@ namespace RENMETEC
         private List<UI2App_EventArgs>[] ui2app_command_list = null;
 
         // App > UI 命令要求列 [0 → 1], [1 → 0]
-        private object iiijjjij = null;       // App2UIコマンドリストに対するロック。アクセス時はロックを獲得してから触る。
-        private int iijiijjj = 0;           // App2UIコマンドリストに何か書きこみたい場合はこちらのインデックスを参照するようにする。
-        private List<App2UI_EventArgs>[] cy = null;
+        private object app2ui_command_list_lock = null;       // App2UIコマンドリストに対するロック。アクセス時はロックを獲得してから触る。
+        private int app2ui_command_list_write_index = 0;           // App2UIコマンドリストに何か書きこみたい場合はこちらのインデックスを参照するようにする。
+        private List<App2UI_EventArgs>[] app2ui_command_list = null;
 
         // ショートカットキー
-        private ShortCut_Key[] cz = null;
-        private List<SHORT_CUT_TYPE> da = null;
-        private List<SHORT_CUT_TYPE> db = null;
+        private ShortCut_Key[] shortcut_key_list = null;
+        private List<SHORT_CUT_TYPE> keydown_shortcut_list = null;
+        private List<SHORT_CUT_TYPE> now_pushing_shortcut_list = null;
 
         private bool b_detected_ignore_temporary_shortcut_key = false;
 
         // アプリケーション本体
-        private GMCMTInterface dd;
+        private GMCMTInterface app_core;
 
         // メインウィンドウ
         public MainWindow refMainWindow = null;
@@ -178,7 +178,7 @@ namespace RENMETEC
             mw_clirect_left = e.Left;
             mw_clirect_top = e.Top;
 
-            ijij();
+            RequestInitializeEngine();
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace RENMETEC
             ssp_clirect_left = e.Left;
             ssp_clirect_top = e.Top;
 
-            ijij();
+            RequestInitializeEngine();
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace RENMETEC
             tt_clirect_left = e.Left;
             tt_clirect_top = e.Top;
 
-            ijij();
+            RequestInitializeEngine();
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace RENMETEC
             tt_clirect_height = e.Height;
             tt_clirect_left = e.Left;
             tt_clirect_top = e.Top;
-            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            app_core.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -338,7 +338,7 @@ namespace RENMETEC
             pt_clirect_left = e.Left;
             pt_clirect_top = e.Top;
 
-            ijij();
+            RequestInitializeEngine();
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace RENMETEC
             pt_clirect_height = e.Height;
             pt_clirect_left = e.Left;
             pt_clirect_top = e.Top;
-            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            app_core.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -399,7 +399,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseDown e = (UI2App_EventArgs__PTMouseDown)_e;
-            dd.Post_PTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
+            app_core.Post_PTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bMiddle, e.bShift, e.bCtrl, e.bLeftDoubleClick);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseMove e = (UI2App_EventArgs__PTMouseMove)_e;
-            dd.Post_PTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            app_core.Post_PTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace RENMETEC
         public void UI2App_EventProc__PTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__PTMouseWheel e = (UI2App_EventArgs__PTMouseWheel)_e;
-            dd.Post_PTMouseWheel(e.bPlus);
+            app_core.Post_PTMouseWheel(e.bPlus);
         }
 
 
@@ -481,7 +481,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseDown(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseDown e = (UI2App_EventArgs__TTMouseDown)_e;
-            dd.Post_TTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
+            app_core.Post_TTMouseDown(e.MouseX, e.MouseY, e.bLeft, e.bRight, e.bMiddle, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseUp(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseUp e = (UI2App_EventArgs__TTMouseUp)_e;
-            dd.Post_TTMouseUp();
+            app_core.Post_TTMouseUp();
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseMove(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseMove e = (UI2App_EventArgs__TTMouseMove)_e;
-            dd.Post_TTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
+            app_core.Post_TTMouseMove(e.MouseX, e.MouseY, e.BeginX, e.BeginY, e.bMiddleOn, e.bLeft, e.bShift, e.bCtrl);
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseOut(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseOut e = (UI2App_EventArgs__TTMouseOut)_e;
-            dd.Post_TTMouseOut();
+            app_core.Post_TTMouseOut();
         }
 
         /// <summary>
@@ -577,7 +577,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTMouseWheel(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTMouseWheel e = (UI2App_EventArgs__TTMouseWheel)_e;
-            dd.Post_TTMouseWheel(e.bPlus, e.Pos, e.bShift, e.bCtrl);
+            app_core.Post_TTMouseWheel(e.bPlus, e.Pos, e.bShift, e.bCtrl);
         }
 
 
@@ -600,7 +600,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTGridStep(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTGridStep e = (UI2App_EventArgs__TTGridStep)_e;
-            dd.Post_TTGridStep(e.GridStep);
+            app_core.Post_TTGridStep(e.GridStep);
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTSetVolume(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTSetVolume e = (UI2App_EventArgs__TTSetVolume)_e;
-            dd.Post_TTSetVolume(e.bZoomUp);
+            app_core.Post_TTSetVolume(e.bZoomUp);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTContextMenu(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTContextMenu e = (UI2App_EventArgs__TTContextMenu)_e;
-            dd.Post_TTContextMenu(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
+            app_core.Post_TTContextMenu(e.MenuItem, e.SelectedPartsName_AtOpenMenu, e.SelectedPartsFrame_AtOpenMenu);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace RENMETEC
         public void UI2App_EventProc__TTEditModeButtonClick(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__TTEditModeButtonClick e = (UI2App_EventArgs__TTEditModeButtonClick)_e;
-            dd.Post_TTEditModeButtonClick();
+            app_core.Post_TTEditModeButtonClick();
         }
 
 
@@ -691,8 +691,8 @@ namespace RENMETEC
             UI2App_EventArgs__CreatedSCWindow e = (UI2App_EventArgs__CreatedSCWindow)_e;
 
             refShortCutWindow = (ShortCutWindow)e.SCWindow;
-            jjii();
-            jjij();
+            UpdateShortCutWindow();
+            InformOtherWindowsCreated();
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace RENMETEC
             mw_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            app_core.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -808,7 +808,7 @@ namespace RENMETEC
             ssp_clirect_top = e.Top;
 
             // 各サブウィンドウのレイアウト調整して
-            dd.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
+            app_core.Post_ResizeWindows(mw_clirect_width, mw_clirect_height, mw_clirect_left, mw_clirect_top,
                 ssp_clirect_width, ssp_clirect_height, ssp_clirect_left, ssp_clirect_top,
                 ssp_winrect_width, ssp_winrect_height, ssp_winrect_left, ssp_winrect_top,
                 tt_clirect_width, tt_clirect_height, tt_clirect_left, tt_clirect_top,
@@ -834,7 +834,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__CloseMainWindow e = (UI2App_EventArgs__CloseMainWindow)_e;
 
-            dd.Post_Release();
+            app_core.Post_Release();
         }
 
 
@@ -857,7 +857,7 @@ namespace RENMETEC
         {
             UI2App_EventArgs__UpdateMainWindow e = (UI2App_EventArgs__UpdateMainWindow)_e;
 
-            dd.UpdateMainWindow();
+            app_core.UpdateMainWindow();
         }
 
 
@@ -892,7 +892,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateBGSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateBGSetting e = (UI2App_EventArgs__UpdateBGSetting)_e;
-            dd.Post_BGSetting(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
+            app_core.Post_BGSetting(e.BGColor, e.MotionBGColor, e.MotionPlayBGColor, e.ComboMotionPlayBGColor, e.GridColor, e.SubGridColor, e.PTBaseColor, e.PTGlyphColor, e.TTBGColor, e.EG, e.ESG, e.GS, e.SGS);
         }
 
 
@@ -919,7 +919,7 @@ namespace RENMETEC
         public void UI2App_EventProc__UpdateViewSetting(UI2App_EventArgs _e)
         {
             UI2App_EventArgs__UpdateViewSetting e = (UI2App_EventArgs__UpdateViewSetting)_e;
-            dd.Post_UpdateViewSetting((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
+            app_core.Post_UpdateViewSetting((float)e.fViewZoom, (float)e.fViewPosX, (float)e.fViewPosY, e.bGridViewOn, e.bBoneLinkView);
         }
 
     }

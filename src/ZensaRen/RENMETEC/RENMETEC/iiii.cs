@@ -587,22 +587,22 @@ namespace RENMETEC
 						comboMotion.aMotions = new List<COMBO_MOTION_ELEMENT>();
 						for ( uint motionIndex = 0 ; motionIndex < nMotion ; ++motionIndex ) {
 							// 取得
-							iiij [ ] motionInfos = new iiij [ ( int ) ( nMotion ) ];
-							int size = Marshal.SizeOf ( typeof ( iiij ) );
+							COMBO_MOTION_ELEMENT_BRIDGE [ ] motionInfos = new COMBO_MOTION_ELEMENT_BRIDGE [ ( int ) ( nMotion ) ];
+							int size = Marshal.SizeOf ( typeof ( COMBO_MOTION_ELEMENT_BRIDGE ) );
 							byte [ ] bytBuf = new byte [ size * nMotion ];
 							GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 							IntPtr pbase = gch.AddrOfPinnedObject ( );
 							// 取得! 成功したら
 							if ( m_pGMCMT_Interface.GetComboMotion_Motions ( ref bytBuf , comboNames [ nameIndex ] ) != 0 ) {
-								motionInfos [ motionIndex ] = ( iiij ) Marshal.PtrToStructure ( ( IntPtr ) ( ( long ) pbase + size * motionIndex ) , typeof ( iiij ) );
+								motionInfos [ motionIndex ] = ( COMBO_MOTION_ELEMENT_BRIDGE ) Marshal.PtrToStructure ( ( IntPtr ) ( ( long ) pbase + size * motionIndex ) , typeof ( COMBO_MOTION_ELEMENT_BRIDGE ) );
 
 
 
 								COMBO_MOTION_ELEMENT element = new COMBO_MOTION_ELEMENT();
-								element.strMotionName = motionInfos [ motionIndex ].iijj;
-								element.bEnable = ! ( motionInfos [ motionIndex ].iiii == 0 );
-								element.LoopCount = motionInfos [ motionIndex ].jq;
-								element.IPFrame = motionInfos [ motionIndex ].iiji;
+								element.strMotionName = motionInfos [ motionIndex ].strMotionName;
+								element.bEnable = ! ( motionInfos [ motionIndex ].bEnable == 0 );
+								element.LoopCount = motionInfos [ motionIndex ].LoopCount;
+								element.IPFrame = motionInfos [ motionIndex ].IPFrame;
 								comboMotion.aMotions.Add ( element );
 							}
 							gch.Free ( );
@@ -663,12 +663,12 @@ namespace RENMETEC
 						List<COMBO_MOTION_ELEMENT> elements = comboMotion.aMotions;
 						string comboName = comboMotion.strName;
 
-						iiji header = new iiji();
-						header.jr = comboName;
-						header.iiij = ( uint ) elements.Count ( );
-						header.iiii = ( uint ) ( comboMotion.bTotalLoop ? 1 : 0 );
+						COMBO_MOTION_BRIDGE header = new COMBO_MOTION_BRIDGE();
+						header.strName = comboName;
+						header.MotionCount = ( uint ) elements.Count ( );
+						header.bTotalLoop = ( uint ) ( comboMotion.bTotalLoop ? 1 : 0 );
 
-						int size = Marshal.SizeOf ( typeof ( iiji ) );
+						int size = Marshal.SizeOf ( typeof ( COMBO_MOTION_BRIDGE ) );
 						byte [ ] bytBuf = new byte [ size ];
 						GCHandle gch = GCHandle.Alloc ( bytBuf , GCHandleType.Pinned );
 						IntPtr pbase = gch.AddrOfPinnedObject ( );
@@ -677,13 +677,13 @@ namespace RENMETEC
 						gch.Free ( );
 
 						foreach ( COMBO_MOTION_ELEMENT element in elements ) {
-							iiij motionInfo = new iiij();
-							motionInfo.iijj = element.strMotionName;
-							motionInfo.iiii = ( uint ) ( element.bEnable ? 1 : 0 );
-							motionInfo.jq = element.LoopCount;
-							motionInfo.iiji = element.IPFrame;
+							COMBO_MOTION_ELEMENT_BRIDGE motionInfo = new COMBO_MOTION_ELEMENT_BRIDGE();
+							motionInfo.strMotionName = element.strMotionName;
+							motionInfo.bEnable = ( uint ) ( element.bEnable ? 1 : 0 );
+							motionInfo.LoopCount = element.LoopCount;
+							motionInfo.IPFrame = element.IPFrame;
 
-							int elementSize = Marshal.SizeOf ( typeof ( iiij ) );
+							int elementSize = Marshal.SizeOf ( typeof ( COMBO_MOTION_ELEMENT_BRIDGE ) );
 							byte [ ] bytBuf1 = new byte [ elementSize ];
 							GCHandle gch1 = GCHandle.Alloc ( bytBuf1 , GCHandleType.Pinned );
 							IntPtr pbase1 = gch1.AddrOfPinnedObject ( );
