@@ -301,12 +301,12 @@ namespace RENMETEC {
         }
 
 
-        public int Do_ReloadSprite(EditCommand21 iiii) {
+        public int Do_ReloadSprite(EditCommand21 request) {
             if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
             m_CommandHolder8 = new CommandHolder8();
-            m_CommandHolder8.com = iiii;
+            m_CommandHolder8.com = request;
             m_pStateHandler = new StateHandler(ReloadSpriteProc);
 
             return 0;
@@ -339,13 +339,13 @@ namespace RENMETEC {
             }
         }
 
-        public int Do_SpriteAnimationSetting(EditCommand22 iiii) {
+        public int Do_SpriteAnimationSetting(EditCommand22 request) {
             if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
 
             m_CommandHolder6 = new CommandHolder6();
-            m_CommandHolder6.com = iiii;
+            m_CommandHolder6.com = request;
             m_pStateHandler = new StateHandler(SpriteAnimationSettingProc);
 
             return 0;
@@ -370,7 +370,7 @@ namespace RENMETEC {
             }
         }
 
-        public int Do_EditMotion(EditCommand23 iiii) {
+        public int Do_EditMotion(EditCommand23 request) {
             if(m_pStateHandler != new StateHandler(State_Running)) {
                 return 0;
             }
@@ -378,7 +378,7 @@ namespace RENMETEC {
             App app = (App)System.Windows.Application.Current.Properties["APP_INSTANCE"];
             app.Send__AllWindowLock(true, true, false, false);
 
-            m_pGMCMT_Interface.EditMotion(iiii.Flag1, iiii.Number1, iiii.Number2, iiii.Text, iiii.Flag2);
+            m_pGMCMT_Interface.EditMotion(request.Flag1, request.Number1, request.Number2, request.Text, request.Flag2);
 
             // 모션 리스트를 업데이트해준다
             System.Collections.Generic.List<string> motionNames = new System.Collections.Generic.List<string>();
@@ -390,7 +390,7 @@ namespace RENMETEC {
                 motionNames.Add(motionName);
             }
 
-            app.Send__UpdateTimeTableMotionList(motionNames, iiii.Text);
+            app.Send__UpdateTimeTableMotionList(motionNames, request.Text);
 
             // 윈도우에서 선택하고 있어야할 모션 이름을 가져온다.
             int infoSize = Marshal.SizeOf(typeof(MOTION_INFO_BRIDGE));
@@ -429,8 +429,8 @@ namespace RENMETEC {
             }
         }
 
-        public int Do_UpdateViewSetting(EditCommand24 iiii) {
-            m_ViewSetting = iiii;
+        public int Do_UpdateViewSetting(EditCommand24 request) {
+            m_ViewSetting = request;
             return 0;
         }
 
@@ -476,8 +476,8 @@ namespace RENMETEC {
             }
         }
 
-        public int Do_MouseMove(EditCommand25 iiii) {
-            m_MouseMove = iiii;
+        public int Do_MouseMove(EditCommand25 request) {
+            m_MouseMove = request;
             return 0;
         }
         public int FlushMouseMove() {
@@ -518,8 +518,8 @@ namespace RENMETEC {
             }
         }
 
-        public int Do_InformAppData(EditCommand26 iiii) {
-            m_pOnRenderHandler = iiii;
+        public int Do_InformAppData(EditCommand26 request) {
+            m_pOnRenderHandler = request;
             return 0;
         }
 

@@ -14,20 +14,20 @@ namespace RENMETEC
     //-----------------------------------------------------------------------------
     partial class GMCMTInterface
     {
-        public int Do_UVE_SetTextValue(EditCommand88 iiii)
+        public int Do_UVE_SetTextValue(EditCommand88 request)
         {
             int result = 0;
             lock (m_DataBuffer_AppData)
             {
                 if (!m_bFeaturesEnabled) { return 0; }
                 
-                if (iiii.Number == 2)
+                if (request.Number == 2)
                 {
-                    m_pGMCMT_Interface.UVE_SetTextValue_FD(iiii.Number, (int) iiii.Value);
+                    m_pGMCMT_Interface.UVE_SetTextValue_FD(request.Number, (int) request.Value);
                 }
                 else
                 {
-                    m_pGMCMT_Interface.UVE_SetTextValue(iiii.Number, (float) iiii.Value);
+                    m_pGMCMT_Interface.UVE_SetTextValue(request.Number, (float) request.Value);
                 }
                 result = 0;
             }
@@ -46,14 +46,14 @@ namespace RENMETEC
             }
         }
 
-        public int Do_UVE_SetSubMeshIPType(EditCommand89 iiii)
+        public int Do_UVE_SetSubMeshIPType(EditCommand89 request)
         {
             int result = 0;
             lock (m_DataBuffer_AppData)
             {
                 if (!this.m_bFeaturesEnabled) { return 0; }
 
-                this.m_pGMCMT_Interface.UVE_SetValue_SubMeshIPType(iiii.Number);
+                this.m_pGMCMT_Interface.UVE_SetValue_SubMeshIPType(request.Number);
                 result = 0;
             }
 
@@ -70,7 +70,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_UVE_ResetUVVertices(EditCommand81 iiii)
+        public int Do_UVE_ResetUVVertices(EditCommand81 request)
         {
             int result = 0;
             lock (m_DataBuffer_AppData)
@@ -98,7 +98,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_UVE_ChangeDivCount(EditCommand82 iiii)
+        public int Do_UVE_ChangeDivCount(EditCommand82 request)
         {
             int result = 0;
 
@@ -106,7 +106,7 @@ namespace RENMETEC
             {
                 if (!this.m_bFeaturesEnabled) { return 0; }
 
-                this.m_pGMCMT_Interface.UVE_ChangeMeshDivCount(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4);
+                this.m_pGMCMT_Interface.UVE_ChangeMeshDivCount(request.Number1, request.Number2, request.Number3, request.Number4);
                 App app = (App)Application.Current.Properties["APP_INSTANCE"];
                 app.Send__RequestInformAppDAta(true, false);
                 result = 0;
@@ -125,7 +125,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_InformMeshedImageParamsForUVE(EditCommand85 iiii)
+        public int Do_InformMeshedImageParamsForUVE(EditCommand85 request)
         {
             bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
@@ -153,7 +153,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_ReplaceUVEImage(EditCommand86 iiii)
+        public int Do_ReplaceUVEImage(EditCommand86 request)
         {
             bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
@@ -186,7 +186,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_UVEBoneCellFocus(EditCommand83 iiii)
+        public int Do_UVEBoneCellFocus(EditCommand83 request)
         {
             bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
@@ -200,7 +200,7 @@ namespace RENMETEC
                 {
                     if (!this.m_bFeaturesEnabled) { return 0; }
 
-                    this.m_pGMCMT_Interface.UVEBoneCellFocus(iiii.Text);
+                    this.m_pGMCMT_Interface.UVEBoneCellFocus(request.Text);
                     result = 0;
                 }
                 return result;
@@ -219,7 +219,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_ApplyMeshedImageWeightParams(EditCommand84 iiii)
+        public int Do_ApplyMeshedImageWeightParams(EditCommand84 request)
         {
             bool notActive = this.m_pStateHandler != new StateHandler(this.State_Running);
             int result = 0;
@@ -240,26 +240,26 @@ namespace RENMETEC
                     writePtr = weightHandle.AddrOfPinnedObject();
                     for (int index = 0; index < 16; index = index + 1)
                     {
-                        Marshal.StructureToPtr(iiii.List1[index], writePtr, false);
+                        Marshal.StructureToPtr(request.List1[index], writePtr, false);
                         writePtr += elementSize;
                     }
                     UVEFocusElement_BoneNames boneNames = default(UVEFocusElement_BoneNames);
-                    boneNames.BoneName_0 = iiii.List2[0];
-                    boneNames.BoneName_1 = iiii.List2[1];
-                    boneNames.BoneName_2 = iiii.List2[2];
-                    boneNames.BoneName_3 = iiii.List2[3];
-                    boneNames.BoneName_4 = iiii.List2[4];
-                    boneNames.BoneName_5 = iiii.List2[5];
-                    boneNames.BoneName_6 = iiii.List2[6];
-                    boneNames.BoneName_7 = iiii.List2[7];
-                    boneNames.BoneName_8 = iiii.List2[8];
-                    boneNames.BoneName_9 = iiii.List2[9];
-                    boneNames.BoneName_10 = iiii.List2[10];
-                    boneNames.BoneName_11 = iiii.List2[11];
-                    boneNames.BoneName_12 = iiii.List2[12];
-                    boneNames.BoneName_13 = iiii.List2[13];
-                    boneNames.BoneName_14 = iiii.List2[14];
-                    boneNames.BoneName_15 = iiii.List2[15];
+                    boneNames.BoneName_0 = request.List2[0];
+                    boneNames.BoneName_1 = request.List2[1];
+                    boneNames.BoneName_2 = request.List2[2];
+                    boneNames.BoneName_3 = request.List2[3];
+                    boneNames.BoneName_4 = request.List2[4];
+                    boneNames.BoneName_5 = request.List2[5];
+                    boneNames.BoneName_6 = request.List2[6];
+                    boneNames.BoneName_7 = request.List2[7];
+                    boneNames.BoneName_8 = request.List2[8];
+                    boneNames.BoneName_9 = request.List2[9];
+                    boneNames.BoneName_10 = request.List2[10];
+                    boneNames.BoneName_11 = request.List2[11];
+                    boneNames.BoneName_12 = request.List2[12];
+                    boneNames.BoneName_13 = request.List2[13];
+                    boneNames.BoneName_14 = request.List2[14];
+                    boneNames.BoneName_15 = request.List2[15];
 
                     int nameSize = Marshal.SizeOf(typeof(UVEFocusElement_BoneNames));
                     byte[] nameBuffer = new byte[nameSize];
@@ -287,7 +287,7 @@ namespace RENMETEC
             }
         }
 
-        public int Do_SetMeshedImageName(EditCommand90 iiii)
+        public int Do_SetMeshedImageName(EditCommand90 request)
         {
             if (this.m_pStateHandler != new StateHandler(this.State_Running)) { return 0; }
 
@@ -325,7 +325,7 @@ namespace RENMETEC
                     handle.Free();
                     foreach (PartsListElement part in parts)
                     {
-                        if (part.Name == iiii.Text) { isNameFree = false; break; }
+                        if (part.Name == request.Text) { isNameFree = false; break; }
                     }
                 }
 
@@ -357,7 +357,7 @@ namespace RENMETEC
                         meshedHandle.Free();
                         foreach (MeshedImageElement meshedImage in meshedImages)
                         {
-                            if (meshedImage.Name == iiii.Text) { isNameFree = false; break; }
+                            if (meshedImage.Name == request.Text) { isNameFree = false; break; }
                         }
                     }
                 }
@@ -369,10 +369,10 @@ namespace RENMETEC
                 else
                 {
                     string registeredName = "";
-                    result = (int) this.m_pGMCMT_Interface.SetMeshedImageName(ref registeredName, iiii.Text);
+                    result = (int) this.m_pGMCMT_Interface.SetMeshedImageName(ref registeredName, request.Text);
                     if (result == 1)
                     {
-                        this.UpdatePartsTree(registeredName, iiii.Text);
+                        this.UpdatePartsTree(registeredName, request.Text);
                     }
                     else if (result == -1)
                     {
@@ -440,11 +440,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_PTMouseDown(EditCommand91 iiii)
+        private void Do_PTMouseDown(EditCommand91 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.PartsTreeMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
+                this.m_pGMCMT_Interface.PartsTreeMouseClick(request.Number1, request.Number2, request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5);
             }
         }
 
@@ -466,11 +466,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_PTMouseMove(EditCommand92 iiii)
+        private void Do_PTMouseMove(EditCommand92 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.PartsTreeMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
+                this.m_pGMCMT_Interface.PartsTreeMouseMove(request.Number1, request.Number2, request.Number3, request.Number4, request.Flag1, request.Flag2, request.Flag3, request.Flag4);
             }
         }
 
@@ -486,11 +486,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_PTMouseWheel(EditCommand93 iiii)
+        private void Do_PTMouseWheel(EditCommand93 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.PartsTree_Scroll(iiii.Value);
+                this.m_pGMCMT_Interface.PartsTree_Scroll(request.Value);
             }
         }
 
@@ -511,11 +511,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTMouseDown(EditCommand94 iiii)
+        private void Do_TTMouseDown(EditCommand94 request)
         {
             if (m_bFeaturesEnabled)
             {
-                m_pGMCMT_Interface.TimeTableMouseClick(iiii.Number1, iiii.Number2, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4, iiii.Flag5);
+                m_pGMCMT_Interface.TimeTableMouseClick(request.Number1, request.Number2, request.Flag1, request.Flag2, request.Flag3, request.Flag4, request.Flag5);
             }
         }
 
@@ -528,7 +528,7 @@ namespace RENMETEC
                 this.m_eventQueue.Set();
             }
         }
-        private void Do_TTMouseUp(EditCommand95 iiii)
+        private void Do_TTMouseUp(EditCommand95 request)
         {
             if (this.m_bFeaturesEnabled)
             {
@@ -554,11 +554,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTMouseMove(EditCommand96 iiii)
+        private void Do_TTMouseMove(EditCommand96 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.TimeTableMouseMove(iiii.Number1, iiii.Number2, iiii.Number3, iiii.Number4, iiii.Flag1, iiii.Flag2, iiii.Flag3, iiii.Flag4);
+                this.m_pGMCMT_Interface.TimeTableMouseMove(request.Number1, request.Number2, request.Number3, request.Number4, request.Flag1, request.Flag2, request.Flag3, request.Flag4);
             }
         }
 
@@ -577,11 +577,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTMouseWheel(EditCommand97 iiii)
+        private void Do_TTMouseWheel(EditCommand97 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.TimeTable_Scroll(iiii.Value, (uint)iiii.Position.X, (uint)iiii.Position.Y, iiii.Flag1, iiii.Flag2);
+                this.m_pGMCMT_Interface.TimeTable_Scroll(request.Value, (uint)request.Position.X, (uint)request.Position.Y, request.Flag1, request.Flag2);
             }
         }
 
@@ -596,11 +596,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTGridStep(EditCommand98 iiii)
+        private void Do_TTGridStep(EditCommand98 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.TimeTable_GridStep(iiii.Number);
+                this.m_pGMCMT_Interface.TimeTable_GridStep(request.Number);
             }
         }
 
@@ -615,11 +615,11 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTSetVolume(EditCommand99 iiii)
+        private void Do_TTSetVolume(EditCommand99 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                this.m_pGMCMT_Interface.TimeTable_SetVolume(iiii.Flag);
+                this.m_pGMCMT_Interface.TimeTable_SetVolume(request.Flag);
             }
         }
 
@@ -636,31 +636,31 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTContextMenu(EditCommand102 iiii)
+        private void Do_TTContextMenu(EditCommand102 request)
         {
             if (this.m_bFeaturesEnabled)
             {
-                if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
+                if (request.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.EDIT_EVENT)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
-                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventUpdate_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_UpdateEvent));
+                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventUpdate_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = request }, app = app }.motionEvent_delegate_UpdateEvent));
                 }
-                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
+                else if (request.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_EVENT)
                 {
-                    this.m_pGMCMT_Interface.SetCurrentMotionEvent(iiii.Text, iiii.Number, "");
+                    this.m_pGMCMT_Interface.SetCurrentMotionEvent(request.Text, request.Number, "");
                 }
-                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
+                else if (request.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.ADD_MULTI_EVENTS)
                 {
                     App app = (App)Application.Current.Properties["APP_INSTANCE"];
-                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventAdd_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = iiii }, app = app }.motionEvent_delegate_AddEvents));
+                    app.refMainWindow.Dispatcher.Invoke(new Action(new MotionEventAdd_Closure { motionEvent = new MotionEvent_Closure { owner = this, args = request }, app = app }.motionEvent_delegate_AddEvents));
                 }
-                else if (iiii.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
+                else if (request.MenuCommand == TimeTableWindow.CONTEXT_MENU_COMMAND.DELETE_MULTI_EVENTS)
                 {
-                    m_pGMCMT_Interface.DeleteCurrentMotionMultiEvents(iiii.Text, iiii.Number);
+                    m_pGMCMT_Interface.DeleteCurrentMotionMultiEvents(request.Text, request.Number);
                 }
                 else
                 {
-                    m_pGMCMT_Interface.TimeTable_ContextMenu((uint)iiii.MenuCommand, iiii.Text, (uint)iiii.Number);
+                    m_pGMCMT_Interface.TimeTable_ContextMenu((uint)request.MenuCommand, request.Text, (uint)request.Number);
                 }
             }
         }
@@ -675,7 +675,7 @@ namespace RENMETEC
             }
         }
 
-        private void Do_TTEditModeButtonClick(EditCommand35 iiii)
+        private void Do_TTEditModeButtonClick(EditCommand35 request)
         {
             if (this.m_bFeaturesEnabled)
             {
@@ -694,7 +694,7 @@ namespace RENMETEC
                 this.m_eventQueue.Set();
             }
         }
-        private void Do_TTMouseOut(EditCommand103 iiii)
+        private void Do_TTMouseOut(EditCommand103 request)
         {
             if (m_bFeaturesEnabled)
             {
