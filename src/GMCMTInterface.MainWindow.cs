@@ -21,12 +21,12 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void Post_LockEditUnderMotionPlay(bool iiii) {
+        public void Post_LockEditUnderMotionPlay(bool bLockEditUnderMotionPlay) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand10 command = new EditCommand10();
-                command.Flag = iiii;
+                command.Flag = bLockEditUnderMotionPlay;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -48,12 +48,12 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void Post_SetIKMode(bool iiii) {
+        public void Post_SetIKMode(bool bIKMode) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand11 command = new EditCommand11();
-                command.Flag = iiii;
+                command.Flag = bIKMode;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -73,12 +73,12 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void Post_SetSoundOnOff(bool iiii) {
+        public void Post_SetSoundOnOff(bool bOn) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand12 command = new EditCommand12();
-                command.Flag = iiii;
+                command.Flag = bOn;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -98,12 +98,12 @@ namespace RENMETEC {
 
             return 0;
         }
-        public void Post_SetCompColorMode(bool iiii) {
+        public void Post_SetCompColorMode(bool bCompColorMode) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand13 command = new EditCommand13();
-                command.Flag = iiii;
+                command.Flag = bCompColorMode;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -174,13 +174,13 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void Post_MainContextMenu(double iiii, double iiij) {
+        public void Post_MainContextMenu(double posX, double posY) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand16 command = new EditCommand16();
-                command.Value1 = iiii;
-                command.Value2 = iiij;
+                command.Value1 = posX;
+                command.Value2 = posY;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -228,12 +228,12 @@ namespace RENMETEC {
         #endregion
 
         #region Handlers for inner request
-        public void Post_SetComboMotionPlay(bool iiii) {
+        public void Post_SetComboMotionPlay(bool bSetComboMotionPlay) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand17 command = new EditCommand17();
-                command.Flag = iiii;
+                command.Flag = bSetComboMotionPlay;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -283,14 +283,14 @@ namespace RENMETEC {
         }
 
 
-        public void Post_ReloadSprite(string iiii, string iiij) {
+        public void Post_ReloadSprite(string text1, string text2) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand21 command = new EditCommand21();
-                command.Text2 = iiij;
-                command.Text1 = iiii;
+                command.Text2 = text2;
+                command.Text1 = text1;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -312,24 +312,24 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void Post_SpriteAnimationSetting(bool iiii, uint iiij,
-                uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj, double jiii, bool jiij, uint jiji) {
+        public void Post_SpriteAnimationSetting(bool bAnimation, uint frameCT,
+                uint xStep, uint yStep, bool bSat, bool bAA, bool bRevH, bool bRevV, double fFrameTime, bool bMatrixAnimation, uint matrixAnimationRow) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand22 command = new EditCommand22();
-                command.Flag1 = iiii;
-                command.Number1 = iiij;
-                command.Number2 = iiji;
-                command.Number3 = iijj;
-                command.Flag2 = ijii;
-                command.Flag3 = ijij;
-                command.Flag4 = ijji;
-                command.Flag5 = ijjj;
-                command.Value = jiii;
-                command.Flag6 = jiij;
-                command.Number4 = jiji;
+                command.Flag1 = bAnimation;
+                command.Number1 = frameCT;
+                command.Number2 = xStep;
+                command.Number3 = yStep;
+                command.Flag2 = bSat;
+                command.Flag3 = bAA;
+                command.Flag4 = bRevH;
+                command.Flag5 = bRevV;
+                command.Value = fFrameTime;
+                command.Flag6 = bMatrixAnimation;
+                command.Number4 = matrixAnimationRow;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -351,16 +351,16 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void Post_EditMotion(bool iiii, uint iiij, uint iiji, string iijj, bool ijii) {
+        public void Post_EditMotion(bool bUniting, uint unitingMode, uint editFrame, string strSelectedMotionName, bool bDeleteDestMotion) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand23 command = new EditCommand23();
-                command.Flag1 = iiii;
-                command.Number1 = iiij;
-                command.Number2 = iiji;
-                command.Text = iijj;
-                command.Flag2 = ijii;
+                command.Flag1 = bUniting;
+                command.Number1 = unitingMode;
+                command.Number2 = editFrame;
+                command.Text = strSelectedMotionName;
+                command.Flag2 = bDeleteDestMotion;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -410,16 +410,16 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void Post_UpdateViewSetting(float iiii, float iiij, float iiji, bool iijj, bool ijii) {
+        public void Post_UpdateViewSetting(float fViewZoom, float fViewPosX, float fViewPosY, bool bGridViewOn, bool bBoneLinkView) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand24 command = new EditCommand24();
-                command.Value1 = iiii;
-                command.Value2 = iiij;
-                command.Value3 = iiji;
-                command.Flag1 = iijj;
-                command.Flag2 = ijii;
+                command.Value1 = fViewZoom;
+                command.Value2 = fViewPosX;
+                command.Value3 = fViewPosY;
+                command.Flag1 = bGridViewOn;
+                command.Flag2 = bBoneLinkView;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -451,22 +451,22 @@ namespace RENMETEC {
             return 0;
         }
 
-        public void Post_MouseMove(bool iiii, uint iiij,
-                uint iiji, uint iijj, uint ijii, bool ijij, bool ijji, bool ijjj, bool jiii) {
+        public void Post_MouseMove(bool bMove, uint mouseX,
+                uint mouseY, uint dragBeginX, uint dragBeginY, bool bNowDrag, bool bLeftDown, bool bShift, bool bCtrl) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
 
                 EditCommand25 command = new EditCommand25();
-                command.Flag1 = iiii;
-                command.Number1 = iiij;
-                command.Number2 = iiji;
-                command.Number3 = iijj;
-                command.Number4 = ijii;
-                command.Flag4 = ijjj;
-                command.Flag5 = jiii;
-                command.Flag2 = ijij;
-                command.Flag3 = ijji;
+                command.Flag1 = bMove;
+                command.Number1 = mouseX;
+                command.Number2 = mouseY;
+                command.Number3 = dragBeginX;
+                command.Number4 = dragBeginY;
+                command.Flag4 = bShift;
+                command.Flag5 = bCtrl;
+                command.Flag2 = bNowDrag;
+                command.Flag3 = bLeftDown;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {
@@ -502,13 +502,13 @@ namespace RENMETEC {
             描画カウンタ = 0;
         }
 
-        public void Post_InformAppData(bool iiii, bool iiij) {
+        public void Post_InformAppData(bool bForceUpdatePJInfo, bool bMouseMoveEvent) {
             bool lockTaken = false;
             try {
                 System.Threading.Monitor.Enter(m_QueueLock, ref lockTaken);
                 EditCommand26 command = new EditCommand26();
-                command.IsForceUpdate = iiii;
-                command.Is_描画カウンタ = iiij;
+                command.IsForceUpdate = bForceUpdatePJInfo;
+                command.Is_描画カウンタ = bMouseMoveEvent;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             } finally {

@@ -35,12 +35,12 @@ namespace RENMETEC
             return result;
         }
 
-        public void Post_UVE_SetSubMeshIPType(int iiii)
+        public void Post_UVE_SetSubMeshIPType(int value)
         {
             lock (m_QueueLock)
             {
                 EditCommand89 command = new EditCommand89();
-                command.Number = iiii;
+                command.Number = value;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -84,15 +84,15 @@ namespace RENMETEC
             return result;
         }
 
-        public void Post_UVE_ChangeDivCount(uint iiii, uint iiij, uint iiji, uint iijj)
+        public void Post_UVE_ChangeDivCount(uint divCount_X, uint divCount_Y, uint insertPos_X, uint insertPos_Y)
         {
             lock (m_QueueLock)
             {
                 EditCommand82 command = new EditCommand82();
-                command.Number1 = iiii;
-                command.Number2 = iiij;
-                command.Number3 = iiji;
-                command.Number4 = iijj;
+                command.Number1 = divCount_X;
+                command.Number2 = divCount_Y;
+                command.Number3 = insertPos_X;
+                command.Number4 = insertPos_Y;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -175,12 +175,12 @@ namespace RENMETEC
             }
         }
 
-        public void Post_UVEBoneCellFocus(string iiii)
+        public void Post_UVEBoneCellFocus(string boneName)
         {
             lock (m_QueueLock)
             {
                 EditCommand83 command = new EditCommand83();
-                command.Text = iiii;
+                command.Text = boneName;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -207,13 +207,13 @@ namespace RENMETEC
             }
         }
 
-        public void Post_ApplyMeshedImageWeightParams(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> iiii, List<string> iiij)
+        public void Post_ApplyMeshedImageWeightParams(List<MESHED_IMAGE_POINT_ATTACHED_BONE_INFO> aWeights, List<string> aAttachedBoneNames)
         {
             lock (m_QueueLock)
             {
                 EditCommand84 command = new EditCommand84();
-                command.List1 = iiii;
-                command.List2 = iiij;
+                command.List1 = aWeights;
+                command.List2 = aAttachedBoneNames;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -276,12 +276,12 @@ namespace RENMETEC
             }
         }
 
-        public void Post_SetMeshedImageName(string iiii)
+        public void Post_SetMeshedImageName(string newMeshedImageName)
         {
             lock (m_QueueLock)
             {
                 EditCommand90 command = new EditCommand90();
-                command.Text = iiii;
+                command.Text = newMeshedImageName;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -423,18 +423,18 @@ namespace RENMETEC
             }
         }
 
-        public void Post_PTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
+        public void Post_PTMouseDown(uint mouseX, uint mouseY, bool bLeft, bool bMiddle, bool bShift, bool bCtrl, bool bLeftDoubleClick)
         {
             lock (m_QueueLock)
             {
                 EditCommand91 command = new EditCommand91();
-                command.Number1 = iiii;
-                command.Number2 = iiij;
-                command.Flag1 = iiji;
-                command.Flag2 = iijj;
-                command.Flag3 = ijii;
-                command.Flag4 = ijij;
-                command.Flag5 = ijji;
+                command.Number1 = mouseX;
+                command.Number2 = mouseY;
+                command.Flag1 = bLeft;
+                command.Flag2 = bMiddle;
+                command.Flag3 = bShift;
+                command.Flag4 = bCtrl;
+                command.Flag5 = bLeftDoubleClick;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -448,19 +448,19 @@ namespace RENMETEC
             }
         }
 
-        public void Post_PTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
+        public void Post_PTMouseMove(uint mouseX, uint mouseY, uint beginX, uint beginY, bool bMiddleOn, bool bLeft, bool bShift, bool bCtrl)
         {
             lock (m_QueueLock)
             {
                 EditCommand92 command = new EditCommand92();
-                command.Number1 = iiii;
-                command.Number2 = iiij;
-                command.Number3 = iiji;
-                command.Number4 = iijj;
-                command.Flag1 = ijii;
-                command.Flag2 = ijij;
-                command.Flag3 = ijji;
-                command.Flag4 = ijjj;
+                command.Number1 = mouseX;
+                command.Number2 = mouseY;
+                command.Number3 = beginX;
+                command.Number4 = beginY;
+                command.Flag1 = bMiddleOn;
+                command.Flag2 = bLeft;
+                command.Flag3 = bShift;
+                command.Flag4 = bCtrl;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -474,9 +474,9 @@ namespace RENMETEC
             }
         }
 
-        public void Post_PTMouseWheel(bool iiii)
+        public void Post_PTMouseWheel(bool bPlus)
         {
-            float direction = (iiii ? 1f : -1f);
+            float direction = (bPlus ? 1f : -1f);
             lock (m_QueueLock)
             {
                 EditCommand93 command = new EditCommand93();
@@ -494,18 +494,18 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTMouseDown(uint iiii, uint iiij, bool iiji, bool iijj, bool ijii, bool ijij, bool ijji)
+        public void Post_TTMouseDown(uint mouseX, uint mouseY, bool bLeft, bool bRight, bool bMiddle, bool bShift, bool bCtrl)
         {
             lock (m_QueueLock)
             {
                 EditCommand94 command = new EditCommand94();
-                command.Number1 = iiii;
-                command.Number2 = iiij;
-                command.Flag1 = iiji;
-                command.Flag2 = iijj;
-                command.Flag3 = ijii;
-                command.Flag4 = ijij;
-                command.Flag5 = ijji;
+                command.Number1 = mouseX;
+                command.Number2 = mouseY;
+                command.Flag1 = bLeft;
+                command.Flag2 = bRight;
+                command.Flag3 = bMiddle;
+                command.Flag4 = bShift;
+                command.Flag5 = bCtrl;
                 m_Queue.Enqueue(command);
                 m_eventQueue.Set();
             }
@@ -536,19 +536,19 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTMouseMove(uint iiii, uint iiij, uint iiji, uint iijj, bool ijii, bool ijij, bool ijji, bool ijjj)
+        public void Post_TTMouseMove(uint mouseX, uint mouseY, uint beginX, uint beginY, bool bMiddleOn, bool bLeft, bool bShift, bool bCtrl)
         {
             lock (m_QueueLock)
             {
                 EditCommand96 command = new EditCommand96();
-                command.Number1 = iiii;
-                command.Number2 = iiij;
-                command.Number3 = iiji;
-                command.Number4 = iijj;
-                command.Flag1 = ijii;
-                command.Flag2 = ijij;
-                command.Flag3 = ijji;
-                command.Flag4 = ijjj;
+                command.Number1 = mouseX;
+                command.Number2 = mouseY;
+                command.Number3 = beginX;
+                command.Number4 = beginY;
+                command.Flag1 = bMiddleOn;
+                command.Flag2 = bLeft;
+                command.Flag3 = bShift;
+                command.Flag4 = bCtrl;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -562,16 +562,16 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTMouseWheel(bool iiii, Point iiij, bool iiji, bool iijj)
+        public void Post_TTMouseWheel(bool bPlus, Point pos, bool bShift, bool bCtrl)
         {
-            float direction = (iiii ? 1f : -1f);
+            float direction = (bPlus ? 1f : -1f);
             lock (m_QueueLock)
             {
                 EditCommand97 command = new EditCommand97();
                 command.Value = direction;
-                command.Position = iiij;
-                command.Flag1 = iiji;
-                command.Flag2 = iijj;
+                command.Position = pos;
+                command.Flag1 = bShift;
+                command.Flag2 = bCtrl;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -585,12 +585,12 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTGridStep(uint iiii)
+        public void Post_TTGridStep(uint gridStep)
         {
             lock (m_QueueLock)
             {
                 EditCommand98 command = new EditCommand98();
-                command.Number = iiii;
+                command.Number = gridStep;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -604,12 +604,12 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTSetVolume(bool iiii)
+        public void Post_TTSetVolume(bool bZoomUp)
         {
             lock (m_QueueLock)
             {
                 EditCommand99 command = new EditCommand99();
-                command.Flag = iiii;
+                command.Flag = bZoomUp;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
@@ -623,14 +623,14 @@ namespace RENMETEC
             }
         }
 
-        public void Post_TTContextMenu(TimeTableWindow.CONTEXT_MENU_COMMAND iiii, string iiij, int iiji)
+        public void Post_TTContextMenu(TimeTableWindow.CONTEXT_MENU_COMMAND menuItem, string selectedPartsName_AtOpenMenu, int selectedPartsFrame_AtOpenMenu)
         {
             lock (m_QueueLock)
             {
                 EditCommand102 command = new EditCommand102();
-                command.MenuCommand = iiii;
-                command.Text = iiij;
-                command.Number = iiji;
+                command.MenuCommand = menuItem;
+                command.Text = selectedPartsName_AtOpenMenu;
+                command.Number = selectedPartsFrame_AtOpenMenu;
                 this.m_Queue.Enqueue(command);
                 this.m_eventQueue.Set();
             }
