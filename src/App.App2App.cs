@@ -692,13 +692,13 @@ namespace RENMETEC
             try
             {
                 System.Threading.Monitor.Enter(this.shortcut_key_list_lock, ref bLockObj);
-                if (aCaptions.Length != 98)
+                if (aCaptions.Length != (int)SHORT_CUT_TYPE.SHORT_CUT_MAX)
                 {
                     throw new Exception("aCaptions size error");
                 }
 
-                shortcut_key_list = new ShortCut_Key[98];
-                for (l = 0; l < 98; l++)
+                shortcut_key_list = new ShortCut_Key[(int)SHORT_CUT_TYPE.SHORT_CUT_MAX];
+                for (l = 0; l < (int)SHORT_CUT_TYPE.SHORT_CUT_MAX; l++)
                 {
                     shortcut_key_list[l] = new ShortCut_Key();
                 }

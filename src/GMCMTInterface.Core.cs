@@ -221,9 +221,9 @@ namespace RENMETEC
         {
             this.m_QueueLock = new Object();
             this.m_DataBuffer_AppData = new Object();
-            this.m_HistoryNextID = 18446744073709551615ul;
-            this.m_HistoryCurrentID = 18446744073709551615ul;
-            this.m_ClipboardID = 18446744073709551615ul;
+            this.m_HistoryNextID = ulong.MaxValue;
+            this.m_HistoryCurrentID = ulong.MaxValue;
+            this.m_ClipboardID = ulong.MaxValue;
 
             this.m_Queue = new Queue<EditCommand>();
             this.m_Queue.Clear();

@@ -27,7 +27,7 @@ namespace RENMETEC
 					{
 						app.refMainWindow.Dispatcher.Invoke((Action)delegate
 						{
-							app.Send__ErrorDialog(Strings.eiss, Strings.NOT_SUPPORTED_MOTIONTYPE);
+							app.Send__ErrorDialog(Strings.ENGINE_ERROR, Strings.NOT_SUPPORTED_MOTIONTYPE);
 						});
 						throw new Exception("error! (Abort App)");
 					}
@@ -839,7 +839,7 @@ namespace RENMETEC
 				App app2 = (App)Application.Current.Properties["APP_INSTANCE"];
 				app2.refMainWindow.Dispatcher.Invoke((Action)delegate
 				{
-					app2.Send__ErrorDialog(Strings.eiss, e.Message);
+					app2.Send__ErrorDialog(Strings.ENGINE_ERROR, e.Message);
 				});
 				m_pGMCMT_Interface.OutputLog();
 				Encoding encoding = Encoding.GetEncoding("Shift_JIS");
@@ -863,11 +863,11 @@ namespace RENMETEC
 			{
 				if (errorCode == 4)
 				{
-					ap.Send__ErrorDialog(Strings.eiss, Strings.GMSP_PROP_ERROR_99);
+					ap.Send__ErrorDialog(Strings.ENGINE_ERROR, Strings.GMSP_PROP_ERROR_99);
 				}
 				else
 				{
-					ap.Send__ErrorDialog(Strings.eiss, string.Format(Strings.GMSP_PROP_ERROR, errorCode));
+					ap.Send__ErrorDialog(Strings.ENGINE_ERROR, string.Format(Strings.GMSP_PROP_ERROR, errorCode));
 				}
 			});
 		}
@@ -895,7 +895,7 @@ namespace RENMETEC
 						{
 							app.refMainWindow.Dispatcher.Invoke((Action)delegate
 							{
-								app.Send__ErrorDialog(Strings.eiss, Strings.BMP_EXPORT_SAVE_ERROR1);
+								app.Send__ErrorDialog(Strings.ENGINE_ERROR, Strings.BMP_EXPORT_SAVE_ERROR1);
 							});
 						}
 					}

@@ -6,7 +6,7 @@ namespace RENMETEC
     internal static class Strings
     {
         /// <summary>エンジンのエラーダイアログのタイトル</summary>
-        internal const string eiss = "エンジンエラー";
+        internal const string ENGINE_ERROR = "エンジンエラー";
 
         /// <summary>エンジン初期化時、対応していないモーションタイプ</summary>
         internal const string NOT_SUPPORTED_MOTIONTYPE = "対応していないモーションタイプです。";
