@@ -69,10 +69,10 @@ namespace RENMETEC
             stop_for_updating = true;
 
             InitializeComponent();
-            stop_for_updating = false;
            
             GridStepEdit.Text = ((int)Application.Current.Properties["GRID_STEP"]).ToString();
             SubGridStepEdit.Text = ((int)Application.Current.Properties["SUB_GRID_STEP"]).ToString();
+            stop_for_updating = false;
 
             App app = (App)Application.Current.Properties["APP_INSTANCE"];
             app.Send__CreatedBGSetting(this);
@@ -84,8 +84,6 @@ namespace RENMETEC
 
         private void OnLoad(object sender, RoutedEventArgs e)
         {
-            GridOn.IsChecked = (bool)Application.Current.Properties["GRID_ENABLE"];
-            SubGridOn.IsChecked = (bool)Application.Current.Properties["SUB_GRID_ENABLE"];
             
             int currentSelect = (int)Application.Current.Properties["BG_SETTING_CURRENT_SELECT_COLOR"];
             nameLabel.Content = SettingNames[currentSelect];
@@ -103,6 +101,8 @@ namespace RENMETEC
 
             this._gridStepPX = (uint)(int)Application.Current.Properties["GRID_STEP"];
             this._subGridStepPX = (uint)(int)Application.Current.Properties["SUB_GRID_STEP"]; ;
+            GridOn.IsChecked = (bool)Application.Current.Properties["GRID_ENABLE"];
+            SubGridOn.IsChecked = (bool)Application.Current.Properties["SUB_GRID_ENABLE"];
 
             GridStepEdit.Text = _gridStepPX.ToString();
             SubGridStepEdit.Text = _subGridStepPX.ToString();
